@@ -1,0 +1,10 @@
+/// <summary>
+/// TOP is 0, so it is the default value.
+/// </summary>
+public enum BannerPosition
+{
+
+    TOP,
+
+    BOTTOM
+}

@@ -1,0 +1,6 @@
+using System;
+
+public class BuyingCrystalsData
+{
+	public DateTime canReceiveFreeCrystals;
+}

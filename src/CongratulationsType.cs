@@ -1,0 +1,10 @@
+public enum CongratulationsType
+{
+    WholeProductionLine,
+
+    CompanyWasEstablished,
+
+    ReceivedMoneyAndCrystals,
+
+    ReceivedCrystals,
+}

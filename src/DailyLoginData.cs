@@ -1,0 +1,7 @@
+using System;
+
+public class DailyLoginData
+{
+    public DailyLoginReward[] rewards;
+    public DateTime timeWhenToShowAllTicks;
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using TMPro;
+using UnityEngine;
+
+public class EraContainerUI: MonoBehaviour
+{
+    public TextMeshProUGUI era;
+    public List<QuickUpgradeUI> upgrades;
+}

@@ -1,0 +1,208 @@
+using DG.Tweening;
+using I2.Loc;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using TMPro;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using AnalyticsEvents;
+using Random = UnityEngine.Random;
+
+public partial class PanelManager : Singleton<PanelManager>
+{
+#region Methods
+    public void RefreshPanelIfExist(Panel panel)
+    {
+        if(IsPanelVisible(panel))
+        {
+            var panelContainer = A.First(x => x.type.Equals(panel));
+            if(panelContainer.refreshInformationInPanel != null) panelContainer.refreshInformationInPanel(panelContainer.panelGameObjectsContainer.panel);
+        }
+    }
+
+    public void TryToRefreshInformationInPanel(Panel panel)
+    {
+        if(IsPanelVisible(panel))
+        {
+            var panelContainer = A.First(x => x.type.Equals(panel));
+            if(panelContainer.refreshInformationInPanel != null) panelContainer.refreshInformationInPanel(panelContainer.panelGameObjectsContainer.panel);
+        }
+    }
+
+    public IEnumerator ShowFirstPanelWhenPreviousIsClosesIfExist(Panel panel, ScrollRect scrollRect, bool isPanelCanBeClosedByClickOnHisContainer = true, bool isPanelCanBeDiscouraged = false)
+    {
+        yield return new WaitUntil(() => !IsAnyPanelVisible());
+
+        ShowPanel(gameObject, "", Background.NewImagesBackgrounds, panel, true, null, pc =>
+        {
+            IEnumerator AnimationToShowPanel()
+            {
+                yield return new WaitForSecondsRealtime(PanelAnimation.showAndHidePanelAnimationTime);
+                scrollRect.verticalNormalizedPosition = 1.85f;
+            }
+
+            IEnumerator AnimationToShowPanelForPhones()
+            {
+                yield return new WaitForSecondsRealtime(PanelAnimation.showAndHidePanelAnimationTime);
+                scrollRect.verticalNormalizedPosition = 1.65f;
+            }
+
+            StartCoroutine(Context.IGameManager.IsPhone ? AnimationToShowPanelForPhones() : AnimationToShowPanel());
+        }, isPanelCanBeClosedByClickOnHisContainer: isPanelCanBeClosedByClickOnHisContainer, canBeDiscouraged: isPanelCanBeDiscouraged);
+    }
+
+    private IEnumerator ShowPanelWhenNoOtherPanelIsVisible(GameObject content, string panelTitle, Background background, Panel panel, bool runAnimationWhenPanelAppears, Direction? direction = null, UnityAction<GameObject> setParametersInPanel = null, UnityAction<GameObject> refreshButton = null, UnityAction<GameObject> refreshInformations = null, UnityAction onClose = null, UnityAction onCloseUncompleted = null, bool isRefreshPanelCommandUsed = false, bool isPanelCanBeClosedByClickOnHisContainer = false, bool canBeDiscouraged = false, bool hasAnalytics = true)
+    {
+        yield return new WaitUntil(() => !IsAnyPanelVisible());
+        ShowPanel(content, panelTitle, background, panel, runAnimationWhenPanelAppears, direction, setParametersInPanel, refreshButton, refreshInformations, onClose, onCloseUncompleted, isRefreshPanelCommandUsed, isPanelCanBeClosedByClickOnHisContainer, canBeDiscouraged, hasAnalytics);
+    }
+    #endregion
+#region Panel showing methods
+    private string CamelCaseToNormalText(string text)
+    {
+        text = Regex.Replace(text, @"([a-z])([A-Z])", "$1 $2");
+        var parts = text.Split(' ');
+        for(int i = 1; i < parts.Length; i++)
+        {
+            parts[i] = parts[i].ToLower();
+        }
+        text = string.Empty;
+        for(int i = 0; i < parts.Length; i++)
+        {
+            text += parts[i];
+            if(i != parts.Length - 1) text += " ";
+        }
+        return text;
+    }
+
+    public void ShowPanel(GameObject content, string panelTitle, Background background, Panel panel, bool runAnimationWhenPanelAppears, Direction? direction = null, UnityAction<GameObject> setParametersInPanel = null, UnityAction<GameObject> refreshButton = null, UnityAction<GameObject> refreshInformations = null, UnityAction onClose = null, UnityAction onCloseUncompleted = null, bool isRefreshPanelCommandUsed = false, bool isPanelCanBeClosedByClickOnHisContainer = false, bool canBeDiscouraged = false, bool hasAnalytics = true)
+    {
+        //first lets fill dictionary
+        if(B.Count == 0) FillDictionary();
+
+        if(canBeDiscouraged && IsAnyPanelVisible())
+        {
+            StartCoroutine(ShowPanelWhenNoOtherPanelIsVisible(content, panelTitle, background, panel, runAnimationWhenPanelAppears, direction, setParametersInPanel, refreshButton, refreshInformations, onClose, onCloseUncompleted, isRefreshPanelCommandUsed, isPanelCanBeClosedByClickOnHisContainer, canBeDiscouraged, hasAnalytics));
+            return;
+        }
+
+        if(panel != Panel.Hidden) TryToClosePanel(Panel.Hidden);
+
+        GameObject background2 = Instantiate((GameObject)Resources.Load("PrefabsSprites/Buildings/ResidentialHouse/Normal"), content.transform);
+
+        GameObject panelPrefab = background != Background.None ? Instantiate((GameObject)Resources.Load("Sprites/Panels/PanelBackground" + background), content.transform) : null;
+
+        if(!string.IsNullOrEmpty(panelTitle))
+        {
+            panelPrefab.transform.Find("Text").GetComponent<TextMeshProUGUI>().text =
+                LocalizationManager.GetTextTranslation(panelTitle);
+        }
+
+        if(background != Background.None)
+        {
+            Button closeButton = panelPrefab.transform.Find("ButtonClose").GetComponent<Button>();
+            if(isPanelCanBeClosedByClickOnHisContainer)
+            {
+                closeButton.gameObject.SetActive(false);
+            }
+            else
+            {
+                closeButton.onClick.AddListener(delegate { TryToClosePanel(panel); });
+            }
+        }
+
+        GameObject panelInstance = panel != Panel.Hidden ? Instantiate((GameObject)Resources.Load("Sprites/Panels/" + B[panel]), content.transform) : null;
+
+        PanelContainer panelContainer = A.Any(x => x.type.Equals(panel)) ? A.First(x => x.type.Equals(panel)) : new PanelContainer();
+
+        panelContainer.type = panel;
+        panelContainer.panelGameObjectsContainer.backgroundBehindPanel = background2;
+        panelContainer.panelGameObjectsContainer.panelBackground = panelPrefab;
+        panelContainer.panelGameObjectsContainer.panel = panelInstance;
+        panelContainer.refreshPanel = refreshButton;
+        panelContainer.refreshInformationInPanel = refreshInformations;
+        panelContainer.onClosePanel = onCloseUncompleted;
+
+        A.Remove(A.FirstOrDefault(x => x.type.Equals(panel)));
+        A.Add(panelContainer);
+
+        UpdateBackgroundsForPanel();
+
+        setParametersInPanel?.Invoke(panelInstance);
+
+        if(isRefreshPanelCommandUsed)
+        {
+            CanvasGroup canvasGroup = panelInstance.AddComponent<CanvasGroup>();
+            canvasGroup.alpha = 0;
+        }
+
+        if(runAnimationWhenPanelAppears)
+        {
+            StartCoroutine(Singleton<PanelAnimation>.Instance.ShowPanelAnimation(panelPrefab, panelInstance, direction, onClose));
+        }
+
+        ToggleScrollingScreenAndParkingProgressbarButton(false);
+
+        if(hasAnalytics && panel != Panel.Hidden && panel != Panel.KeyBindPanel)
+        {
+            EventsManagerMethods.TrackOpenPanel(CamelCaseToNormalText(panel.ToString()));
+        }
+    }
+
+    public void OnlyUpdateBackgrounds()
+    {
+        foreach(PanelContainer panelContainer in A)
+        {
+            if(panelContainer.panelGameObjectsContainer.backgroundBehindPanel != null)
+            {
+                panelContainer.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panelContainer.type.Equals(A.Last().type));
+            }
+        }
+    }
+    #endregion
+#region Other methods
+    public void HidePanel(Panel panel)
+    {
+        if(!IsPanelVisible(panel)) return;
+
+        PanelContainer panelContainer = A.First(x => x.type.Equals(panel));
+
+        if(panelContainer.scrollRect != null)
+        {
+            panelContainer.verticalNormalizedPosition = panelContainer.scrollRect.verticalNormalizedPosition;
+        }
+
+        if(panelContainer.onClosePanel != null) panelContainer.onClosePanel();
+
+        PanelGameObjectsContainer panelGameObjectsContainer = panelContainer.panelGameObjectsContainer;
+        Destroy(panelGameObjectsContainer.backgroundBehindPanel);
+        Destroy(panelGameObjectsContainer.panelBackground);
+        Destroy(panelGameObjectsContainer.panel);
+        panelGameObjectsContainer.backgroundBehindPanel = null;
+        panelGameObjectsContainer.panelBackground = null;
+        panelGameObjectsContainer.panel = null;
+        panelContainer.panelGameObjectsContainer = panelGameObjectsContainer;
+        A.Remove(panelContainer);
+        A.Insert(0, panelContainer);
+        UpdateBackgroundsForPanel();
+
+        if(!IsAnyPanelVisible()) ToggleScrollingScreenAndParkingProgressbarButton(false);
+    }
+
+    private void UpdateBackgroundsForPanel()
+    {
+        foreach(PanelContainer panelContainer in A)
+        {
+            if(panelContainer.panelGameObjectsContainer.backgroundBehindPanel != null)
+            {
+                panelContainer.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panelContainer.type.Equals(A.Last().type));
+            }
+        }
+    }
+
+    public bool IsPanelVisible(Panel panel) => A.Any(x => x.type.Equals(panel)) && A.First(x => x.type.Equals(panel)).panelGameObjectsContainer.backgroundBehindPanel != null;
+    #endregion
+}

@@ -1,0 +1,10 @@
+public class PlayerResultJSON
+{
+	public string nick;
+
+	public string country_code;
+
+	public ulong money_earned;
+
+	public ulong fans;
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+public class PooledObject : MonoBehaviour
+{
+    [System.Diagnostics.DebuggerBrowsable(System.Diagnostics.DebuggerBrowsableState.Never)]
+    private ObjectPool pool;
+    private Vector3 originalScale = Vector3.one;
+
+    private void Awake()
+    {
+        SceneManager.sceneLoaded += OnLoaded;
+        originalScale = transform.localScale;
+    }
+
+    private void OnLoaded(Scene scene, LoadSceneMode mode)
+    {
+        ReturnToPool();
+    }
+
+    [System.NonSerialized]
+    private ObjectPool m_enco;
+
+    public T GetPooledInstance<T>(CanvasType canvas) where T : PooledObject
+    {
+        if (!m_enco)
+        {
+            m_enco = ObjectPool.GetPool(this);
+        }
+        return (T)(object)m_enco.GetObject(canvas);
+    }
+
+    public virtual void ResetObject()
+    {
+        transform.localScale = this.originalScale;
+        this.gameObject.SetActive(true);
+    }
+
+    public virtual void OnObjectCreated()
+    {
+        transform.localScale = this.originalScale;
+        this.gameObject.SetActive(true);
+    }
+
+    public virtual void ReleaseObject()
+    {
+        transform.localScale = this.originalScale;
+        this.gameObject.SetActive(false);
+    }
+
+    public virtual void OnObjectReleaseToPool()
+    {
+        transform.localScale = this.originalScale;
+        this.gameObject.SetActive(false);
+    }
+
+    public void ReturnToPool()
+    {
+        if (Pool)
+        {
+            Pool.AddObject(this);
+        }
+        else
+        {
+            Destroy(this.gameObject);
+        }
+    }
+
+
+    public void ReleaseFromPool()
+    {
+        if (Pool)
+        {
+            Pool.AddObject(this);
+        }
+        else
+        {
+            Destroy(this.gameObject);
+        }
+    }
+
+    public ObjectPool Pool
+    {
+        get { return pool; }
+        set { pool = value; }
+    }
+
+}
