@@ -1,0 +1,200 @@
+// Stands in for the parts of the BouncyCastle library the vendored fragments call: the obfuscated twins of ASN.1 members that the fragments call or override.
+using System.Collections;
+
+namespace Org.BouncyCastle.Asn1
+{
+    public partial class Asn1InputStream
+    {
+        internal virtual DerSequence __BB_OBFUSCATOR_AAABB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSequence __BB_OBFUSCATOR_AAB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSequence __BB_OBFUSCATOR_ABAAB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSequence __BB_OBFUSCATOR_ABBAB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSequence __BB_OBFUSCATOR_BAAAB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSequence __BB_OBFUSCATOR_BAAB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSequence __BB_OBFUSCATOR_BBAAB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSequence __BB_OBFUSCATOR_BBAB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSequence __BB_OBFUSCATOR_BBB(DefiniteLengthInputStream l) => CreateDerSequence(l);
+        internal virtual DerSet __BB_OBFUSCATOR_AAAAB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_AAAB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_AABAB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_AABB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_ABAB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_ABB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_ABBB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_BAABB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_BAB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_BABAB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_BABB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_BBBAB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        internal virtual DerSet __BB_OBFUSCATOR_BBBB(DefiniteLengthInputStream l) => CreateDerSet(l);
+        public Asn1Object __BB_OBFUSCATOR_AABAB() => ReadObject();
+        public Asn1Object __BB_OBFUSCATOR_ABAAAB() => ReadObject();
+        public Asn1Object __BB_OBFUSCATOR_ABBABB() => ReadObject();
+        public Asn1Object __BB_OBFUSCATOR_BABAAB() => ReadObject();
+        public Asn1Object __BB_OBFUSCATOR_BABBBB() => ReadObject();
+    }
+
+    public partial class DerSequence
+    {
+        internal virtual void __BB_OBFUSCATOR_AAAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BABB(DerOutputStream derOut) => Encode(derOut);
+        public virtual Asn1Encodable __BB_OBFUSCATOR_ABBB(int index) => this[index];
+        public virtual Asn1Encodable __BB_OBFUSCATOR_BAAAB(int index) => this[index];
+        public virtual Asn1Encodable __BB_OBFUSCATOR_BBAB(int index) => this[index];
+        public virtual IEnumerator __BB_OBFUSCATOR_AAAAB() => GetEnumerator();
+        public virtual IEnumerator __BB_OBFUSCATOR_AABB() => GetEnumerator();
+        public virtual IEnumerator __BB_OBFUSCATOR_ABAB() => GetEnumerator();
+        public virtual IEnumerator __BB_OBFUSCATOR_BAAB() => GetEnumerator();
+        public virtual int __BB_OBFUSCATOR_BBAAB() => Count;
+        public virtual int __BB_OBFUSCATOR_BBB() => Count;
+        internal virtual void __BB_OBFUSCATOR_AABB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_ABAAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_ABAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BAAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BBAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BBB(DerOutputStream derOut) => Encode(derOut);
+    }
+
+    public abstract partial class Asn1Set
+    {
+        internal virtual void __BB_OBFUSCATOR_AAAAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_AAABB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_ABABAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_ABBAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BABAAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BBAAAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BBBBAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BBBBB(DerOutputStream derOut) => Encode(derOut);
+        public virtual Asn1Encodable __BB_OBFUSCATOR_AAABAB(int index) => this[index];
+        public virtual Asn1Encodable __BB_OBFUSCATOR_ABAAB(int index) => this[index];
+        public virtual Asn1Encodable __BB_OBFUSCATOR_ABAB(int index) => this[index];
+        public virtual IEnumerator __BB_OBFUSCATOR_AABBB() => GetEnumerator();
+        public virtual IEnumerator __BB_OBFUSCATOR_ABABB() => GetEnumerator();
+        public virtual IEnumerator __BB_OBFUSCATOR_BBBAB() => GetEnumerator();
+        public virtual IEnumerator __BB_OBFUSCATOR_BBBB() => GetEnumerator();
+        public virtual int __BB_OBFUSCATOR_AABAAB() => Count;
+        public virtual int __BB_OBFUSCATOR_AABAB() => Count;
+        public virtual int __BB_OBFUSCATOR_AABBAB() => Count;
+        public virtual int __BB_OBFUSCATOR_ABBAAB() => Count;
+        public virtual int __BB_OBFUSCATOR_ABBB() => Count;
+        public virtual int __BB_OBFUSCATOR_ABBBB() => Count;
+        public virtual int __BB_OBFUSCATOR_BAAAAB() => Count;
+        public virtual int __BB_OBFUSCATOR_BAAAB() => Count;
+        public virtual int __BB_OBFUSCATOR_BAABAB() => Count;
+        public virtual int __BB_OBFUSCATOR_BABB() => Count;
+        public virtual int __BB_OBFUSCATOR_BABBB() => Count;
+        public virtual int __BB_OBFUSCATOR_BBABAB() => Count;
+        public virtual int __BB_OBFUSCATOR_BBABB() => Count;
+        public virtual int __BB_OBFUSCATOR_BBBAAB() => Count;
+        internal virtual void __BB_OBFUSCATOR_AABB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_ABBBAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BAAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BABBB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BBAB(DerOutputStream derOut) => Encode(derOut);
+        internal virtual void __BB_OBFUSCATOR_BBABAB(DerOutputStream derOut) => Encode(derOut);
+    }
+
+    public partial class DerIA5String
+    {
+        public virtual string __BB_OBFUSCATOR_AAAAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_AAAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_AAABAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_AAABB() => GetString();
+        public virtual string __BB_OBFUSCATOR_AABAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_AABAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_AABB() => GetString();
+        public virtual string __BB_OBFUSCATOR_AABBB() => GetString();
+        public virtual string __BB_OBFUSCATOR_ABAAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_ABAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_ABABAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_ABABB() => GetString();
+        public virtual string __BB_OBFUSCATOR_ABBAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_ABBAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_ABBB() => GetString();
+        public virtual string __BB_OBFUSCATOR_ABBBB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BAAAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BAAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BAABAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BAABB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BABAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BABAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BABB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BABBB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBAAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBABAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBABB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBBAAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBBAB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBBB() => GetString();
+        public virtual string __BB_OBFUSCATOR_BBBBB() => GetString();
+    }
+
+    public partial class DerOutputStream
+    {
+        internal void __BB_OBFUSCATOR_AAABBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_ABAAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_ABABAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_ABBBBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_BABBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_BBAAAAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_BBAAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_BBABAAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_BBBBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_BBBBBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
+        internal void __BB_OBFUSCATOR_AAAAB(Asn1Encodable obj) => WriteObject(obj);
+        internal void __BB_OBFUSCATOR_AABBAAB(Asn1Encodable obj) => WriteObject(obj);
+        internal void __BB_OBFUSCATOR_AABBB(Asn1Encodable obj) => WriteObject(obj);
+        internal void __BB_OBFUSCATOR_ABBAAB(Asn1Encodable obj) => WriteObject(obj);
+        internal void __BB_OBFUSCATOR_BAAABB(Asn1Encodable obj) => WriteObject(obj);
+        internal void __BB_OBFUSCATOR_BAABAAB(Asn1Encodable obj) => WriteObject(obj);
+        internal void __BB_OBFUSCATOR_BAABAB(Asn1Encodable obj) => WriteObject(obj);
+        internal void __BB_OBFUSCATOR_BBBAB(Asn1Encodable obj) => WriteObject(obj);
+    }
+
+    public partial class Asn1EncodableVector
+    {
+        public int __BB_OBFUSCATOR_AAABB() => Count;
+        public int __BB_OBFUSCATOR_ABABB() => Count;
+        public int __BB_OBFUSCATOR_BAABBB() => Count;
+        public int __BB_OBFUSCATOR_BABBAB() => Count;
+        public int __BB_OBFUSCATOR_BBBBAB() => Count;
+        public int __BB_OBFUSCATOR_BBBBBB() => Count;
+    }
+
+    internal partial class DefiniteLengthInputStream
+    {
+        internal byte[] __BB_OBFUSCATOR_AAAAB() => ToArray();
+        internal byte[] __BB_OBFUSCATOR_AABAB() => ToArray();
+        internal byte[] __BB_OBFUSCATOR_ABABB() => ToArray();
+        internal byte[] __BB_OBFUSCATOR_BBBAAB() => ToArray();
+        internal byte[] __BB_OBFUSCATOR_BBBB() => ToArray();
+    }
+
+    public partial class Asn1StreamParser
+    {
+        public virtual IAsn1Convertible __BB_OBFUSCATOR_AAAABB() => ReadObject();
+        public virtual IAsn1Convertible __BB_OBFUSCATOR_BAAB() => ReadObject();
+        public virtual IAsn1Convertible __BB_OBFUSCATOR_BABAB() => ReadObject();
+        public virtual IAsn1Convertible __BB_OBFUSCATOR_BABBAB() => ReadObject();
+        public virtual IAsn1Convertible __BB_OBFUSCATOR_BBAABB() => ReadObject();
+        public virtual IAsn1Convertible __BB_OBFUSCATOR_BBBAAB() => ReadObject();
+        public virtual IAsn1Convertible __BB_OBFUSCATOR_BBBAB() => ReadObject();
+        internal Asn1EncodableVector __BB_OBFUSCATOR_AAABAB() => ReadVector();
+        internal Asn1EncodableVector __BB_OBFUSCATOR_AABAB() => ReadVector();
+        internal Asn1EncodableVector __BB_OBFUSCATOR_BAABAB() => ReadVector();
+        internal Asn1EncodableVector __BB_OBFUSCATOR_BBAAB() => ReadVector();
+        internal Asn1EncodableVector __BB_OBFUSCATOR_BBAB() => ReadVector();
+        internal Asn1EncodableVector __BB_OBFUSCATOR_BBBBB() => ReadVector();
+    }
+
+    public partial class DerObjectIdentifier
+    {
+        public string __BB_OBFUSCATOR_AAABB() => Id;
+        public string __BB_OBFUSCATOR_AABAAB() => Id;
+        public string __BB_OBFUSCATOR_ABBBB() => Id;
+        public string __BB_OBFUSCATOR_BABAAB() => Id;
+        public string __BB_OBFUSCATOR_BBAAAB() => Id;
+    }
+}
