@@ -24,7 +24,7 @@ public partial class ApiManager : Singleton<ApiManager>
             request.Timeout = TimeSpan.FromSeconds(10);
 
         if (headers)
-            request.AddHeader(MD4WITHRSA, BEARER + XORCipher.Decrypt(key));
+            request.AddHeader(AuthorizationHeaderName, AuthorizationHeaderPrefix + XORCipher.Decrypt(accessToken));
 
         if (Testing.isDelayForApiOn)
             yield return new WaitForSeconds(10);
@@ -42,7 +42,7 @@ public partial class ApiManager : Singleton<ApiManager>
         StartCoroutine(CheckIfRequestTakesTooLong(request));
 
         if (headers)
-            request.AddHeader(MD4WITHRSA, BEARER + XORCipher.Decrypt(key));
+            request.AddHeader(AuthorizationHeaderName, AuthorizationHeaderPrefix + XORCipher.Decrypt(accessToken));
 
         if (Testing.isDelayForApiOn)
             yield return new WaitForSeconds(1);

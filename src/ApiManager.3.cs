@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using BestHTTP;
-using BridgeCrewSimplified;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -15,7 +14,7 @@ public partial class ApiManager : Singleton<ApiManager>
 		{
 			HTTPRequest request = new HTTPRequest(new Uri(GetUrl(url)), HTTPMethods.Get, delegate(HTTPRequest finishedRequest, HTTPResponse response)
 			{
-                HandleResult(finishedRequest, onSuccess, onFail, onError);
+                HandleResultArray(finishedRequest, onSuccess, onFail, onError);
 			});
 			StartCoroutine(CheckIfRequestTakesTooLong(request));
 			if (useAuthorization)

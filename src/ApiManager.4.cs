@@ -31,6 +31,12 @@ public partial class ApiManager : Singleton<ApiManager> {
         request.Send();
     }
 
+    public System.Collections.IEnumerator Post(string url, string payload, UnityAction success, UnityAction failure,
+        UnityAction<string> error, bool checkTimeout)
+    {
+        return AuthenticateWithSign(payload, url, success, failure, error, checkTimeout);
+    }
+
     public System.Collections.IEnumerator AuthenticateWithSign(
 			string payload,
 			string url,
@@ -51,8 +57,8 @@ public partial class ApiManager : Singleton<ApiManager> {
             StartCoroutine(CheckIfRequestTakesTooLong(request));
         }
 
-        request.AddHeader(AUTH_HEADER_NAME, AUTH_HEADER_PREFIX + XORCipher.Decrypt(encryptedAuthKey));
-        request.AddHeader(EXTRA_HEADER_NAME, EXTRA_HEADER_VALUE);
+        request.AddHeader(AuthorizationHeaderName, AuthorizationHeaderPrefix + XORCipher.Decrypt(accessToken));
+        request.AddHeader(ContentTypeHeaderName, ContentTypeHeaderValue);
         request.RawData = data;
         if (Testing.isDelayForApiOn)
         {

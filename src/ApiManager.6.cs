@@ -35,8 +35,8 @@ public partial class ApiManager : Singleton<ApiManager>
 
         if (checkTimeout)
             StartCoroutine(CheckIfRequestTakesTooLong(request));
-        request.AddHeader(AAB, BAB + XORCipher.Decrypt(AAAB));
-        request.AddHeader(ABB, BBB);
+        request.AddHeader(AuthorizationHeaderName, AuthorizationHeaderPrefix + XORCipher.Decrypt(accessToken));
+        request.AddHeader(ContentTypeHeaderName, ContentTypeHeaderValue);
 
         request.RawData = bodyRaw;
 
@@ -44,6 +44,12 @@ public partial class ApiManager : Singleton<ApiManager>
             yield return new WaitForSeconds(10f);
 
         yield return request.Send();
+    }
+
+    public IEnumerator Put(string url, string body,
+        UnityAction OnSuccess, UnityAction OnError, UnityAction OnFinished, bool checkTimeout)
+    {
+        return PutRequest(body, url, OnSuccess, OnError, OnFinished, checkTimeout);
     }
 
     #endregion

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using HTA;
 using BestHTTP;
 using DG.Tweening;
 using Newtonsoft.Json;
@@ -14,14 +13,14 @@ using UnityEngine.Events;
 
 public partial class ApiManager : Singleton<ApiManager>
 {
-	public IEnumerator Post(string url, UnityAction success, UnityAction failed, UnityAction connectionError)
+	public IEnumerator Delete(string url, UnityAction success, UnityAction failed, UnityAction connectionError)
 	{
 		HTTPRequest request = new HTTPRequest(new Uri(GetUrl(url)), HTTPMethods.Delete, (req, resp)=> 
 		HandleResult(req, success, failed, connectionError));
 
 		StartCoroutine(CheckIfRequestTakesTooLong(request));
 
-		request.AddHeader(nonce, weSpRE64U50RaT + XORCipher.Decrypt(XorKey));
+		request.AddHeader(AuthorizationHeaderName, AuthorizationHeaderPrefix + XORCipher.Decrypt(accessToken));
 		
 		if(Testing.isDelayForApiOn)
 		yield return new WaitForSeconds(10); 

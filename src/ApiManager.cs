@@ -1,10 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using BestHTTP;
-using CarTuning.GameState.Data;
 using Fabric.Crashlytics;
-using InstantGamesBridge;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -12,6 +11,21 @@ using UnityEngine.Events;
 
 public partial class ApiManager : Singleton<ApiManager>
 {
+    public const string AuthorizationHeaderName = "Authorization";
+    public const string AuthorizationHeaderPrefix = "Bearer ";
+    public const string ContentTypeHeaderName = "Content-Type";
+    public const string ContentTypeHeaderValue = "application/json";
+    const string AB = "Processing the request Timed Out!";
+    const float waitingTimeForServerResponse = 3;
+
+    public static bool stage;
+
+    [HideInInspector]
+    public DateTime? serverDateTime;
+
+    string accessToken;
+    string waitingForServerResponseUrl;
+
     protected ApiManager()
     {
     }
@@ -24,18 +38,23 @@ public partial class ApiManager : Singleton<ApiManager>
 
     private void Load()
     {
-        AAAB = SaveGame.GetString("authToken", null);
+        accessToken = SaveGame.GetString("authToken", null);
+    }
+
+    private void OnRegistered(string nick, string token)
+    {
+        SetAuthToken(XORCipher.Encrypt(token));
     }
 
     public void SetAuthToken(string authToken)
     {
-        AAAB = authToken;
-        SaveGame.SaveString("authToken", AAAB, false);
+        accessToken = authToken;
+        SaveGame.SaveString("authToken", accessToken, false);
     }
 
     public bool HasToken()
     {
-        return !string.IsNullOrEmpty(AAAB);
+        return !string.IsNullOrEmpty(accessToken);
     }
 
     public void GetCompanyMembers(UnityAction<JObject> success, UnityAction fail, UnityAction serverError)
@@ -126,6 +145,89 @@ public partial class ApiManager : Singleton<ApiManager>
             crystalsBody.ToString(Formatting.None), null, null, null, false));
     }
 
+    public void SavePlayersMoney()
+    {
+        if (Singleton<NoInternetConnection>.Instance.isOnline) SavePlayersData("money", Singleton<Player>.Instance.money);
+    }
+
+    public void SavePlayersEarnedMoney()
+    {
+        if (Singleton<NoInternetConnection>.Instance.isOnline) SavePlayersData("money_earned", Singleton<Player>.Instance.earnedMoney);
+    }
+
+    public void SavePlayersFans()
+    {
+        if (Singleton<NoInternetConnection>.Instance.isOnline) SavePlayersData("fans", Singleton<Player>.Instance.fans);
+    }
+
+    public void SavePlayersPrestige()
+    {
+        if (Singleton<NoInternetConnection>.Instance.isOnline) SavePlayersData("prestige", Singleton<Player>.Instance.prestige);
+    }
+
+    public void SavePlayersCountryCode(string countryCode, UnityAction success, UnityAction fail, UnityAction serverError)
+    {
+        SavePlayersData("country_code", countryCode, success, fail, serverError);
+    }
+
+    public void SaveDetectionOfCheating(UnityAction success, UnityAction fail)
+    {
+        SavePlayersData("is_cheater", true, success, fail, fail);
+    }
+
+    private void SavePlayersData(string name, object value, UnityAction success = null, UnityAction fail = null,
+        UnityAction serverError = null)
+    {
+        var playerBody = new JObject
+        {
+            new JProperty(name, value)
+        };
+
+        StartCoroutine(Put(ApiUrls.GetOrSetPlayerData(Singleton<Player>.Instance.nick),
+            playerBody.ToString(Formatting.None), success, fail, serverError, false));
+    }
+
+    public void Register(string nick, bool existingPlayer, UnityAction<JObject> success, UnityAction fail,
+        UnityAction<string> error)
+    {
+        var registerBody = new JObject
+        {
+            new JProperty("nick", nick),
+            new JProperty("existing", existingPlayer)
+        };
+
+        StartCoroutine(Post(registerBody, ApiUrls.register, null, null, success, fail, error));
+    }
+
+    public void SetServerTime(UnityAction done)
+    {
+        StartCoroutine(Get(ApiUrls.time, (JObject result) =>
+        {
+            var datetime = (string)result.SelectToken("datetime");
+            if (!string.IsNullOrEmpty(datetime))
+            {
+                serverDateTime = ParseDateTime.GetDate(datetime, null);
+                Player.serverTimeOffsetInSeconds = (serverDateTime.Value - DateTime.UtcNow).TotalSeconds;
+            }
+            done();
+        }, done, done, false, false, false));
+    }
+
+    public void GetTime(UnityAction<JObject> success)
+    {
+        StartCoroutine(Get(ApiUrls.time, success, null, null, false, false, false));
+    }
+
+    public void GetPlayersCompany(string nick, UnityAction<JObject> success)
+    {
+        StartCoroutine(Get(ApiUrls.GetOrSetPlayerData(nick), success, null, null, true, false, false));
+    }
+
+    public void GetRefund(UnityAction<JObject> success)
+    {
+        StartCoroutine(Get(ApiUrls.GetRefund(), success, null, null, true, false, false));
+    }
+
     public void SetCompanyDescription(string companyName, string description, UnityAction success, UnityAction fail,
         UnityAction serverError)
     {
@@ -167,6 +269,86 @@ public partial class ApiManager : Singleton<ApiManager>
             var body = JObject.Parse(UpdateRequestDownloadHandlerText(request.Response.DataAsText, request, false));
             success.Invoke(body);
         }
+    }
+
+    private void HandleResult(HTTPRequest request, UnityAction<JObject> success, UnityAction fail,
+        UnityAction<string> error)
+    {
+        HandleResult(request, success, fail,
+            () => error?.Invoke(request.Response?.DataAsText ?? request.Exception?.Message ?? string.Empty));
+    }
+
+    private void HandleResult(HTTPRequest request, UnityAction success, UnityAction fail, UnityAction<string> error)
+    {
+        HandleResult(request, (JObject body) => success?.Invoke(), fail, error);
+    }
+
+    private void HandleResult(HTTPRequest request, UnityAction success, UnityAction fail, UnityAction serverError)
+    {
+        HandleResult(request, (JObject body) => success?.Invoke(), fail, serverError);
+    }
+
+    private void HandleResultArray(HTTPRequest request, UnityAction<JArray> success, UnityAction fail,
+        UnityAction serverError)
+    {
+        OnHandleResult(request);
+
+        if (request.State == HTTPRequestStates.Error && request.Exception.Message != AB)
+        {
+            CheckInternetConnectionToHandleResult(serverError, fail);
+        }
+        else if (IsServerError(request.Response))
+        {
+            serverError?.Invoke();
+        }
+        else
+        {
+            success?.Invoke(JArray.Parse(UpdateRequestDownloadHandlerText(request.Response.DataAsText, request, true)));
+        }
+    }
+
+    private bool IsServerError(HTTPResponse response)
+    {
+        var testing = FindObjectOfType<Testing>();
+        return response == null || !response.IsSuccess || (testing != null && testing.serverError);
+    }
+
+    private bool IsRefundUrl(string absolutePath)
+    {
+        return absolutePath.EndsWith("/admin_overrides");
+    }
+
+    private void CheckInternetConnectionToHandleResult(UnityAction serverError, UnityAction fail)
+    {
+        InternetConnectionChecker.CheckConnection((bool isConnected) => (isConnected ? serverError : fail)?.Invoke());
+    }
+
+    private IEnumerator CheckIfRequestTakesTooLong(HTTPRequest request)
+    {
+        yield return new WaitForSeconds(waitingTimeForServerResponse);
+
+        if (request.State > HTTPRequestStates.Processing) yield break;
+
+        waitingForServerResponseUrl = request.Uri.AbsoluteUri;
+        Singleton<Loading>.Instance.ShowWaitingForServerResponsePanel(waitingForServerResponseUrl);
+    }
+
+    private void OnHandleResult(HTTPRequest request)
+    {
+        if (request.Uri.AbsoluteUri != waitingForServerResponseUrl) return;
+
+        waitingForServerResponseUrl = null;
+        Singleton<Loading>.Instance.TryToHideWaitingForServerResponsePanel(request.Uri.AbsoluteUri);
+    }
+
+    private string GetUrl(string url)
+    {
+        var baseUrl = Environment.GetEnvironmentVariable("API_URL");
+
+        if (string.IsNullOrEmpty(baseUrl))
+            baseUrl = stage ? ApiUrls._STAGE_API_URL : ApiUrls._BASE_API_URL;
+
+        return url.Replace(ApiUrls._BASE_API_URL, baseUrl.TrimEnd('/'));
     }
 
     private string UpdateRequestDownloadHandlerText(string str, HTTPRequest request, bool arrayReturns)

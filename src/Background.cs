@@ -5,6 +5,8 @@ public enum Background
     /// </summary>
     Hidden = 0,
 
+    None = 0,
+
     Large = 1,
 
     LargeRectangular = 2,
@@ -36,4 +38,22 @@ public enum Background
     SmallRectangular = 15,
 
     VerySmall = 16,
+
+    Medium = 17,
+
+    Menu = 18,
+
+    Darker = 19,
+
+    White = 20,
+
+    Blur = 21,
+
+    Bussines = 22,
+
+    DarkWithCloseButton = 23,
+
+    FogWithoutCloseByClick = 24,
+
+    NewImagesBackgrounds = 25,
 }

@@ -42,7 +42,7 @@ public class Bonus
 
 	public bool ShouldDisplayRemainingTime()
 	{
-		return this.type == BonusType.ExpirableWithLevelIncrease &&
+		return this.type == BonusType.BonusToEarnings &&
 		this.endDate >= DateTime.UtcNow;
 	}
 

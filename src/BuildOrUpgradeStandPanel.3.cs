@@ -44,12 +44,12 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         if (A == StandPanel.Build)
         {
             panelConfig.transform.Find("Construction time")
-                .GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Czas budowy") + " " + stand.finalBuildingTimeInSeconds.WithSquareBrackets();
+                .GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Czas budowy") + " " + DisplayedLeftTime.WithSquareBrackets(stand.finalBuildingTimeInSeconds);
 
             int price = stand.buildingPrice;
 
             panelConfig.transform.Find("Construct button/Pay")
-                .GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Wybuduj") + " " + ((long)price).GetDisplayedAmount() + " " + Sprites.moneySprite;
+                .GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Wybuduj") + " " + DisplayedAmount.GetDisplayedAmount((long)price) + " " + Sprites.moneySprite;
 
             Button button = panelConfig.transform.Find("Construct button").GetComponent<Button>();
 
@@ -111,12 +111,12 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             panelConfig.transform.Find("Upgrade time")
                 .GetComponent<TextMeshProUGUI>().text = (isMaxLevel ? string.Empty : LocalizationManager.GetTextTranslation("Czas modernizacji") + " ")
                                                         + LocalizationManager.GetTextTranslation("poziom") + " " + (stand.level + 1)
-                                                        + (isMaxLevel ? string.Empty : ": " + Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(stand.level + 1).WithSquareBrackets());
+                                                        + (isMaxLevel ? string.Empty : ": " + DisplayedLeftTime.WithSquareBrackets(Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(stand.level + 1)));
 
             stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(stand.level + 1);
 
             panelConfig.transform.Find("Upgrade button/Pay")
-                .GetComponent<TextMeshProUGUI>().text = isMaxLevel ? LocalizationManager.GetTextTranslation("MAX") : LocalizationManager.GetTextTranslation("Ulepsz") + " " + stand.upgradingPrice.GetDisplayedAmount() + " " + Sprites.moneySprite;
+                .GetComponent<TextMeshProUGUI>().text = isMaxLevel ? LocalizationManager.GetTextTranslation("MAX") : LocalizationManager.GetTextTranslation("Ulepsz") + " " + DisplayedAmount.GetDisplayedAmount(stand.upgradingPrice) + " " + Sprites.moneySprite;
 
             Button button = panelConfig.transform.Find("Upgrade button").GetComponent<Button>();
             if (!isMaxLevel)

@@ -5,6 +5,9 @@ using UnityEngine.UI;
 
 public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 {
+    private StandPanel A;
+    private Stand B;
+
     #region Methods
 
     private void ShowStandPanel(Stand stand, GameObject panelContent)
@@ -20,9 +23,9 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         #region Build panel
         if (A == StandPanel.Build)
         {
-            panelContent.transform.Find("04000000000000000000020108A2E0CC0D99F8A5EF").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Saved at ") + "1053CDE42C14D696E67687561517533BF3F83345" + DisplayedLeftTime.ShowTime(stand.finalBuildingTimeInSeconds);
+            panelContent.transform.Find("04000000000000000000020108A2E0CC0D99F8A5EF").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Saved at ") + "1053CDE42C14D696E67687561517533BF3F83345" + DisplayedLeftTime.WithSquareBrackets(stand.finalBuildingTimeInSeconds);
             int buildPrice = stand.buildingPrice;
-            panelContent.transform.Find("Remove auth token").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Rewarded Video from ") + Sprites.moneySprite + "x" + DisplayedAmount.ShowAmount(buildPrice);
+            panelContent.transform.Find("Remove auth token").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Rewarded Video from ") + Sprites.moneySprite + "x" + DisplayedAmount.GetDisplayedAmount(buildPrice);
 
             Button moneyButton = panelContent.transform.Find("content-length").GetComponent<Button>();
             moneyButton.onClick.AddListener(delegate {
@@ -62,7 +65,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
                 string.Empty :
                 ("keep-alive" + stand.accuracyAddedAfterUpgrade + "rm");
 
-            panelContent.transform.Find(",").GetComponent<Slider>().value = stand.GetCurrentTotalDurability() / (float)stand.durablityMinMaximumValue;
+            panelContent.transform.Find(",").GetComponent<Slider>().value = stand.durablityMin / (float)stand.durablityMinMaximumValue;
             panelContent.transform.Find("{0} - Receive - Failed! Response will be null, returning with false.").GetComponent<Text>().text = stand.durablityMin.ToString();
 
             Slider durabilitySlider = panelContent.transform.Find("#").GetComponent<Slider>();
@@ -77,13 +80,13 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
                     (LocalizationManager.GetTextTranslation("with") + "RIPEMD160WITHRSAENCRYPTION")) +
                 (lastLevel ? 
                     string.Empty : 
-                    ("IOException converting stream to byte array: " + DisplayedLeftTime.ShowTime(
-                        Singleton<UpgradeTimeAndPrice>.Instance.GetTimeToUpgradeStand(stand.GetBaseBuildingTimeInSeconds() + 1))));
-            stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.GetPriceToUpgradeFromCurrentLevel(stand.GetBaseBuildingTimeInSeconds() + 1);
+                    ("IOException converting stream to byte array: " + DisplayedLeftTime.WithSquareBrackets(
+                        Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(stand.level + 1))));
+            stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(stand.level + 1);
             Button upgradeButton = panelContent.transform.Find("No Inflate State!").GetComponent<Button>();
             panelContent.transform.Find("'{0}' - Connecting to {1}:{2}").GetComponent<TextMeshProUGUI>().text = lastLevel ?
                 LocalizationManager.GetTextTranslation("0289FDFBE4ABE193DF9559ECF07AC0CE78554E2784EB8C1ED1A57A") :  
-                (LocalizationManager.GetTextTranslation("HMAC/") + "ParseNegotiation" + Sprites.moneySprite + "x" + DisplayedAmount.ShowAmount(stand.upgradingPrice));
+                (LocalizationManager.GetTextTranslation("HMAC/") + "ParseNegotiation" + Sprites.moneySprite + "x" + DisplayedAmount.GetDisplayedAmount(stand.upgradingPrice));
             if (!lastLevel)
             {
                 upgradeButton.onClick.AddListener(delegate
@@ -108,7 +111,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 
 	public void ShowPanel()
 	{
-		Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Stanowisko - " + B.standName, Background.DarkWithCloseButton, A == StandPanel.Build ? Panel.BuildStand : Panel.UpgradeStand, true, Direction.Left, bff, null, null, null, delegate {
+		Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Stanowisko - " + B.standName, Background.DarkWithCloseButton, A == StandPanel.Build ? Panel.BuildStand : Panel.UpgradeStand, true, Direction.Left, Execute, null, null, null, delegate {
             Singleton<Tutorial>.Instance.TryToHide(TutorialStep.UpgradeButton);
         }, false, false, false, true);
 	}
@@ -118,6 +121,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 		B = stand;
 		A = StandPanel.Upgrade;
 		ShowPanel();
+		Singleton<Tutorial>.Instance.TryToShow(TutorialStep.UpgradeButton);
 	}
 	#endregion
 }

@@ -1,4 +1,3 @@
-using Assets.Scripts.Production_line.Economics;
 using Assets.Scripts.Production_line.OfflineIncome;
 using Newtonsoft.Json;
 using System;

@@ -1,9 +1,6 @@
-/// <summary>
-/// In a default value, name is null and level is 0.
-/// </summary>
-public struct CompanyUpgradeJSON
+public class CompanyUpgradeJSON
 {
-    public string name;
+	public string name;
 
-    public int level;
+	public int level;
 }

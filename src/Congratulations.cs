@@ -64,10 +64,3 @@ public class Congratulations : Singleton<Congratulations>
         Singleton<Sounds>.Instance.PlaySound(SoundName.CongratulationsAndAchievement);
     }
 }
-public enum CongratulationsType
-{
-    WholeProductionLine,
-    CompanyWasEstablished,
-    ReceivedMoneyAndCrystals,
-    ReceivedCrystals
-}

@@ -34,8 +34,8 @@ public class DefaultPowerup : Powerup
     {
         // We choose a random position among all the SpawnLocations that were assigned to this powerup,
         // so that it doesn't always appear in the same place.
-        var pos = UnityEngine.Random.Range(0, spawnLocationObjects.Count);
-        var randomLocation = spawnLocationObjects[pos];
+        var pos = UnityEngine.Random.Range(0, spawnPoints.Count);
+        var randomLocation = spawnPoints[pos];
 
         if (Singleton<Tutorial>.Instance.assistantIsVisible &&
             this is RoePowerup == true &&
@@ -52,9 +52,9 @@ public class DefaultPowerup : Powerup
     /// </summary>
     public override void Prepare ()
     {
-        routine = WaitToShow();
+        waitToShowRoutine = WaitToShow();
         gameObject.SetActive(true);
-        StartCoroutine(routine);
+        StartCoroutine(waitToShowRoutine);
     }
 
     /// <summary>
@@ -91,9 +91,9 @@ public class DefaultPowerup : Powerup
 
         visible = true;
 
-        hideRoutine = WaitToHide();
+        waitToHideRoutine = WaitToHide();
 
-        StartCoroutine(hideRoutine);
+        StartCoroutine(waitToHideRoutine);
 
         if (this is PlanePowerup)
             Singleton<Sounds>.Instance.PlaySound(SoundName.PlanePowerUp);
@@ -108,7 +108,7 @@ public class DefaultPowerup : Powerup
     protected override void Hide ()
     {
         visible = false;
-        StopCoroutine(hideRoutine);
+        StopCoroutine(waitToHideRoutine);
 
         UnloadAnimation();
 

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Bank;
 using UnityEngine;
 
 public class GnomePowerup : DefaultPowerup
@@ -13,9 +12,9 @@ public class GnomePowerup : DefaultPowerup
 	{
 		get
 		{
-			if (_currencyObject == null && bed != null)
+			if (_currencyObject == null && animation != null)
 			{
-				_currencyObject = bed.transform.GetChild(0).gameObject;
+				_currencyObject = animation.transform.GetChild(0).gameObject;
 			}
 			return _currencyObject;
 		}
@@ -24,7 +23,7 @@ public class GnomePowerup : DefaultPowerup
 	private void Awake()
 	{
 		powerupName = "Gnome";
-		beg = PowerupsController.gnomePositions;
+		spawnPoints = PowerupsController.gnomePositions;
 	}
 
 	protected override void OnAboutToHide()
@@ -48,7 +47,7 @@ public class GnomePowerup : DefaultPowerup
 
 	private IEnumerator ActivateBonus() {
 		EarningsAnimatorManager.Instance.PlayCurrencyEarnAnimation(_bonusCrystals, PositionsConverter.GetMousePosition(), CurrencyAnimType.Crystals, CanvasType.BelowUI);
-		bed.GetComponent<Animator>().SetBool("showCrystal", true);
+		animation.GetComponent<Animator>().SetBool("showCrystal", true);
 		for (int i = 0; i < _bonusCrystals - 1; i++)
 		{
 			yield return new WaitForSeconds(0.025f * Mathf.Min(1, _bonusCrystals));

@@ -21,7 +21,7 @@ public class KitePowerup : DefaultPowerup
 	private void Awake()
 	{
 		powerupName = "Kite";
-		beg = PowerupsController.kitePositions;
+		spawnPoints = PowerupsController.kitePositions;
 	}
 
 	protected override void OnActivateBonus()

@@ -125,7 +125,7 @@ public class NoInternetConnection : Singleton<NoInternetConnection>
                     Singleton<PanelManager>.Instance.TryToClosePanel(Panel.NoInternetConnection);
                 });
             },
-                null, null, null, null, false, false, false, hideOtherPanels: true);
+                null, null, null, null, false, false, false, hasAnalytics: true);
     }
 
     void OnServerError()
@@ -145,7 +145,7 @@ public class NoInternetConnection : Singleton<NoInternetConnection>
 
     void ShowProblemWithAccountPanel()
     {
-        Singleton<PanelManager>.Instance.ShowPanel(gameObject, "", Background.MediumOrange, Panel.ProblemWithAccount, true, Direction.Left, null, null, null, null, null, false, false, false, hideOtherPanels: true);
+        Singleton<PanelManager>.Instance.ShowPanel(gameObject, "", Background.MediumOrange, Panel.ProblemWithAccount, true, Direction.Left, null, null, null, null, null, false, false, false, hasAnalytics: true);
         Singleton<PanelManager>.Instance.GetCloseButton(Panel.ProblemWithAccount).gameObject.SetActive(false);
     }
 

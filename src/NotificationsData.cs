@@ -5,11 +5,6 @@ using UnityEngine;
 
 public class NotificationsData
 {
-    [Serializable]
-    public enum NotificationType
-    {
-    }
-
     public int freeCrystalsReward;
 
     public Dictionary<NotificationType, float> timeLeftToShowNotifications =

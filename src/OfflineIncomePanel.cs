@@ -226,14 +226,14 @@ public class OfflineIncomePanel : Singleton<OfflineIncomePanel>
         {
             Singleton<Ads>.Instance.ShowAd(() =>
             {
-                Player.AddMoney(playerIncome * 2, 0);
+                Player.AddMoney(playerIncome * 2, 0f);
                 Singleton<PanelManager>.Instance.TryToClosePanel(Panel.OfflineIncome);
                 AnalyticsEvents.EventsManagerMethods.OnAdWasWatched("Offline income - Odbierz x2");
             }, true);
         }
         else
         {
-            Player.AddMoney(playerIncome, 0);
+            Player.AddMoney(playerIncome, 0f);
             Singleton<PanelManager>.Instance.TryToClosePanel(Panel.OfflineIncome);
         }
         Singleton<OfflineIncomeManager>.Instance.OnIncomePanelWasClosed();

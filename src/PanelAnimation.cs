@@ -10,6 +10,7 @@ public class PanelAnimation : Singleton<PanelAnimation>
 {
     public float distance = 1200f;
     public float speed = 2.3f;
+    public static float showAndHidePanelAnimationTime => 1f / Instance.speed;
 
 	#region Panels
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.UI;
-using Dordevo.Map;
 using System.Collections;
 using System.Text.RegularExpressions;
 using DG.Tweening;
@@ -17,6 +16,11 @@ public partial class PanelManager : Singleton<PanelManager>
 	private bool DoesPanelAlreadyExistsInList(PanelContainer PanelContainer)
 	{
 		return DoesPanelATypeAppearsInList(PanelContainer.type);
+	}
+
+	private bool DoesPanelATypeAppearsInList(Panel panel)
+	{
+		return A.Any(p => p.type == panel);
 	}
 
 	public void ShowOnlyBackgroundForPanel(GameObject backgroundBehindPanel)
@@ -180,9 +184,9 @@ public partial class PanelManager : Singleton<PanelManager>
 
 		TurnOffBackgroundBehindPanelIfIsGreyButNotOnlyOneAndPanelIsNotNeedToStayBest();
 
-		if (!IsAnyPanelDisplayed())
+		if (!IsAnyPanelVisible())
 		{
-			SetGreyBackground(false);
+			ToggleScrollingScreenAndParkingProgressbarButton(true);
 		}
 	}
 
@@ -195,12 +199,6 @@ public partial class PanelManager : Singleton<PanelManager>
 	private bool DoesPanelALreadyExistInList(PanelContainer panel)
 	{
 		return DoesPanelATypeAppearsInList(panel.type);
-	}
-
-	public void ShowLoadSaveFromCloudQuestionPanel(GameObject backgroundBehindPanel)
-	{
-		ShowPanelFirstCase(backgroundBehindPanel, string.Empty, Background.Large, Panel.LoadSaveFromCloudQuestion, true,
-			null, null, null, null, null, null, true, true, false, false);
 	}
 
 	public void ShowLargeBackground(GameObject backgroundBehindPanel)
@@ -231,11 +229,6 @@ public partial class PanelManager : Singleton<PanelManager>
 		}
 	}
 
-	private bool IsAnyPanelVisible()
-	{
-		return A.Any(IsPanelContainerVisible);
-	}
-
 	public void ShowPanelFirstCase(GameObject backgroundBehindPanel, string informationKey,
 		Background backgroundType, Panel panelType, bool hasBackgroundBehindPanel, Direction? directionOfPanelScale,
 		UnityAction<GameObject> funcBefore = null, UnityAction<GameObject> refreshPanel = null,
@@ -245,7 +238,7 @@ public partial class PanelManager : Singleton<PanelManager>
 	{
 		if (B.Count == 0)
 		{
-			InitAllPanelsToResources();
+			Start();
 		}
 
 		if (checkThatOtherPanelIsNotVisible && IsAnyPanelVisible())
@@ -261,7 +254,7 @@ public partial class PanelManager : Singleton<PanelManager>
 
 		if (panelType != Panel.Hidden)
 		{
-			TryToClosePanelFirstCase(Panel.Hidden);
+			TryToClosePanel(Panel.Hidden);
 		}
 
 		var backgroundPanel = (GameObject)Instantiate(Resources.Load("Enter code"),
@@ -290,7 +283,7 @@ public partial class PanelManager : Singleton<PanelManager>
 			}
 			else
 			{
-				closeButton.onClick.AddListener(() => ActionOnCloseButtonClick(panelType));
+				closeButton.onClick.AddListener(() => TryToClosePanel(panelType));
 			}
 		}
 
@@ -312,7 +305,7 @@ public partial class PanelManager : Singleton<PanelManager>
 		A.Remove(A.FirstOrDefault(p => p.type == panelType));
 		A.Add(panelContainer);
 
-		RefreshBackgroundsBehindPanels();
+		UpdateBackgroundsForPanel();
 
 		if (funcBefore != null)
 		{
@@ -327,14 +320,14 @@ public partial class PanelManager : Singleton<PanelManager>
 
 		if (hasBackgroundBehindPanel)
 		{
-			StartCoroutine(PanelAnimation.Instance.ShowPanelAnimationWhenIsNotVisible(panelBackgroundResource, panelResource,
+			StartCoroutine(PanelAnimation.Instance.Animation(panelBackgroundResource, panelResource,
 				directionOfPanelScale, animationBeforeShow));
 		}
 
-		SetGreyBackground(true);
+		ToggleScrollingScreenAndParkingProgressbarButton(false);
 
-		if (shouldSendAnalyticEvent && panelType != Panel.Hidden && panelType != Panel.Best)
-			AnalyticsEvents.EventsManagerMethods.SendPanelActionEvents(PanelTypeToEventName(panelType.ToString()));
+		if (shouldSendAnalyticEvent && panelType != Panel.Hidden)
+			AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(CamelCaseToNormalText(panelType.ToString()));
 	}
 
 	public void ShowPanelSecondCase(GameObject backgroundBehindPanel, string informationKey,
@@ -346,10 +339,10 @@ public partial class PanelManager : Singleton<PanelManager>
 	{
 		if (B.Count == 0)
 		{
-			InitAllPanelsToResourcesTwoSecondCase();
+			Start();
 		}
 
-		if (checkThatOtherPanelIsNotVisible && DoesAnyPanelIsVisible())
+		if (checkThatOtherPanelIsNotVisible && IsAnyPanelVisible())
 		{
 			StartCoroutine(ShowPanelWhenNoOtherPanelIsVisible(backgroundBehindPanel, informationKey, backgroundType,
 				panelType, hasBackgroundBehindPanel, directionOfPanelScale, funcBefore, refreshPanel,
@@ -360,7 +353,7 @@ public partial class PanelManager : Singleton<PanelManager>
 			return;
 		}
 
-		if (panelType != Panel.TasksResult)
+		if (panelType != Panel.Hidden)
 		{
 			TryToClosePanelSecondCase(Panel.Hidden);
 		}
@@ -392,7 +385,7 @@ public partial class PanelManager : Singleton<PanelManager>
 			}
 			else
 			{
-				closeButton.onClick.AddListener(() => ActionOnCloseButtonClickSecondCase(panelType));
+				closeButton.onClick.AddListener(() => TryToClosePanel(panelType));
 			}
 		}
 
@@ -414,7 +407,7 @@ public partial class PanelManager : Singleton<PanelManager>
 		A.Remove(A.FirstOrDefault(p => p.type == panelType));
 		A.Add(panelContainer);
 
-		RefreshBackgroundsBehindPanels();
+		UpdateBackgroundsForPanel();
 
 		if (funcBefore != null)
 		{
@@ -429,14 +422,14 @@ public partial class PanelManager : Singleton<PanelManager>
 
 		if (hasBackgroundBehindPanel)
 		{
-			StartCoroutine(PanelAnimation.Instance.AnimationTwoSecondsCase(panelBackgroundResource, panelResource, 
+			StartCoroutine(PanelAnimation.Instance.Animation(panelBackgroundResource, panelResource, 
 				directionOfPanelScale, animationBeforeShow));
 		}
 
-		SetGreyBackgroundSecondCase(true);
+		ToggleScrollingScreenAndParkingProgressbarButton(false);
 
-		if (shouldSendAnalyticEvent && panelType != Panel.Hidden && panelType != Panel.History)
-			AnalyticsEvents.EventsManagerMethods.SendPanelOpenedEvent(CamelCaseToNormalText(panelType.ToString()));
+		if (shouldSendAnalyticEvent && panelType != Panel.Hidden)
+			AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(CamelCaseToNormalText(panelType.ToString()));
 	}
 
 	public void ShowPanelThirdCase(GameObject backgroundBehindPanel, string informationKey,
@@ -451,9 +444,9 @@ public partial class PanelManager : Singleton<PanelManager>
 			Start();
 		}
 
-		if (checkThatOtherPanelIsNotVisible && IsAnyPanelOpened())
+		if (checkThatOtherPanelIsNotVisible && IsAnyPanelOpen())
 		{
-			StartCoroutine(ShowPanelWhenNoOtherPanelIsVisibleThirdCase(backgroundBehindPanel, informationKey, backgroundType,
+			StartCoroutine(ShowPanelWhenNoOtherPanelIsVisible(backgroundBehindPanel, informationKey, backgroundType,
 				panelType, hasBackgroundBehindPanel, directionOfPanelScale, funcBefore, refreshPanel,
 				refreshInformationInPanel, animationBeforeShow, onClosePanel,
 				shouldNotShowPanelIfIsAlreadyVisible, hideCloseButton, checkThatOtherPanelIsNotVisible,
@@ -494,7 +487,7 @@ public partial class PanelManager : Singleton<PanelManager>
 			}
 			else
 			{
-				closeButton.onClick.AddListener(() => ActionOnCloseButtonClickThirdCase(panelType));
+				closeButton.onClick.AddListener(() => TryToClosePanel(panelType));
 			}
 		}
 
@@ -535,15 +528,15 @@ public partial class PanelManager : Singleton<PanelManager>
 				directionOfPanelScale, animationBeforeShow));
 		}
 
-		SetGreyBackgroundSecondCase(false);
+		ToggleScrollingScreenAndParkingProgressbarButton(false);
 
-		if (shouldSendAnalyticEvent && panelType != Panel.Hidden && panelType != Panel.Best)
-			AnalyticsEvents.EventsManagerMethods.SendPanelOpenedEvent(TextWithoutPanelKeyWord(panelType.ToString()));
+		if (shouldSendAnalyticEvent && panelType != Panel.Hidden)
+			AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(TextWithoutPanelKeyWord(panelType.ToString()));
 	}
 
 	public void TryToClosePanelThirdCase(Panel panel)
 	{
-		if (!IsPanelShown(panel)) return;
+		if (!IsPanelVisible(panel)) return;
 
 		PanelContainer panelContainer = A.First(p => p.type == panel);
 
@@ -569,11 +562,11 @@ public partial class PanelManager : Singleton<PanelManager>
 		A.Remove(panelContainer);
 		A.Insert(0, panelContainer);
 
-		SetActiveBackgroundBehindPanelForLastPanel();
+		UpdateBackgroundsForPanel();
 
-		if (!IsAnyPanelDisplayed())
+		if (!IsAnyPanelVisible())
 		{
-			SetGreyBackground(true);
+			ToggleScrollingScreenAndParkingProgressbarButton(true);
 		}
 	}
 
@@ -590,7 +583,7 @@ public partial class PanelManager : Singleton<PanelManager>
 
 	private bool DoesPanelAlreadyExistInListTwoSecondsCase(PanelContainer container)
 	{
-		return DoesPanelTypeAppearsInListSecondCase(container.type);
+		return DoesPanelATypeAppearsInList(container.type);
 	}
 
 	private void TurnOffBackgroundBehindPanelIfIsGreyButNotOnlyOneAndPanelIsNotNeedToStayBest()
@@ -617,7 +610,7 @@ public class PanelContainer
 
 	public UnityAction onClosePanel;
 
-	public float verticalNormalizedPosition;
+	public float verticalNormalizedPosition = 1f;
 
 	public float horizontalNormalizedPosition;
 

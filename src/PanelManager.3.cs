@@ -50,7 +50,7 @@ public partial class PanelManager : Singleton<PanelManager>
                 scrollRect.verticalNormalizedPosition = 1.65f;
             }
 
-            StartCoroutine(Context.IGameManager.IsPhone ? AnimationToShowPanelForPhones() : AnimationToShowPanel());
+            StartCoroutine(CameraSettings.GetAspectAbsoluteRange() >= 1f ? AnimationToShowPanelForPhones() : AnimationToShowPanel());
         }, isPanelCanBeClosedByClickOnHisContainer: isPanelCanBeClosedByClickOnHisContainer, canBeDiscouraged: isPanelCanBeDiscouraged);
     }
 
@@ -61,27 +61,10 @@ public partial class PanelManager : Singleton<PanelManager>
     }
     #endregion
 #region Panel showing methods
-    private string CamelCaseToNormalText(string text)
-    {
-        text = Regex.Replace(text, @"([a-z])([A-Z])", "$1 $2");
-        var parts = text.Split(' ');
-        for(int i = 1; i < parts.Length; i++)
-        {
-            parts[i] = parts[i].ToLower();
-        }
-        text = string.Empty;
-        for(int i = 0; i < parts.Length; i++)
-        {
-            text += parts[i];
-            if(i != parts.Length - 1) text += " ";
-        }
-        return text;
-    }
-
     public void ShowPanel(GameObject content, string panelTitle, Background background, Panel panel, bool runAnimationWhenPanelAppears, Direction? direction = null, UnityAction<GameObject> setParametersInPanel = null, UnityAction<GameObject> refreshButton = null, UnityAction<GameObject> refreshInformations = null, UnityAction onClose = null, UnityAction onCloseUncompleted = null, bool isRefreshPanelCommandUsed = false, bool isPanelCanBeClosedByClickOnHisContainer = false, bool canBeDiscouraged = false, bool hasAnalytics = true)
     {
         //first lets fill dictionary
-        if(B.Count == 0) FillDictionary();
+        if(B.Count == 0) Start();
 
         if(canBeDiscouraged && IsAnyPanelVisible())
         {
@@ -141,14 +124,14 @@ public partial class PanelManager : Singleton<PanelManager>
 
         if(runAnimationWhenPanelAppears)
         {
-            StartCoroutine(Singleton<PanelAnimation>.Instance.ShowPanelAnimation(panelPrefab, panelInstance, direction, onClose));
+            StartCoroutine(Singleton<PanelAnimation>.Instance.Animation(panelPrefab, panelInstance, direction, onClose));
         }
 
         ToggleScrollingScreenAndParkingProgressbarButton(false);
 
-        if(hasAnalytics && panel != Panel.Hidden && panel != Panel.KeyBindPanel)
+        if(hasAnalytics && panel != Panel.Hidden)
         {
-            EventsManagerMethods.TrackOpenPanel(CamelCaseToNormalText(panel.ToString()));
+            EventsManagerMethods.OnPanelWasShown(CamelCaseToNormalText(panel.ToString()));
         }
     }
 
@@ -164,7 +147,7 @@ public partial class PanelManager : Singleton<PanelManager>
     }
     #endregion
 #region Other methods
-    public void HidePanel(Panel panel)
+    public void TryToClosePanel(Panel panel)
     {
         if(!IsPanelVisible(panel)) return;
 
@@ -189,7 +172,19 @@ public partial class PanelManager : Singleton<PanelManager>
         A.Insert(0, panelContainer);
         UpdateBackgroundsForPanel();
 
-        if(!IsAnyPanelVisible()) ToggleScrollingScreenAndParkingProgressbarButton(false);
+        if(!IsAnyPanelVisible()) ToggleScrollingScreenAndParkingProgressbarButton(true);
+    }
+
+    public Button GetCloseButton(Panel panel)
+    {
+        return A.First(x => x.type.Equals(panel)).panelGameObjectsContainer.panelBackground.transform.Find("ButtonClose").GetComponent<Button>();
+    }
+
+    public IEnumerator StartPulseNotLoopAnimation(Animator animator)
+    {
+        animator.SetBool("Pulse", true);
+        yield return new WaitForSeconds(0.5f);
+        if(animator != null) animator.SetBool("Pulse", false);
     }
 
     private void UpdateBackgroundsForPanel()
@@ -202,7 +197,5 @@ public partial class PanelManager : Singleton<PanelManager>
             }
         }
     }
-
-    public bool IsPanelVisible(Panel panel) => A.Any(x => x.type.Equals(panel)) && A.First(x => x.type.Equals(panel)).panelGameObjectsContainer.backgroundBehindPanel != null;
     #endregion
 }

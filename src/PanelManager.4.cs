@@ -8,7 +8,7 @@ public partial class PanelManager : Singleton<PanelManager>
 {
     public IEnumerator ScrollTo(Panel _panel, ScrollRect _scrollRect, bool _waitFrame = false, bool _resetToTop = true)
     {
-        PanelContainer panelRoot = Panels.First(p => p.type == _panel);
+        PanelContainer panelRoot = panelContainers.First(p => p.type == _panel);
 
         panelRoot.scrollRect = _scrollRect;
         if (_waitFrame)
@@ -37,6 +37,6 @@ public partial class PanelManager : Singleton<PanelManager>
         while (IsAnyPanelVisible())
             yield return null;
 
-        _OpenPanel2(_side, _extraMessage, _background, _panel, _fade, _arrow, _onOpen, _onClose, _leftButtonCallback, _rightButtonCallback, _centerButtonCallback, _anim, _sound, _fadeSound, _closeSound);
+        ShowPanel(_side, _extraMessage, _background, _panel, _fade, _arrow, _onOpen, _onClose, _leftButtonCallback, _rightButtonCallback, _centerButtonCallback, _anim, _sound, _fadeSound, _closeSound);
     }
 }

@@ -14,6 +14,9 @@ public partial class PanelManager : Singleton<PanelManager> {
 
 		private List<PanelContainer> panelContainers = new List<PanelContainer>();
 		private Dictionary<Panel, string> panelFileNames = new Dictionary<Panel, string>();
+		private List<PanelContainer> A => panelContainers;
+		private Dictionary<Panel, string> B => panelFileNames;
+		private float AAB = 1f;
 
 		public void ShowPanelWithCloseAndNextButton (GameObject parentTransform, string description, Background background,
 			Panel panel, bool changeStateOfPanelContainer, Direction? direction, UnityAction<GameObject> action = null, UnityAction<GameObject>
@@ -24,7 +27,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			Panel temp = panel;
 
 			if(panelFileNames.Count == 0) {
-				LoadPanelFileNames();
+				Start();
 			}
 
 			if(checkIfAnyPanelIsVisible && IsAnyPanelVisible()) {
@@ -35,7 +38,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (panel != Panel.PowerupInfo) {
-				ActionOnPanelForAllDatesLostListener(Panel.LoadSaveFromCloudQuestion);
+				TryToClosePanel(Panel.LoadSaveFromCloudQuestion);
 			}
 
 			GameObject backgroundToCreate = null;
@@ -43,7 +46,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 
 			GameObject panelBackgroundToCreate = null;
 
-			if (background != Background.NoBackground) {
+			if (background != Background.Hidden) {
 				panelBackgroundToCreate = (GameObject)Instantiate(Resources.Load("115792089237316195423570985008687907853073762908499243225378155805079068850323" + background), 
 					parentTransform.transform);
 			}
@@ -52,7 +55,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 				panelBackgroundToCreate.transform.Find("wzrostWartosciPojazdow").GetComponent<TMPro.TextMeshProUGUI>().text = I2.Loc.LocalizationManager.GetTextTranslation(description);
 			}
 
-			if (background != Background.NoBackground) {
+			if (background != Background.Hidden) {
 
 				Button closeButton = panelBackgroundToCreate.transform.Find("writeToParcel").GetComponent<Button>();
 
@@ -60,7 +63,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 					closeButton.gameObject.SetActive(false);
 				} else {
 					closeButton.onClick.AddListener (delegate {
-						OnClickCloseButton (backgroundToCreate, panelBackgroundToCreate, panel);
+						TryToClosePanel(panel);
 						if (nextAction != null) {
 							nextAction ();
 						}
@@ -70,7 +73,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			GameObject panelToCreate = null;
-			if (panel != Panel.NoPanel) {
+			if (panel != Panel.Hidden) {
 				panelToCreate = (GameObject)Instantiate(Resources.Load("04640ECE5C12788717B9C1BA06CBC2A6FEBA85842458C56DDE9DB1758D39C0313D82BA51735CDB3EA499AA77A7D6943A64F7A3F25FE26F06B51BAA2696FA9035DA5B534BD595F5AF0FA2C892376C84ACE1BB4E3019B71634C01131159CAE03CEE9D9932184BEEF216BD71DF2DADF86A627306ECFF96DBB8BACE198B61E00F8B332" + panelFileNames[panel]), 
 					parentTransform.transform);
 			}
@@ -108,13 +111,13 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (changeStateOfPanelContainer) {
-				StartCoroutine(Singleton<PanelAnimation>.Instance.ActionBeforePanelAnimation(panelBackgroundToCreate, panelToCreate, direction, nextAction));
+				StartCoroutine(Singleton<PanelAnimation>.Instance.Animation(panelBackgroundToCreate, panelToCreate, direction, nextAction));
 			}
 
 			SetCameraAndParkingProgressbarCanScrollState(true);
 
-			if (addAnalyticsEvent && panel != Panel.NoPanel && panel != Panel.Test) {
-				AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(GetPanelNameForAnalytics(panel.ToString()));
+			if (addAnalyticsEvent && panel != Panel.Hidden) {
+				AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(GetNameOfPanelForAnalytics(panel.ToString()));
 			}
 		}
 
@@ -122,7 +125,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			yield return new WaitForSeconds(seconds);
 
 			if (IsPanelVisible(panel)) {
-				ActionOnPanelForAllDatesLostListener(panel);
+				TryToRefreshPanel(panel);
 			}
 		}
 
@@ -145,7 +148,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (panel != Panel.PrestigeOffer) {
-				ClosePanelIfVisible(Panel.Hidden);
+				TryToClosePanel(Panel.Hidden);
 			}
 
 			GameObject backgroundToCreate = null;
@@ -153,7 +156,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 
 			GameObject panelBackgroundToCreate = null;
 
-			if (background != Background.NoBackground) {
+			if (background != Background.Hidden) {
 				panelBackgroundToCreate = (GameObject)Instantiate(Resources.Load("Choose the amount" + background), 
 					parentTransform.transform);
 			}
@@ -162,7 +165,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 				panelBackgroundToCreate.transform.Find("Szybsza linia produkcyjna o: /1/").GetComponent<TMPro.TextMeshProUGUI>().text = I2.Loc.LocalizationManager.GetTextTranslation(description);
 			}
 
-			if (background != Background.NoBackground) {
+			if (background != Background.Hidden) {
 
 				Button closeButton = panelBackgroundToCreate.transform.Find("SHA-1withDSA").GetComponent<Button>();
 
@@ -170,14 +173,14 @@ public partial class PanelManager : Singleton<PanelManager> {
 					closeButton.gameObject.SetActive(false);
 				} else {
 					closeButton.onClick.AddListener (delegate {
-						OnClickCloseButton (backgroundToCreate, panelBackgroundToCreate, panel);
+						TryToClosePanel(panel);
 					});
 				}
 
 			}
 
 			GameObject panelToCreate = null;
-			if (panel != Panel.NoPanel) {
+			if (panel != Panel.Hidden) {
 				panelToCreate = (GameObject)Instantiate(Resources.Load("brainpoolP256t1" + panelFileNames[panel]), 
 					parentTransform.transform);
 			}
@@ -203,7 +206,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == temp));
 			panelContainers.Add(panelContainer);
 
-			UpdateVisibilityOfTopBackgroundBehindPanelContainer();
+			UpdateVisibilityOfBackgroundBehindPanelContainer();
 
 			if (action != null) {
 				action (panelToCreate);
@@ -215,29 +218,14 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (changeStateOfPanelContainer) {
-				StartCoroutine(Singleton<PanelAnimation>.Instance.ActionBeforePanelAnimation(panelBackgroundToCreate, panelToCreate, direction, nextAction));
+				StartCoroutine(Singleton<PanelAnimation>.Instance.Animation(panelBackgroundToCreate, panelToCreate, direction, nextAction));
 			}
 
 			ToggleScrollingScreenAndParkingProgressbarButton(false);
 
-			if (addAnalyticsEvent && panel != Panel.NoPanel && panel != Panel.Tutorial) {
-				AnalyticsEvents.EventsManagerMethods.OnPanelShown(FormatPanelNameForAnalytics(panel.ToString()));
+			if (addAnalyticsEvent && panel != Panel.Hidden) {
+				AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(CamelCaseToNormalText(panel.ToString()));
 			}
-		}
-
-		IEnumerator ShowPanelWhenNoOtherPanelIsVisible(GameObject parentTransform, string description, Background background,
-			Panel panel, bool changeStateOfPanelContainer, Direction? direction, UnityAction<GameObject> action = null, UnityAction<GameObject>
-			refreshPanel = null, UnityAction<GameObject> refreshInformationInPanel = null, UnityAction nextAction = null, UnityAction
-			onClosePanelActon = null, bool addCanvasGroupToPanel = false, bool hideNextButton = false, bool checkIfAnyPanelIsVisible = false,
-			bool addAnalyticsEvent = true) {
-
-			ActionOnPanelForAllDatesLostListener(Panel.UpgradeStorehouse);
-
-			yield return new WaitUntil(() => !IsAnyPanelVisible());
-
-			ShowPanelWithCloseAndNextButton(parentTransform, description, background, panel, changeStateOfPanelContainer, direction,
-				action, refreshPanel, refreshInformationInPanel, nextAction, onClosePanelActon, addCanvasGroupToPanel, hideNextButton,
-				checkIfAnyPanelIsVisible, addAnalyticsEvent);
 		}
 
 		string GetNameOfPanelForAnalytics(string panelName) {
@@ -267,7 +255,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			yield return new WaitForSeconds(seconds);
 
 			if (IsPanelVisible(panel)) {
-				ActionOnPanelForAllDatesLostListener(panel);
+				TryToRefreshPanel(panel);
 			}
 		}
 
@@ -276,7 +264,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 		}
 
 		public void RefreshInformationInPanel(Panel panel) {
-			if (IsPanelShown(panel)) {
+			if (IsPanelVisible(panel)) {
 				PanelContainer panelContainer = panelContainers.First(t => t.type == panel);
 
 				if (panelContainer.refreshInformationInPanel != null) {
@@ -286,7 +274,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 		}
 
 		bool IsAnyPanelOpen() {
-			return panelContainers.Any(IsPanelContainerShown);
+			return panelContainers.Any(IsPanelOfContainerVisible);
 		}
 
 		bool IsPanelOfContainerVisible(PanelContainer panelContainer) {
@@ -299,7 +287,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			onClosePanelActon = null, bool addCanvasGroupToPanel = false, bool hideNextButton = false, bool checkIfAnyPanelIsVisible = false,
 			bool addAnalyticsEvent = true) {
 
-			ActionOnPanelForAllDatesLostListener(Panel.UpgradeStorehouse);
+			TryToClosePanel(Panel.UpgradeStorehouse);
 
 			yield return new WaitUntil(() => !IsAnyPanelVisible());
 
@@ -320,7 +308,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			Panel temp = panel;
 
 			if(panelFileNames.Count == 0) {
-				FillPanelFileNames();
+				Start();
 			}
 
 			if(checkIfAnyPanelIsVisible && IsAnyPanelOpen()) {
@@ -330,8 +318,8 @@ public partial class PanelManager : Singleton<PanelManager> {
 				return;
 			}
 
-			if (panel != Panel.Intro) {
-				ClosePanelIfVisible(Panel.Hidden);
+			if (panel != Panel.Hidden) {
+				TryToClosePanel(Panel.Hidden);
 			}
 
 			GameObject backgroundToCreate = null;
@@ -339,7 +327,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 
 			GameObject panelBackgroundToCreate = null;
 
-			if (background != Background.NoBackground) {
+			if (background != Background.Hidden) {
 				panelBackgroundToCreate = (GameObject)Instantiate(Resources.Load("savegame" + background), 
 					parentTransform.transform);
 			}
@@ -348,7 +336,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 				panelBackgroundToCreate.transform.Find("User did not complete invitation screen.").GetComponent<TMPro.TextMeshProUGUI>().text = I2.Loc.LocalizationManager.GetTextTranslation(description);
 			}
 
-			if (background != Background.NoBackground) {
+			if (background != Background.Hidden) {
 
 				Button closeButton = panelBackgroundToCreate.transform.Find(". Smothering to avoid passing exception into Native: ").GetComponent<Button>();
 
@@ -356,14 +344,14 @@ public partial class PanelManager : Singleton<PanelManager> {
 					closeButton.gameObject.SetActive(false);
 				} else {
 					closeButton.onClick.AddListener (delegate {
-						OnClickCloseButton (backgroundToCreate, panelBackgroundToCreate, panel);
+						TryToClosePanel(panel);
 					});
 				}
 
 			}
 
 			GameObject panelToCreate = null;
-			if (panel != Panel.NoPanel) {
+			if (panel != Panel.Hidden) {
 				panelToCreate = (GameObject)Instantiate(Resources.Load("DESISO9797MAC" + panelFileNames[panel]), 
 					parentTransform.transform);
 			}
@@ -389,7 +377,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == temp));
 			panelContainers.Add(panelContainer);
 
-			RefreshVisibilityOfBackgroundBehindPanelContainer();
+			UpdateVisibilityOfBackgroundBehindPanelContainer();
 
 			if (action != null) {
 				action (panelToCreate);
@@ -401,13 +389,13 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (changeStateOfPanelContainer) {
-				StartCoroutine(Singleton<PanelAnimation>.Instance.ActionBeforeShowingPanel(panelBackgroundToCreate, panelToCreate, direction, nextAction));
+				StartCoroutine(Singleton<PanelAnimation>.Instance.Animation(panelBackgroundToCreate, panelToCreate, direction, nextAction));
 			}
 
 			ToggleScrollingScreenAndParkingProgressbarButton(false);
 
-			if (addAnalyticsEvent && panel != Panel.NoPanel && panel != Panel.Bankruptcy) {
-				AnalyticsEvents.EventsManagerMethods.OnPanelOpened(ConvertPanelNameForAnalytics(panel.ToString()));
+			if (addAnalyticsEvent && panel != Panel.Hidden && panel != Panel.Bankruptcy) {
+				AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(CamelCaseToNormalText(panel.ToString()));
 			}
 		}
 
@@ -419,7 +407,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			Panel temp = panel;
 
 			if(panelFileNames.Count == 0) {
-				AddPanelFileNames();
+				Start();
 			}
 
 			if(checkIfAnyPanelIsVisible && IsAnyPanelVisible()) {
@@ -429,8 +417,8 @@ public partial class PanelManager : Singleton<PanelManager> {
 				return;
 			}
 
-			if (panel != Panel.Popup) {
-				ActionOnPanelForAllDatesLostListener(Panel.LoadSaveFromCloudQuestion);
+			if (panel != Panel.Hidden) {
+				TryToClosePanel(Panel.LoadSaveFromCloudQuestion);
 			}
 
 			GameObject backgroundToCreate = null;
@@ -438,7 +426,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 
 			GameObject panelBackgroundToCreate = null;
 
-			if (background != Background.NoBackground) {
+			if (background != Background.Hidden) {
 				panelBackgroundToCreate = (GameObject)Instantiate(Resources.Load("json" + background), 
 					parentTransform.transform);
 			}
@@ -447,7 +435,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 				panelBackgroundToCreate.transform.Find("%").GetComponent<TMPro.TextMeshProUGUI>().text = I2.Loc.LocalizationManager.GetTextTranslation(description);
 			}
 
-			if (background != Background.NoBackground) {
+			if (background != Background.Hidden) {
 
 				Button closeButton = panelBackgroundToCreate.transform.Find("Close, TE").GetComponent<Button>();
 
@@ -455,13 +443,13 @@ public partial class PanelManager : Singleton<PanelManager> {
 					closeButton.gameObject.SetActive(true);
 				} else {
 					closeButton.onClick.AddListener (delegate {
-						OnClickCloseButton (backgroundToCreate, panelBackgroundToCreate, panel);
+						TryToClosePanel(panel);
 					});
 				}
 			}
 
 			GameObject panelToCreate = null;
-			if (panel != Panel.NoPanel) {
+			if (panel != Panel.Hidden) {
 				panelToCreate = (GameObject)Instantiate(Resources.Load("HTTPRequest" + panelFileNames[panel]), 
 					parentTransform.transform);
 			}
@@ -499,13 +487,13 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (changeStateOfPanelContainer) {
-				StartCoroutine(Singleton<PanelAnimation>.Instance.PlayPanelAnimation(panelBackgroundToCreate, panelToCreate, direction, nextAction));
+				StartCoroutine(Singleton<PanelAnimation>.Instance.Animation(panelBackgroundToCreate, panelToCreate, direction, nextAction));
 			}
 
 			ToggleScrollingScreenAndParkingProgressbarButton(false);
 
-			if (addAnalyticsEvent && panel != Panel.NoPanel && panel != Panel.MenuPanel) {
-				AnalyticsEvents.EventsManagerMethods.OnPanelOpened(FormatPanelNameForAnalytics(panel.ToString()));
+			if (addAnalyticsEvent && panel != Panel.Hidden) {
+				AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(CamelCaseToNormalText(panel.ToString()));
 			}
 		}
 
@@ -523,7 +511,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			yield return new WaitForSeconds(seconds);
 
 			if (IsPanelVisible(panel)) {
-				ActionOnPanelForAllDatesLostListener(panel);
+				TryToRefreshPanel(panel);
 			}
 		}
 
@@ -533,7 +521,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			onClosePanelActon = null, bool addCanvasGroupToPanel = false, bool hideNextButton = false, bool checkIfAnyPanelIsVisible = false,
 			bool addAnalyticsEvent = true) {
 
-			ActionOnPanelForAllDatesLostListener(Panel.UpgradeStorehouse);
+			TryToClosePanel(Panel.UpgradeStorehouse);
 
 			yield return new WaitUntil(() => !IsAnyPanelVisible());
 

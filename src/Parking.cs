@@ -491,7 +491,7 @@ public class Parking : Singleton<Parking>
                 Player.AddMoney(carWhichShouldMoveAway.price);
                 ShowPrice(carWhichShouldMoveAway.gameObject, carWhichShouldMoveAway.price);
                 var mousePos = PositionsConverter.ConvertCurrentWorldPositionToScreenPosition(carWhichShouldMoveAway.transform.position);
-                Singleton<EarningsAnimatorManager>.Instance.PlayCurrencyEarnAnimation(carWhichShouldMoveAway.price, mousePos, CurrencyAnimType.Money);
+                Singleton<EarningsAnimatorManager>.Instance.PlayCurrencyEarnAnimation(carWhichShouldMoveAway.price, mousePos, CurrencyAnimType.Money, CanvasType.BelowUI);
             }
         }
 
@@ -516,7 +516,7 @@ public class Parking : Singleton<Parking>
 
     private void ShowPrice(GameObject carsPrice, long carSellPrice)
     {
-        carsPrice.transform.Find("Canvas/Text").GetComponent<TextMeshProUGUI>().text = carSellPrice.GetDisplayedAmount();
+        carsPrice.transform.Find("Canvas/Text").GetComponent<TextMeshProUGUI>().text = DisplayedAmount.GetDisplayedAmount(carSellPrice);
     }
 
     internal void RemoveCar(ParkingCar playerPulledCar)

@@ -5,6 +5,7 @@ using DG.Tweening;
 public class ParkingCar : MonoBehaviour
 {
     public float speed = 1.55555f;
+    public const float timeToMoveFromOneWaypointToAnother = 1f;
     public SpriteRenderer graphics;
     [HideInInspector]
     public Waypoint sourceWaypoint;

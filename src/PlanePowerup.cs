@@ -147,13 +147,13 @@ public class PlanePowerup : DefaultPowerup {
     }
 
     void ResetFlip() {
-        SpriteRenderer renderer = bed.GetComponent<SpriteRenderer>();
+        SpriteRenderer renderer = animation.GetComponent<SpriteRenderer>();
         renderer.flipX = false;
         renderer.flipY = false;
     }
 
     void FlipHorizontally() {
-        SpriteRenderer renderer = bed.GetComponent<SpriteRenderer>();
+        SpriteRenderer renderer = animation.GetComponent<SpriteRenderer>();
         renderer.flipX = true;
         renderer.flipY = false;
     }

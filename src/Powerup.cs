@@ -23,6 +23,9 @@ public abstract class Powerup : MonoBehaviour {
     // Store the level block it spawns on top of
     protected GameObject spawnBlock;
 
+    // The animation object spawned to show the powerup
+    protected GameObject animation;
+
     // Coroutine to wait to show
     protected IEnumerator waitToShowRoutine;
 

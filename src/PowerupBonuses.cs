@@ -42,15 +42,15 @@ public class PowerupBonuses : Singleton<PowerupBonuses>
 
 	private void SavePowerupsState()
 	{
-		SaveGame.SaveFloat("kiteBonusTimeLeft", kitePowerupTimeLeft, dirty: false);
-		SaveGame.SaveFloat("roeBonusTimeLeft", roePowerupTimeLeft, dirty: false);
+		SaveGame.SaveFloat("kiteBonusTimeLeft", kitePowerupTimeLeft, instantCommit: false);
+		SaveGame.SaveFloat("roeBonusTimeLeft", roePowerupTimeLeft, instantCommit: false);
 		if (kiteBonusIsActive)
 		{
-			SaveGame.SaveString("lastKitePowerupId", lastKitePowerupId, dirty: false);
+			SaveGame.SaveString("lastKitePowerupId", lastKitePowerupId, instantCommit: false);
 		}
 		if (roeBonusIsActive)
 		{
-			SaveGame.SaveString("lastRoePowerupId", lastRoePowerupId, dirty: false);
+			SaveGame.SaveString("lastRoePowerupId", lastRoePowerupId, instantCommit: false);
 		}
 		lastSaveTime = DateTime.UtcNow;
 	}

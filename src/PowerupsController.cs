@@ -41,6 +41,8 @@ public class PowerupsController : Singleton<PowerupsController>
 
     private bool _isPrepared;
 
+    [HideInInspector] public bool unlimitedTapPowerup;
+
     public const float chancesForManyPlanes = 50f / 100f;
 
     protected PowerupsController()

@@ -48,7 +48,7 @@ public class ProductionController : Singleton<ProductionController>
         if (data.allStandsWereBuilt)
         {
             ShowQualityControlStand();
-            Singleton<Congratulations>.Instance.ShowPanel(CongratulationsType.ProductionLine, delegate
+            Singleton<Congratulations>.Instance.ShowPanel(CongratulationsType.WholeProductionLine, delegate
             {
                 Singleton<Tutorial>.Instance.TryToShow(TutorialStep.WholeProductionLineWasBuilt, null, 0f);
             }, null, false);

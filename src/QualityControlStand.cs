@@ -1,5 +1,4 @@
 using System.Collections;
-using SgLib;
 using UnityEngine;
 using UnityEngine.UI;
 

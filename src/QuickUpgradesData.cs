@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ObteVio.EasyPeasyFramework.CellSystem;
-using ObteVio.EasyPeasyFramework.DimensionSystem;
-using ObteVio.EasyPeasyFramework.Services;
 using I2.Loc;
 using UnityEngine;
 

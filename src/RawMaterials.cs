@@ -34,7 +34,7 @@ public class RawMaterials : Singleton<RawMaterials>
     }
     void DrawInformation(UnityEngine.GameObject raw_materials_panel)
     {
-        StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.RawMaterials, raw_materials_panel.transform.Find("Scroll rect").GetComponent<ScrollRect>(), scrollFromTop: true, showWithDelay: false));
+        StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.RawMaterials, raw_materials_panel.transform.Find("Scroll rect").GetComponent<ScrollRect>(), shouldSetScrollRectPosition: true, isVerticalScrolling: false));
 
         UpdateStorehouseCapacityAndSelectedAmount(raw_materials_panel);
 
@@ -86,7 +86,7 @@ public class RawMaterials : Singleton<RawMaterials>
             StartCoroutine(Singleton<PanelManager>.Instance.StartPulseNotLoopAnimation(amount_stand.GetComponent<Animator>()));
         }
 
-        info.BuyPrice = Singleton<Storehouse>.Instance.GetPriceForBuyingMaterials(info.NumberOfTheSelectedMaterial + 1, numberOfSelectedMaterial, getBonus: false);
+        info.BuyPrice = Singleton<Storehouse>.Instance.GetPriceForBuyingMaterials(info.NumberOfTheSelectedMaterial + 1, numberOfSelectedMaterial, calculateDiscount: false);
         stand.transform.Find("Information/Buying price").GetComponent<TextMeshProUGUI>().text = DisplayedAmount.GetDisplayedAmount((long)info.BuyPrice) + Sprites.moneySprite;
 
         Button buy_button = stand.transform.Find("Buttons/Buy").GetComponent<Button>();

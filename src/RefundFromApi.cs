@@ -22,7 +22,7 @@ public class RefundFromApi : MonoBehaviour
             SaveGame.SaveString("company", refund.company_name, false);
         }
         Singleton<PaymentAnimation>.Instance.DoNotShowNextAnimation();
-        Player.AddMoney(refund.money, 0);
+        Player.AddMoney(refund.money, 0f);
         Singleton<PaymentAnimation>.Instance.DoNotShowNextAnimation();
         Player.AddCrystals(refund.crystals, AnalyticsEvents.SourceOfCrystalEarnings.RefundFromApi);
         if(Singleton<Player>.Instance.prestige < refund.prestige_level) Player.SetPrestige(refund.prestige_level);

@@ -33,10 +33,10 @@ public class ReportProblemResultPanel : Singleton<ReportProblemResultPanel> {
                   PanelManager.Instance.TryToClosePanel(Panel.ReportProblem);
               }
           },
-          closeOnBack: false,
-          closeInactivePanels: false,
-          adTrigger: false,
-          isLarge: true
+          isRefreshPanelCommandUsed: false,
+          isPanelCanBeClosedByClickOnHisContainer: false,
+          canBeDiscouraged: false,
+          hasAnalytics: true
         );
     }
 }

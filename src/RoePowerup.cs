@@ -20,7 +20,7 @@ public class RoePowerup : DefaultPowerup
     void Awake()
     {
         powerupName = "Roe";
-        beg = PowerupsController.roePositions;
+        spawnPoints = PowerupsController.roePositions;
     }
 
     protected override void OnActivateBonus()

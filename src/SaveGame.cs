@@ -277,7 +277,7 @@ public class SaveGame : Singleton<SaveGame>
         foreach (var fieldInfo in fields)
         {
             var fieldName = System.Convert.ToString(fieldInfo.GetValue(saveKeyName));
-            PlayerPrefs.DeleteKey(fieldName);
+            PlayerPrefs.DeleteKey("savegame " + fieldName);
         }
 
         data.dictionary.Clear();

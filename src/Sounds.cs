@@ -7,20 +7,35 @@ using Object = UnityEngine.Object;
 
 public enum SoundName
 {
+    Bankrupt,
     BarrierExplosion,
+    BuildingOrUpgradingFinished,
+    BuildingOrUpgradingStarted,
     ButtonPressed,
     CarSold,
     CashRegister,
     CompensationAttack,
+    CongratulationsAndAchievement,
     CriticalSale,
+    DisabledButtonPressed,
+    GnomePowerup,
+    MaterialBought,
+    MaterialSold,
+    MenuButtonPressed,
+    Merchant,
+    OfflineIncomeCounting,
     PanelClosed,
     PanelOpened,
     PlanePowerUp,
+    PopupCloseButton,
+    PowerUp,
     PrestigeAccepted,
     PrestigeOffer,
     SelectAgent,
     Slider,
     StopTheFire,
+    TaskCompleted,
+    TaskFailed,
     TurretBoxOpen
 }
 

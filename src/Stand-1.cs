@@ -12,7 +12,7 @@ public partial class Stand : MonoBehaviour {
 		}
 	}
 
-	private IEnumerator upgradingProcess() {
+	private IEnumerator UpdateUpgrading() {
 		while (upgradingInProgress) {
 			data.upgradingTimePassed += Singleton<ProductionController>.Instance.upgradeAndBuildFrequency;
 			if (upgradingTimePassed >= upgradingTimeInSeconds)
@@ -24,7 +24,7 @@ public partial class Stand : MonoBehaviour {
 
 	private IEnumerator productionProcess() {
 		while (productionTaps < productionTapsNeeded && worker != null && !worker.trains) {
-			float secondsForTap = tapTime;
+			float secondsForTap = timeOfFinishingSingleWork;
 			if (Singleton<OfflineIncomeManager>.Instance.isSpeedUpOn ()) {
 				float totalProductionTime = (productionTapsNeeded - productionTaps) * secondsForTap;
 				yield return new WaitForSeconds (totalProductionTime);

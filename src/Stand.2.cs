@@ -9,13 +9,14 @@ public partial class Stand : MonoBehaviour
     [HideInInspector] public int maxLevel = 24;
     [HideInInspector] public float addedDurability = 1.3f;
 	private float timeOfFinishingSingleWork = 3;
+	private CarInformation BAB { get { return car; } set { car = value; } }
     public int durabilityMax { get { return DurabilityMax(durablityMin); } }
 	
 	private void Start()
 	{
 		data = Singleton<Player>.Instance.GetStandData(number);
 		Singleton<ProductionController>.Instance.AddStand(this);
-		StartCoroutine(StartBuildingOrUpgrade(0.1f));
+		StartCoroutine(ResumeBuildingOrUpgrading(0.1f));
 		durablityMinMaximumValue = startDurabilityMin + (maxLevel - 1) * durabilityMinAddedAfterUpgrade;
 		StartCoroutine(UpdateState(0.25f));
 		StartCoroutine(UpdateState(4));
@@ -144,7 +145,7 @@ public partial class Stand : MonoBehaviour
 	
 	public float BuildingTimeLeft()
 	{
-		return buildingTimeInSeconds - buildingTimePassed;
+		return finalBuildingTimeInSeconds - buildingTimePassed;
 	}
 	
 	public void ContinueBuilding()

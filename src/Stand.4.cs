@@ -39,4 +39,19 @@ public partial class Stand : MonoBehaviour {
             yield return new WaitForSeconds(Singleton<ProductionController>.Instance.upgradeAndBuildFrequency);
         }
     }
+
+    public void CheckForFreeSpaceAndPay() {
+        if (!Player.HasEnoughMoney((ulong)buildingPrice)) return;
+        Singleton<PanelManager>.Instance.TryToClosePanel(Panel.BuildStand);
+        StartBuilding();
+        if (IsFirstStand()) {
+            Singleton<Tutorial>.Instance.TryToHide(TutorialStep.BuildButton);
+        }
+    }
+
+    public void CheckForFreeSpaceAndPayUpgrade() {
+        if (!Player.HasEnoughMoney((ulong)upgradingPrice)) return;
+        Singleton<PanelManager>.Instance.TryToClosePanel(Panel.UpgradeStand);
+        StartUpgrading();
+    }
 }

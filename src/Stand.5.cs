@@ -3,16 +3,18 @@ using UnityEngine;
 
 public partial class Stand : MonoBehaviour
 {
-    private IEnumerator AddUpgradeTimeAfterDelay(float delay, int seconds)
+    private bool offlineTimeWasAdded;
+
+    public IEnumerator TryToAddOfflineTimeForUpgrading(float delay, int seconds)
     {
         if (delay > 0f)
         {
             yield return new WaitForSeconds(delay);
         }
-        if (this.upgradingInProgress && !this.BB)
+        if (this.upgradingInProgress && !this.offlineTimeWasAdded)
         {
             this.data.upgradingTimePassed += seconds;
-            this.BB = true;
+            this.offlineTimeWasAdded = true;
         }
         yield break;
     }

@@ -77,7 +77,7 @@ public partial class Stand : MonoBehaviour
 
     public void SetTimeOfFinishingSingleWork()
     {
-        B = Singleton<HumanResources>.Instance.GetTimeOfFinishingSingleWork(worker);
+        timeOfFinishingSingleWork = Singleton<HumanResources>.Instance.GetTimeOfFinishingSingleWork(worker);
     }
 
     public void TapByPlayer()
@@ -138,130 +138,17 @@ public partial class Stand : MonoBehaviour
         }
     }
 
-    public IEnumerator TryToAddOfflineTimeForBuilding(float offlineTime, int level)
+    public IEnumerator TryToAddOfflineTimeForBuilding(float delay, int seconds)
     {
-        while (true)
+        if (delay > 0f)
         {
-            if (offlineTime <= 0)
-            {
-                offlineTime = -offlineTime;
-
-                data.buildingInProgress = true;
-                data.finalBuildingTimeInSeconds = 
-                    Singleton<UpgradeTimeAndPrice>.Instance.GetStandFirstUpgradeTime(number) +
-                    Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(level);
-
-                appearance.HideNoWorkerIcon();
-
-                car = Global.Copy(Production.GetCurrentCarParams());
-                car.AddBonuses();
-
-                subassembly = Singleton<Subassemblies>.Instance.CreateNewSubassemblyWithOfflineTime(
-                    offlineTime,
-                    level);
-
-                if (productionTimeWasReduced)
-                {
-                    data.unitsProduced = -1;
-                }
-
-                StartCoroutine(UpdateBuilding());
-
-                subtextAndButtons = BuidlingAndUpgradingState.Build;
-                appearance.VisualizeState(true);
-
-                break;
-            }
-            else
-            {
-                CalculateProductionTime();
-
-                appearance.UpdateProductionTimeLeft();
-
-                UpdateMaterialsRequiredToBuildSubassembly();
-
-                while (offlineTime > 0)
-                {
-                    SetFinalBuildingTimeInSeconds();
-                    offlineTime -= 1;
-                    int necessaryMaterials = (subassembly.unitsRequired == null)
-                          ? 0
-                          : subassembly.unitsRequired[StorehouseToolbar.Current];
-                    int lacksOfMaterials =
-                        Mathf.Max(0, materialsRequiredToBuildSubassembly - necessaryMaterials);
-                    while (subassembly.unitsRequired == null || lacksOfMaterials > 0)
-                    {
-                        subassembly = null;
-                        if (subassembly == null || subassembly.unitsRequired == null)
-                        {
-                            break;
-                        }
-                        necessaryMaterials = (subassembly.unitsRequired == null)
-                            ? 0
-                            : subassembly.unitsRequired[StorehouseToolbar.Current];
-                        lacksOfMaterials =
-                            Mathf.Max(0, materialsRequiredToBuildSubassembly - necessaryMaterials);
-                    }
-
-                    subassembly.data.materialsWereSubtracted = true;
-                    if (offlineTime >= 0f)
-                    {
-                        if (offlineTime >= finalBuildingTimeInSeconds)
-                        {
-                            subtextAndButtons = BuidlingAndUpgradingState.Repair;
-                            appearance.VisualizeState(true);
-                            ContinueWorkOfProductionLine();
-                            data.repaired = false;
-                            data.maintenancing = false;
-                        }
-                        if (productionTimeWasReduced && subassembly != null)
-                        {
-                            subassembly.UpdateSprite();
-                        }
-                    }
-                    else
-                    {
-                        break;
-                    }
-                }
-                appearance.UpdateBuildingTimeLeft();
-                data.buildingTimePassed = 0;
-                data.finalBuildingTimeInSeconds -= data.buildingTimePassed;
-
-                StartCoroutine(appearance.DestroyTimerContainer());
-                Destroy(appearance.buildingAndUpgradingAnimationContainer);
-                appearance.buildingAndUpgradingAnimationContainer = null;
-
-                data.state = StandState.Broken;
-                subtextAndButtons = BuidlingAndUpgradingState.Build;
-                appearance.VisualizeState(true);
-                Storehouse.Instance.UpdateProductionRelatedToFirstStand();
-                Singleton<ProductionController>.Instance.StandWasBuilt();
-                Singleton<PanelManager>.Instance.TryToRefreshPanel(Panel.LoadSaveFromCloudQuestion);
-
-                if (IsFirstStand())
-                {
-                    Singleton<Tutorial>.Instance.TryToShow(
-                        TutorialStep.BuildingOfStand1,
-                        delegate { IfOfflineTimeEndedAfterAmaterialBought(); },
-                        1380
-                    );
-                }
-                else if (number == 0)
-                {
-                    Singleton<Tutorial>.Instance.TryToShow(
-                        TutorialStep.BuildingOfStand2,
-                        delegate { IfOfflineTimeEndedAfterAmaterialBought(); },
-                        290
-                        );
-                }
-
-                Singleton<Player>.Instance.Save();
-
-                break;
-            }
+            yield return new WaitForSeconds(delay);
         }
-        yield break;
+        if (buildingInProgress && !offlineTimeWasAdded)
+        {
+            data.buildingTimePassed += seconds;
+            offlineTimeWasAdded = true;
+        }
     }
 
     public void TryToReplaceWorker()
@@ -292,7 +179,7 @@ public partial class Stand : MonoBehaviour
 
         if (lastSubassemblyInProductionLine)
         {
-            StartCoroutine(ContinueWorkOfProductionLine(
+            StartCoroutine(ResumeProductionLine(
                 (Singleton<ProductionController>.Instance.numberOfStands - number) / 10f));
         }
         else
@@ -307,7 +194,7 @@ public partial class Stand : MonoBehaviour
         }
         TryToFinishWorkOfWorker();
         Singleton<Player>.Instance.SaveSubassemblies(Subassemblies.Instance.data);
-        StartCoroutine(TryToShowTutorial());
+        StartCoroutine(ShowProductionTutorial());
     }
 
     public bool IsAtMaxLevel()
@@ -370,51 +257,6 @@ public partial class Stand : MonoBehaviour
 
         Player.SubtractMoney(buildingPrice);
         Singleton<Sounds>.Instance.PlaySound(SoundName.BuildingOrUpgradingStarted);
-    }
-
-    private IEnumerator StartBuildingOrUpgrade(float maxTimeOfflineBonus)
-    {
-        while (true)
-        {
-            if (buildingInProgress)
-            {
-                StartCoroutine(TryToAddOfflineTimeForBuilding(
-                    maxTimeOfflineBonus, number - 1));
-                break;
-            }
-            else if (upgradingInProgress)
-            {
-                StartCoroutine(UpdateUpgrading());
-                StartCoroutine(appearance.UpdateUpgradingUI());
-
-                subassembly = Subassemblies.Instance.FirstUnfinished();
-                if (subassembly != null)
-                {
-                    StartCoroutine(TryToAddOfflineTimeForBuilding(
-                    maxTimeOfflineBonus, number - 1));
-                    subassembly.UpgradeWithOfflineTime(maxTimeOfflineBonus);
-                    UpdateMaterialsRequiredToBuildSubassembly();
-
-                    if (subassembly.state != SubassemblyState.Dismantled)
-                    {
-                        if (subassembly.state != SubassemblyState.Done)
-                        {
-                            if (subassembly.state != SubassemblyState.ExceedingPifa)
-                            {
-                                if (subassembly.state != SubassemblyState.OtherError)
-                                {
-                                    StopWorkingOfProductionLine();
-                                    continue;
-                                }
-                            }
-                        }
-                    }
-                }
-                break;
-            }
-            break;
-        }
-        yield break;
     }
 
     public void ContinueWorkOfProductionLine()
@@ -485,7 +327,7 @@ public partial class Stand : MonoBehaviour
         {
             yield return new WaitForSeconds(1);
 
-            data.buildingTimePassed += Time.fixedDeltaTime;
+            data.buildingTimePassed += 1;
 
             appearance.UpdateBuildingTimeLeft();
         }
@@ -641,35 +483,4 @@ public partial class Stand : MonoBehaviour
             AssignWorker(workerToAssign);
         }
     }
-
-    #region TryToComplete and TryToStart
-    IEnumerator TryToShowTutorial()
-    {
-        Tutorial.Instance.TryToShow(TutorialStep.SixthTap, delegate { subtextAndButtons = BuidlingAndUpgradingState.Build; });
-        yield return null;
-        if (IsAtMaxLevel())
-        {
-            gameObject.transform.parent.parent.
-                GetComponent<GuidlinesScrlFlatBg>().enabled = false;
-        }
-        MaintenancePerson.Instance.InstantiateAmainenancePerson(subassembly, subassembly.transform.position);
-        Tutorial.Instance.TryToShow(TutorialStep.Maintenance,
-                delegate { MaintenancePerson.Instance.transform.position = MaintenancePerson.Instance.DestroyPos.transform.position; },
-                1);
-
-        subassembly.UpdateSprite();
-    }
-    #endregion
-
-    #region IEnumerator
-
-    public IEnumerator UpdateState(float _time)
-    {
-        while (true)
-        {
-            yield return new WaitForSecondsRealtime(_time);
-            data.accuracy = Singleton<ProductionController>.Instance.CalculateAccuracy(number);
-        }
-    }
-    #endregion
 }

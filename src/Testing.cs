@@ -25,6 +25,8 @@ public class Testing : Singleton<Testing>
     public const float apiDelay = 10;
     public static bool isDelayForApiOn = false;
     public const bool ignoreServerTime = false;
+    public const float apiResponseDelayMin = 1, apiResponseDelayMax = apiDelay;
+    public static string testID = string.Empty;
 
     [HideInInspector] public bool shorterTime;
     [HideInInspector] public bool singleTap;
@@ -79,7 +81,7 @@ public class Testing : Singleton<Testing>
     void AddButton(string name, UnityAction method)
     {
         Button button =
-            Instantiate(Resources.Load("Panels/Testing buttons/" + name), transform.Find("Container")).GetComponent<Button>();
+            ((GameObject)Instantiate(Resources.Load("Panels/Testing buttons/" + name), transform.Find("Container"))).GetComponent<Button>();
         button.onClick.AddListener(method);
     }
 

@@ -34,6 +34,16 @@ public class TrainingPanel : Singleton<TrainingPanel>
     TextMeshProUGUI fastTrainCrystalsText;
     PayButton payButtonSpeedTrain;
 
+    public void ShowPanel(Worker worker)
+    {
+        this.worker = worker;
+        Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Szkolenie", Background.MediumToLarge, Panel.Training, true, Direction.Right, InformationInPanel, delegate
+        {
+            Singleton<PanelManager>.Instance.TryToClosePanel(Panel.Training);
+            ShowPanel(this.worker);
+        }, null, null, ReturnToPreviousPanel, false, false, false, true);
+    }
+
     private void HideLocks()
     {
         HideLocksForCharacteristic(worker.characteristics.maxAccuracy, accuracyLockAtStart, accuracyLockAtHalf);

@@ -506,6 +506,14 @@ public class Worker
         return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength == TOP;
     }
     
+    /// <summary>
+    /// Seconds taken off each automatic tap: a tenth of a second per point of speed.
+    /// </summary>
+    public float WorkSpeedBonus()
+    {
+        return characteristics.speed / 10f;
+    }
+
     public bool HasStartingWorkInformation()
     {
         return workInformation.standName == "digest";

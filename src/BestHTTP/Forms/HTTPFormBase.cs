@@ -4,7 +4,7 @@ using System.Text;
 
 namespace BestHTTP.Forms
 {
-    public class HTTPFormBase
+    public partial class HTTPFormBase
     {
         private const int MaxBeforeLongValueDetect = 256;
 

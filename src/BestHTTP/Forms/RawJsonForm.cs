@@ -13,7 +13,7 @@ namespace BestHTTP.Forms
             if (_formData != null && !base.__BB_OBFUSCATOR_BAAAAAB())
                 return _formData;
 
-            var fields = __BB_OBFUSCATOR_ABBAAAB();
+            System.Collections.Generic.List<HTTPFieldData> fields = __BB_OBFUSCATOR_ABBAAAB();
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_AABAB(), p => p.Text));
 
             base.__BB_OBFUSCATOR_ABAAB(true);
@@ -285,7 +285,7 @@ namespace BestHTTP.Forms
             if (_formData != null && !base.__BB_OBFUSCATOR_BBABAAB())
                 return _formData;
 
-            var fields = __BB_OBFUSCATOR_AABBB();
+            System.Collections.Generic.List<HTTPFieldData> fields = __BB_OBFUSCATOR_AABBB();
             var aggregatedData = BestHTTP.JSON.Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.__BB_OBFUSCATOR_ABBBAB()));
 
             IsChanged = false;

@@ -417,13 +417,13 @@ namespace Production_line.OfflineIncome
                 switch (shiftCoveringDateTime)
                 {
                     case WorkerShift.Morning:
-                        morningSeconds++;
+                        morningSeconds += interval;
                         break;
                     case WorkerShift.Afternoon:
-                        afternoonSeconds++;
+                        afternoonSeconds += interval;
                         break;
                     case WorkerShift.Night:
-                        nightSeconds++;
+                        nightSeconds += interval;
                         break;
                     default:
                         throw new ArgumentOutOfRangeException("Received non-existing shift: " + shiftCoveringDateTime + "!");

@@ -23,7 +23,7 @@ namespace Production_line.OfflineIncome
 		}
 
 		public void RemoveResourcesForCar(CarType carType, bool ignoreSubtracted = false) {
-			int num = ignoreSubtracted ? 0 : Singleton<global::Assets.Scripts.Production_line.OfflineIncome.OfflineIncome>.Instance.HowManyTimesMaterialsWereSubtractedForLastSubassembly();
+			int num = ignoreSubtracted ? 0 : Singleton<global::Production_line.OfflineIncome.OfflineIncome>.Instance.HowManyTimesMaterialsWereSubtractedForLastSubassembly();
 			if (!this.HasEnoughResourcesForCar(carType, false)) {
 				return;
 			}
@@ -49,7 +49,7 @@ namespace Production_line.OfflineIncome
 		}
 
 		public bool HasEnoughResourcesForCar(CarType carType, bool ignoreSubtracted = false) {
-			int subtractedCount = ignoreSubtracted ? 0 : Singleton<global::Assets.Scripts.Production_line.OfflineIncome.OfflineIncome>.Instance.HowManyTimesMaterialsWereSubtractedForLastSubassembly();
+			int subtractedCount = ignoreSubtracted ? 0 : Singleton<global::Production_line.OfflineIncome.OfflineIncome>.Instance.HowManyTimesMaterialsWereSubtractedForLastSubassembly();
 			int firstNeeded = GetResourceForCar(carType, CarParams.FirstResource);
 			int secondNeeded = GetResourceForCar(carType, CarParams.SecondResource);
 			int thirdNeeded = GetResourceForCar(carType, CarParams.ThirdResource);

@@ -37,7 +37,7 @@ namespace Production_line.OfflineIncome
 
 		public long SellCar() {
 			CarContainer carContainer = this.parkedCars.Dequeue();
-			return Convert.ToInt64(carContainer.car.GetCarSellValue() * (carContainer.lowerPrice ? global::Assets.Scripts.Production_line.OfflineIncome.OfflineIncome.lowerPriceMultiplier : 1f));
+			return Convert.ToInt64(carContainer.car.GetCarSellValue() * (carContainer.lowerPrice ? global::Production_line.OfflineIncome.OfflineIncome.lowerPriceMultiplier : 1f));
 		}
 
 		public void ParkCar(global::Assets.Scripts.Production_line.OfflineIncome.Car car, bool lowerPrice = false) {

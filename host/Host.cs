@@ -1,0 +1,147 @@
+// The Unity player's part: the frame loop, the scenes and the player's actions (wait, click, call, type, key, network, screen, quit).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Host
+{
+    readonly TextWriter output;
+    public bool Quitted { get; private set; }
+    bool quitRequested;
+
+    public Host(string dataFolder, TextWriter output)
+    {
+        this.output = output;
+        Engine.Reset();
+        Directory.CreateDirectory(dataFolder);
+        Application.persistentDataPath = Path.GetFullPath(dataFolder);
+        Engine.SceneNames = Scenes.Names;
+        Engine.BuildScene = Scenes.Build;
+        Engine.NetworkReachable = true;
+        Engine.QuitHandler = () => quitRequested = true;
+        SceneManager.LoadScene(0);
+        Engine.Frame();
+    }
+
+    public void Execute(string line)
+    {
+        var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#")) return;
+        var rest = words.Length > 1 ? line.Trim().Substring(words[0].Length).Trim() : "";
+        try
+        {
+            switch (words[0])
+            {
+                case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); break;
+                case "click": Click(rest); Engine.Frame(); break;
+                case "call": Call(words.Skip(1).ToArray()); Engine.Frame(); break;
+                case "type": Type(words[1], rest.Substring(words[1].Length).Trim()); Engine.Frame(); break;
+                case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); Engine.Frame(); break;
+                case "network": Engine.NetworkReachable = rest == "on"; Engine.Frame(); break;
+                case "screen": Screen(); break;
+                case "quit": Application.Quit(); break;
+                default: output.WriteLine("unknown command: " + words[0]); break;
+            }
+        }
+        catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+        {
+            output.WriteLine("cannot do: " + line + " (" + e.Message + ")");
+        }
+        if (quitRequested && !Quitted)
+        {
+            Quitted = true;
+            Engine.Quit();
+        }
+    }
+
+    static IEnumerable<GameObject> Active() => Object.FindObjectsOfType(typeof(GameObject)).Cast<GameObject>();
+
+    public static string PathOf(Transform t) => t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+
+    GameObject Find(string name)
+    {
+        var found = Active().LastOrDefault(g => g.name == name || PathOf(g.transform).EndsWith("/" + name));
+        if (found == null) output.WriteLine("no active object " + name);
+        return found;
+    }
+
+    void Click(string name)
+    {
+        var target = Find(name);
+        if (target == null) return;
+        var button = target.GetComponent<Button>();
+        if (button != null)
+        {
+            if (button.interactable) button.onClick.Invoke();
+            else output.WriteLine(name + " cannot be tapped now");
+            return;
+        }
+        var trigger = target.GetComponent<EventTrigger>();
+        if (trigger != null)
+        {
+            foreach (var entry in trigger.triggers.Where(e => e.eventID == EventTriggerType.PointerClick))
+                entry.callback.Invoke(new BaseEventData());
+            return;
+        }
+        foreach (var component in Behaviours()[target])
+            component.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
+    }
+
+    void Call(string[] words)
+    {
+        var parts = words[0].Split('.');
+        var type = typeof(Player).Assembly.GetType(parts[0]) ?? throw new ArgumentException("no type " + parts[0]);
+        var index = parts.Length == 3 ? int.Parse(parts[1]) : 1;
+        var name = parts[parts.Length - 1];
+        var args = words.Skip(1).ToArray();
+        var method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+            .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length) ?? throw new ArgumentException("no method " + name);
+        object target = null;
+        if (!method.IsStatic)
+        {
+            var live = Object.FindObjectsOfType(type);
+            if (live.Length < index) throw new ArgumentException("no live " + type.Name + " number " + index);
+            target = live[index - 1];
+        }
+        var values = method.GetParameters().Select((p, i) => p.ParameterType.IsEnum
+            ? Enum.Parse(p.ParameterType, args[i]) : Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
+        var result = method.Invoke(target, values);
+        if (result is IEnumerator routine && target is MonoBehaviour owner) owner.StartCoroutine(routine);
+        else if (method.ReturnType != typeof(void)) output.WriteLine(result);
+    }
+
+    void Type(string name, string text)
+    {
+        var field = Find(name)?.GetComponent<InputField>();
+        if (field == null) return;
+        field.text = text;
+        field.onEndEdit.Invoke(text);
+    }
+
+    static ILookup<GameObject, MonoBehaviour> Behaviours() =>
+        Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToLookup(c => c.gameObject);
+
+    void Screen()
+    {
+        var behaviours = Behaviours();
+        foreach (var g in Active())
+        {
+            var text = g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text ?? g.GetComponent<InputField>()?.text;
+            var button = g.GetComponent<Button>();
+            var tappable = button != null || g.GetComponent<EventTrigger>() != null
+                || behaviours[g].Any(c => c.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
+            if (string.IsNullOrEmpty(text) && !tappable) continue;
+            output.WriteLine(PathOf(g.transform) + (string.IsNullOrEmpty(text) ? "" : ": " + text)
+                + (tappable ? (button != null && !button.interactable ? " [disabled]" : " [tap]") : ""));
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace AnalyticsEvents
+{
+    public enum SourceOfCrystalEarnings
+    {
+        Achievements,
+        Ad,
+        Bought,
+        DailyLogin,
+        DownloadOurGame,
+        PowerUp,
+        Prestige,
+        RedeemCode,
+        RefundFromApi,
+        Tasks,
+        Testing
+    }
+}

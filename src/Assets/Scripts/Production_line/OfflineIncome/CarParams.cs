@@ -1,0 +1,12 @@
+namespace Assets.Scripts.Production_line.OfflineIncome
+{
+    public enum CarParams
+    {
+        Taps,
+        FirstResource,
+        SecondResource,
+        ThirdResource,
+        FourthResource,
+        FifthResource
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.Production_line.OfflineIncome
+{
+    public enum WorkerShift
+    {
+        Morning,
+        Afternoon,
+        Night
+    }
+}

@@ -1,0 +1,6 @@
+public enum ParkingCarRotateDirection
+{
+    Up,
+    Right,
+    Down
+}

@@ -1,0 +1,5 @@
+public enum PayButtonType
+{
+    Money,
+    Crystals
+}

@@ -1,0 +1,6 @@
+public enum Problem
+{
+    WrongDateAndToken,
+    TokenInVersion102,
+    ParkingCars
+}

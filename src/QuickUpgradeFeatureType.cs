@@ -1,0 +1,7 @@
+public enum QuickUpgradeFeatureType
+{
+    Percent,
+    Seconds,
+    NumberWithAFraction,
+    Integer
+}

@@ -1,0 +1,22 @@
+public enum QuickUpgradeType
+{
+    IncomeMultiplier,
+    PlayersTapingPower,
+    ProductionLine,
+    RawMaterialPrices,
+    SellTime,
+    FinalStandControlTime,
+    SuperPlaneMoney,
+    ComboTime,
+    StorehouseUpgradeTime,
+    ParkingUpgradeTime,
+    CarDevelopmentTime,
+    PrestigeMoney,
+    CarDevelopmentPrice,
+    StandUpgradeTime,
+    ComboMultiplier,
+    StorehouseWorkTime,
+    SuperPlaneChances,
+    StorehouseCapacity,
+    Gnome
+}

@@ -1,0 +1,4 @@
+public class RedeemCodeData
+{
+    public bool rewardWasCollected;
+}

@@ -1,0 +1,7 @@
+public enum RoePowerupType
+{
+    FasterCarsSelling,
+    FasterCarsProduction,
+    MoreExpensiveCars,
+    InstantSellCars
+}

@@ -1,0 +1,11 @@
+public enum StandState
+{
+    Hidden,
+    Available,
+    Building,
+    Upgrading,
+    Ready,
+    Production,
+    NoMaterials,
+    Broken
+}

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+public class SubassembliesData
+{
+    public List<SubassemblyData> subassemblies = new List<SubassemblyData>();
+    public int numberOfCreatedSubassemblies;
+    public float timeLeft;
+}

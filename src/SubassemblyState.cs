@@ -1,0 +1,10 @@
+public enum SubassemblyState
+{
+    NotProduced,
+    Moving,
+    Upgrading,
+    Done,
+    Dismantled,
+    ExceedingPifa,
+    OtherError
+}

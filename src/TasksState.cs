@@ -1,0 +1,6 @@
+public enum TasksState
+{
+    NotSelected,
+    Selected,
+    WaitingForNewTask
+}

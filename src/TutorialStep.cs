@@ -1,0 +1,23 @@
+public enum TutorialStep
+{
+    EnteringNick,
+    BuildButton,
+    BuildingOfStand1,
+    RawMaterialAtStand,
+    StandFinishedProduction,
+    BuildingOfStand2,
+    UpgradeButton,
+    SelectingWorker,
+    RepairOfStand,
+    WholeProductionLineWasBuilt,
+    CarWasProduced,
+    CarParked,
+    RawMaterials,
+    TrainingOfWorker,
+    Production,
+    Bonuses,
+    SixthTap,
+    Maintenance,
+    TutorialOfPressingFirstTapOfStand3,
+    UpgradeComplete
+}

@@ -1,0 +1,5 @@
+public enum UpgradeBuildingType
+{
+    Parking,
+    Storehouse
+}

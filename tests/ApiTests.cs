@@ -1,0 +1,167 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Text;
+using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public sealed class ServerStandInFixture : IDisposable
+    {
+        public readonly WebApplication App = ServerStandIn.Create("http://127.0.0.1:0");
+        public readonly HttpClient Client = new HttpClient();
+
+        public ServerStandInFixture()
+        {
+            App.StartAsync().GetAwaiter().GetResult();
+            Client.BaseAddress = new Uri(App.Urls.First());
+        }
+
+        public void Dispose()
+        {
+            Client.Dispose();
+            App.DisposeAsync().AsTask().GetAwaiter().GetResult();
+        }
+    }
+
+    [Collection("Engine")]
+    public class ApiTests : IClassFixture<ServerStandInFixture>, IDisposable
+    {
+        readonly HttpClient server;
+
+        public ApiTests(ServerStandInFixture fixture)
+        {
+            server = fixture.Client;
+            Engine.Reset();
+            Environment.SetEnvironmentVariable("API_URL", server.BaseAddress.ToString());
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("API_URL", null);
+            Engine.NetworkReachable = true;
+            Engine.Reset();
+        }
+
+        static ApiManager Api => Singleton<ApiManager>.Instance;
+
+        static string NewNick() => "P" + Guid.NewGuid().ToString("N").Substring(0, 10);
+
+        static void RunUntil(Func<bool> done)
+        {
+            for (int i = 0; i < 200 && !done(); i++)
+                Engine.Frame();
+            Assert.True(done(), "the callback did not arrive");
+        }
+
+        static (JObject ok, bool fail, string error) Register(string nick, bool existingPlayer)
+        {
+            JObject ok = null;
+            bool fail = false;
+            string error = null;
+            Api.Register(nick, existingPlayer, result => ok = result, () => fail = true, text => error = text);
+            RunUntil(() => ok != null || fail || error != null);
+            return (ok, fail, error);
+        }
+
+        JObject ServerPlayer(string nick, string token)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, "v1/players/" + nick);
+            request.Headers.Add("Authorization", "Bearer " + token);
+            return JObject.Parse(server.Send(request).Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void RegisteringANewNickStoresTheTokenAndATakenNickIsRefused()
+        {
+            var nick = NewNick();
+            var token = (string)Register(nick, false).ok.SelectToken(Constants.ID);
+            Assert.False(string.IsNullOrEmpty(token));
+
+            EventManager.TriggerEvent("registered", nick, token);
+            Assert.True(Api.HasToken());
+            Assert.Equal(token, XORCipher.Decrypt(SaveGame.GetString("authToken")));
+
+            JObject company = null;
+            Api.GetPlayersCompany(nick, result => company = result);
+            RunUntil(() => company != null);
+            Assert.Equal(nick, (string)company["nick"]);
+
+            Assert.Contains("already exists", Register(nick, false).error);
+            Assert.Contains("does not exist", Register(NewNick(), true).error);
+            Assert.NotNull(Register(nick, true).ok.SelectToken("auth_token"));
+        }
+
+        [Fact]
+        public void MoneySavedReachesTheServer()
+        {
+            var nick = NewNick();
+            var token = (string)Register(nick, false).ok.SelectToken("auth_token");
+            Api.SetAuthToken(XORCipher.Encrypt(token));
+            Singleton<Player>.Instance.nick = nick;
+
+            Player.SetMoney(123456789UL, false);
+
+            RunUntil(() => (ulong)ServerPlayer(nick, token)["money"] == 123456789UL);
+        }
+
+        [Fact]
+        public void ServerTimeSetsTheOffset()
+        {
+            var hourAhead = new StringContent("{\"offset_seconds\":3600}", Encoding.UTF8, "application/json");
+            server.PutAsync("v1/time", hourAhead).Result.EnsureSuccessStatusCode();
+            try
+            {
+                var done = false;
+                Api.SetServerTime(() => done = true);
+                RunUntil(() => done);
+
+                Assert.InRange(Player.serverTimeOffsetInSeconds, 3590, 3610);
+                Assert.InRange((Api.serverDateTime.Value - DateTime.UtcNow).TotalMinutes, 59, 61);
+            }
+            finally
+            {
+                server.PutAsync("v1/time", new StringContent("{\"offset_seconds\":0}", Encoding.UTF8, "application/json")).Wait();
+            }
+        }
+
+        [Fact]
+        public void AnUnreachableServerGivesTheFailPathWhenOffline()
+        {
+            Environment.SetEnvironmentVariable("API_URL", "http://127.0.0.1:" + FreePort());
+            Engine.NetworkReachable = false;
+
+            var result = Register(NewNick(), false);
+
+            Assert.True(result.fail);
+            Assert.Null(result.error);
+        }
+
+        [Fact]
+        public void AnUnreachableServerGivesTheServerErrorPathWhenOnline()
+        {
+            Environment.SetEnvironmentVariable("API_URL", "http://127.0.0.1:" + FreePort());
+
+            var done = false;
+            Api.SetServerTime(() => done = true);
+            RunUntil(() => done);
+            Assert.False(Api.serverDateTime.HasValue);
+
+            Assert.NotNull(Register(NewNick(), false).error);
+        }
+
+        static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+    }
+}
