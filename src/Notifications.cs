@@ -16,6 +16,14 @@ public class Notifications : Singleton<Notifications>
         NotificationManager.CancelAll();
     }
 
+    private void OnApplicationPause(bool paused)
+    {
+        if (!paused)
+        {
+            NotificationManager.CancelAll();
+        }
+    }
+
     public void Set()
     {
         NotificationManager.CancelAll();
