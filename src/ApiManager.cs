@@ -203,7 +203,7 @@ public partial class ApiManager : Singleton<ApiManager>
     {
         StartCoroutine(Get(ApiUrls.time, (JObject result) =>
         {
-            var datetime = (string)result.SelectToken("datetime");
+            var datetime = JsonConvert.DeserializeObject<ServerDateTime>(result.ToString(Formatting.None)).datetime;
             if (!string.IsNullOrEmpty(datetime))
             {
                 serverDateTime = ParseDateTime.GetDate(datetime, null);

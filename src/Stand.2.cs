@@ -60,7 +60,7 @@ public partial class Stand : MonoBehaviour
 			Singleton<Tutorial>.Instance.TryToShow(TutorialStep.RawMaterialAtStand, ()=> StartCoroutine(Singleton<Tutorial>.Instance.ShowStandWorkAnimation(appearance)));
 	}
 	
-	IEnumerator UpdateState(float seconds)
+	public IEnumerator UpdateState(float seconds)
 	{
 		yield return new WaitForSeconds(seconds);
 		if(subassembly == null && state == StandState.Production || data.state == StandState.Broken && unitsProduced < durabilityMax)

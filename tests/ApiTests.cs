@@ -39,6 +39,8 @@ namespace Tests
             server = fixture.Client;
             Engine.Reset();
             Environment.SetEnvironmentVariable("API_URL", server.BaseAddress.ToString());
+            _ = Singleton<SaveGame>.Instance;
+            Engine.Run(0.5f);
         }
 
         public void Dispose()

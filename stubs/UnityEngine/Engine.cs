@@ -9,9 +9,11 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    // Host hooks besides the frame loop: FillPlaceholders(root) gives a built object's unassigned inspector references blank
-    // placeholders (scene builds get it by themselves); Resources.Register(path, obj) supplies a real prefab for a path;
-    // Application.persistentDataPath is settable; Application.OpenedURLs lists what OpenURL was given.
+    // Host hooks besides the seam: objects made in BuildScene get Awake/OnEnable only after it returns, so inspector values
+    // set there come first; FillPlaceholders(GameObject root) gives unassigned inspector references under root blank
+    // placeholders (a scene build does it by itself); Resources.Register(string path, Object asset) makes Load(path) give
+    // that asset; Object.FindObjectsOfType(Type) lists live objects; Application.persistentDataPath is settable;
+    // Application.OpenedURLs keeps what OpenURL was given.
     public static class Engine
     {
         public static float FrameTime = 0.05f;

@@ -18,7 +18,6 @@ namespace UnityEngine
 
         public virtual string name { get => m_Name; set => m_Name = value; }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() => id;
 
         static bool Dead(Object o) => (object)o == null || o.destroyed;
         public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);
@@ -52,7 +51,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool m_Active = true, lenient, asset, keep;
+        internal bool m_Active = true, lenient, asset, keep, prefabRoot;
         public Transform transform { get; }
 
         public GameObject() : this("New Game Object") { }
@@ -108,7 +107,9 @@ namespace UnityEngine
             foreach (var c in components)
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             if (!create || !lenient || type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) return null;
-            return Engine.AddFilled(this, type, 1);
+            // A placeholder gives engine components anywhere, but a game component only at the root of a placeholder prefab.
+            var engineType = (type.Namespace ?? "").StartsWith("UnityEngine") || type.Namespace == "TMPro";
+            return engineType || prefabRoot ? Engine.AddFilled(this, type, 1) : null;
         }
 
         public T GetComponent<T>() => (T)(object)Get(typeof(T), true);
@@ -191,10 +192,7 @@ namespace UnityEngine
         public void StopAllCoroutines() => Coroutine.Stop(c => c.owner == this);
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
-    }
+    public class ScriptableObject : Object { }
 
     static class Clones
     {
@@ -231,7 +229,7 @@ namespace UnityEngine
 
         static GameObject Shell(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.m_Name) { m_Active = source.m_Active, lenient = source.lenient };
+            var go = new GameObject(source.m_Name) { m_Active = source.m_Active, lenient = source.lenient, prefabRoot = source.prefabRoot };
             map[source] = go;
             map[source.transform] = go.transform;
             foreach (var c in source.components)
