@@ -78,6 +78,12 @@ namespace Tests
             return JObject.Parse(server.Send(request).Content.ReadAsStringAsync().Result);
         }
 
+        void SetServerClock(int offsetSeconds)
+        {
+            var body = new StringContent("{\"offset_seconds\":" + offsetSeconds + "}", Encoding.UTF8, "application/json");
+            server.Send(new HttpRequestMessage(HttpMethod.Put, "v1/time") { Content = body }).EnsureSuccessStatusCode();
+        }
+
         [Fact]
         public void RegisteringANewNickStoresTheTokenAndATakenNickIsRefused()
         {
@@ -115,8 +121,7 @@ namespace Tests
         [Fact]
         public void ServerTimeSetsTheOffset()
         {
-            var hourAhead = new StringContent("{\"offset_seconds\":3600}", Encoding.UTF8, "application/json");
-            server.PutAsync("v1/time", hourAhead).Result.EnsureSuccessStatusCode();
+            SetServerClock(3600);
             try
             {
                 var done = false;
@@ -128,7 +133,7 @@ namespace Tests
             }
             finally
             {
-                server.PutAsync("v1/time", new StringContent("{\"offset_seconds\":0}", Encoding.UTF8, "application/json")).Wait();
+                SetServerClock(0);
             }
         }
 

@@ -1,0 +1,5 @@
+public enum StandPanel
+{
+    Build,
+    Upgrade
+}
