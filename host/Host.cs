@@ -11,6 +11,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 public class Host
 {
@@ -74,26 +75,32 @@ public class Host
         return found;
     }
 
+    // The components of the live objects, read without the engine's placeholder rule that adds a missing component on request.
+    static ILookup<GameObject, Component> Components() =>
+        Object.FindObjectsOfType(typeof(Component)).Cast<Component>().ToLookup(c => c.gameObject);
+
+    static bool Tappable(Component c) => c is Button || c is EventTrigger || c is IPointerClickHandler
+        || c.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
+
     void Click(string name)
     {
         var target = Find(name);
         if (target == null) return;
-        var button = target.GetComponent<Button>();
-        if (button != null)
+        foreach (var c in Components()[target].Where(Tappable))
         {
-            if (button.interactable) button.onClick.Invoke();
-            else output.WriteLine(name + " cannot be tapped now");
+            if (c is Button button)
+            {
+                if (button.interactable) button.onClick.Invoke();
+                else output.WriteLine(name + " cannot be tapped now");
+            }
+            else if (c is EventTrigger trigger)
+                foreach (var entry in trigger.triggers.Where(e => e.eventID == EventTriggerType.PointerClick).ToList())
+                    entry.callback.Invoke(new BaseEventData());
+            else if (c is IPointerClickHandler handler) handler.OnPointerClick(new PointerEventData());
+            else c.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, null);
             return;
         }
-        var trigger = target.GetComponent<EventTrigger>();
-        if (trigger != null)
-        {
-            foreach (var entry in trigger.triggers.Where(e => e.eventID == EventTriggerType.PointerClick))
-                entry.callback.Invoke(new BaseEventData());
-            return;
-        }
-        foreach (var component in Behaviours()[target])
-            component.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
+        output.WriteLine(name + " cannot be tapped");
     }
 
     void Call(string[] words)
@@ -121,27 +128,24 @@ public class Host
 
     void Type(string name, string text)
     {
-        var field = Find(name)?.GetComponent<InputField>();
+        var target = Find(name);
+        var field = target == null ? null : Components()[target].OfType<InputField>().FirstOrDefault();
         if (field == null) return;
         field.text = text;
         field.onEndEdit.Invoke(text);
     }
 
-    static ILookup<GameObject, MonoBehaviour> Behaviours() =>
-        Object.FindObjectsOfType(typeof(MonoBehaviour)).Cast<MonoBehaviour>().ToLookup(c => c.gameObject);
-
     void Screen()
     {
-        var behaviours = Behaviours();
+        var components = Components();
         foreach (var g in Active())
         {
-            var text = g.GetComponent<TMP_Text>()?.text ?? g.GetComponent<Text>()?.text ?? g.GetComponent<InputField>()?.text;
-            var button = g.GetComponent<Button>();
-            var tappable = button != null || g.GetComponent<EventTrigger>() != null
-                || behaviours[g].Any(c => c.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null);
-            if (string.IsNullOrEmpty(text) && !tappable) continue;
+            var parts = components[g].ToList();
+            var text = parts.OfType<TMP_Text>().FirstOrDefault()?.text ?? parts.OfType<Text>().FirstOrDefault()?.text ?? parts.OfType<InputField>().FirstOrDefault()?.text;
+            var tap = parts.FirstOrDefault(Tappable);
+            if (string.IsNullOrEmpty(text) && tap == null) continue;
             output.WriteLine(PathOf(g.transform) + (string.IsNullOrEmpty(text) ? "" : ": " + text)
-                + (tappable ? (button != null && !button.interactable ? " [disabled]" : " [tap]") : ""));
+                + (tap == null ? "" : tap is Selectable s && !s.interactable ? " [disabled]" : " [tap]"));
         }
     }
 }

@@ -30,10 +30,17 @@ public static class Scenes
 
     public static T Add<T>(string name, Transform parent = null) where T : Component => Object(name, parent).AddComponent<T>();
 
-    public static GameObject Object(string name, Transform parent = null)
+    // A new object, or the last of a path "a/b/c" of objects, made where missing.
+    public static GameObject Object(string path, Transform parent = null)
     {
-        var go = new GameObject(name);
-        if (parent != null) go.transform.SetParent(parent, false);
+        GameObject go = null;
+        foreach (var name in path.Split('/'))
+        {
+            var existing = parent == null ? null : parent.Find(name);
+            go = existing != null && name != path ? existing.gameObject : new GameObject(name);
+            if (parent != null) go.transform.SetParent(parent, false);
+            parent = go.transform;
+        }
         return go;
     }
 }

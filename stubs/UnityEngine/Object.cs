@@ -143,11 +143,16 @@ namespace UnityEngine
     public class Component : Object
     {
         internal GameObject go;
-        public GameObject gameObject => go;
-        public Transform transform => go.transform;
+        public GameObject gameObject => destroyed ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : go;
+        public Transform transform => gameObject.transform;
         public override string name { get => go.name; set => go.name = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class Behaviour : Component
