@@ -39,7 +39,9 @@ public static class Game
             new CurrencyAnimData { typeOfAnimation = CurrencyAnimType.Money, animationDestination = topBar.transform, currencyPerStep = 100, maxCurrencyImages = 5 }, // chosen
             new CurrencyAnimData { typeOfAnimation = CurrencyAnimType.Crystals, animationDestination = topBar.transform, currencyPerStep = 1, maxCurrencyImages = 5 }, // chosen
         });
-        Set(Add<PaymentAnimation>("PaymentAnimation"), "_paymentAnimationPrefab", Prefab<PaymentAnimationPooledObject>("Payment animation"));
+        var payment = Prefab<PaymentAnimationPooledObject>("Payment animation");
+        Object("Text", payment.transform).AddComponent<TMPro.TextMeshProUGUI>();
+        Set(Add<PaymentAnimation>("PaymentAnimation"), "_paymentAnimationPrefab", payment);
         Add<Combo>("Combo");
 
         // The storehouse starts before the raw materials it keeps, they before the production, and it before the stands.
@@ -64,7 +66,8 @@ public static class Game
         var controller = Add<ProductionController>("ProductionController");
         controller.qualityControl = qualityControl;
         var line = Waypoints("Line", new[] { (1, 0), (3, 0), (5, 0), (5, 2), (5, 4), (5, 6), (5, 8), (3, 8), (1, 8), (-1, 8) }); // chosen
-        for (int n = 1; n <= 5; n++) Stand(n, line[new[] { 1, 3, 4, 5, 7 }[n - 1]].position);
+        var standPanel = Add<BuildOrUpgradeStandPanel>("BuildOrUpgradeStandPanel");
+        for (int n = 1; n <= 5; n++) Stand(n, line[new[] { 1, 3, 4, 5, 7 }[n - 1]].position, standPanel);
         var subassemblies = Add<Subassemblies>("Subassemblies");
         subassemblies.subassembliesContainer = Object("Subassemblies container").transform;
         var template = Add<Subassembly>("Subassembly", subassemblies.transform);
@@ -111,14 +114,16 @@ public static class Game
         Add<AchievementsPanel>("AchievementsPanel", ui);
         Add<NoInternetConnection>("NoInternetConnection", ui);
         Add<Loading>("Loading", ui);
-        Add<BuildOrUpgradeStandPanel>("BuildOrUpgradeStandPanel", ui);
-        Add<UpgradeParkingOrStorehouse>("UpgradeParkingOrStorehouse", ui);
+        var upgrades = Add<UpgradeParkingOrStorehouse>("UpgradeParkingOrStorehouse", ui);
+        storehouseAppearance.upgradeButton = Button("upgradeButton", storehouse.transform, upgrades.ShowUpgradeStorehousePanel);
+        var parkingAppearance = Object.FindObjectOfType<ParkingAppearance>();
+        parkingAppearance.upgradeButton = Button("upgradeButton", parkingAppearance.parking.transform, upgrades.ShowUpgradeParkingPanel);
         var offers = Add<OurNewGamesOffer>("OurNewGamesOffer", ui);
         Set(offers, "androidOffers", new[] { Offer("Offer 1", offers.transform), Offer("Offer 2", offers.transform) });
         Set(offers, "iosOffers", new NewGameOffer[0]);
     }
 
-    static void Stand(int number, Vector3 position)
+    static void Stand(int number, Vector3 position, BuildOrUpgradeStandPanel panel)
     {
         var stand = Add<Stand>("Stand " + number);
         stand.transform.position = position;
@@ -134,6 +139,10 @@ public static class Game
         stand.appearance = appearance;
         appearance.stand = stand;
         appearance.gameObject.AddComponent<Animator>();
+        appearance.createStandButton = Button("createStandButton", stand.transform, () => panel.OpenBuildStandPanel(stand));
+        appearance.upgradeButton = Button("upgradeButton", stand.transform, () => panel.ShowUpgradePanel(stand));
+        appearance.workButton = Button("workButton", stand.transform, stand.TapByPlayer);
+        appearance.repairButton = Button("repairButton", stand.transform, stand.Repair);
         appearance.progressbar = Add<StandAndStorehouseProgressbar>("progressbar", stand.transform);
         appearance.workerAnimation = Add<WorkerAnimation>("workerAnimation", stand.transform);
         appearance.workerAnimation.animationName = "work"; // chosen
@@ -264,6 +273,14 @@ public static class Game
         offer.offerID = id;
         offer.offerHyperLink = "https://backend.example/" + id.Replace(' ', '-'); // chosen
         return offer;
+    }
+
+    // A button the scene wires to a method, as the inspector does.
+    static GameObject Button(string name, Transform parent, UnityEngine.Events.UnityAction onClick)
+    {
+        var button = Add<Button>(name, parent);
+        button.onClick.AddListener(onClick);
+        return button.gameObject;
     }
 
     // A prefab: an asset outside the scene that code instantiates.

@@ -57,6 +57,10 @@ public class Host
         {
             output.WriteLine("cannot do: " + line + " (" + e.Message + ")");
         }
+        catch (Exception e)
+        {
+            Debug.LogException(e is TargetInvocationException ? e.InnerException : e);
+        }
         if (quitRequested && !Quitted)
         {
             Quitted = true;
@@ -70,7 +74,7 @@ public class Host
 
     GameObject Find(string name)
     {
-        var found = Active().LastOrDefault(g => g.name == name || PathOf(g.transform).EndsWith("/" + name));
+        var found = Active().LastOrDefault(g => ("/" + PathOf(g.transform)).EndsWith("/" + name));
         if (found == null) output.WriteLine("no active object " + name);
         return found;
     }

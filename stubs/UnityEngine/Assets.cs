@@ -20,7 +20,7 @@ namespace UnityEngine
         {
             if (assets.TryGetValue(path, out var found)) return (Object)found;
             Object asset = path.EndsWith(" SDF") ? new TMPro.TMP_FontAsset() : path.StartsWith("Fonts/") ? new Font()
-                : new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { lenient = true, asset = true, prefabRoot = true };
+                : new GameObject(path.Substring(path.LastIndexOf('/') + 1)) { lenient = true, asset = true };
             asset.name = path.Substring(path.LastIndexOf('/') + 1);
             assets[path] = asset;
             return asset;

@@ -25,6 +25,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
+        internal static readonly HashSet<Type> sceneTypes = new HashSet<Type>();
         internal static int building;
         internal static bool inFrame;
         internal static double time, unscaledTime;
@@ -324,8 +325,11 @@ namespace UnityEngine
             try
             {
                 BuildScene?.Invoke(name);
-                foreach (var g in objects.ToArray())
-                    if (g.id > mark && g.transform.parentT == null && !g.asset) FillPlaceholders(g);
+                var built = objects.Where(g => g.id > mark && !g.asset).ToList();
+                foreach (var c in built.SelectMany(g => g.components))
+                    if (!(c.GetType().Namespace ?? "").StartsWith("UnityEngine") && c.GetType().Namespace != "TMPro") sceneTypes.Add(c.GetType());
+                foreach (var g in built)
+                    if (g.transform.parentT == null) FillPlaceholders(g);
             }
             finally { building--; }
             foreach (var g in objects.ToArray())

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Events: UnityEvent with run-time listeners, invoked in order on a snapshot of the list.
+// Stand-in for UnityEngine.Events: UnityEvent with run-time listeners, invoked in order on a snapshot of the list; like Unity, a
+// listener whose target object has been destroyed is skipped.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +17,11 @@ namespace UnityEngine.Events
         public void RemoveAllListeners() => calls.Clear();
         internal void Add(Delegate call) => calls.Add(call);
         internal void Remove(Delegate call) => calls.RemoveAll(c => c.Equals(call));
+        internal IEnumerable<Delegate> Live()
+        {
+            foreach (var call in calls.ToArray())
+                if (!(call.Target is Object target) || target != null) yield return call;
+        }
     }
 
     [Serializable]
@@ -25,7 +31,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction call) => Remove(call);
         public void Invoke()
         {
-            foreach (UnityAction call in calls.ToArray()) call();
+            foreach (UnityAction call in Live()) call();
         }
     }
 
@@ -36,7 +42,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0> call) => Remove(call);
         public void Invoke(T0 arg0)
         {
-            foreach (UnityAction<T0> call in calls.ToArray()) call(arg0);
+            foreach (UnityAction<T0> call in Live()) call(arg0);
         }
     }
 
@@ -47,7 +53,7 @@ namespace UnityEngine.Events
         public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
         public void Invoke(T0 arg0, T1 arg1)
         {
-            foreach (UnityAction<T0, T1> call in calls.ToArray()) call(arg0, arg1);
+            foreach (UnityAction<T0, T1> call in Live()) call(arg0, arg1);
         }
     }
 }

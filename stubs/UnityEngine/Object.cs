@@ -51,7 +51,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool m_Active = true, lenient, asset, keep, prefabRoot;
+        internal bool m_Active = true, lenient, asset, keep;
         public Transform transform { get; }
 
         public GameObject() : this("New Game Object") { }
@@ -107,9 +107,8 @@ namespace UnityEngine
             foreach (var c in components)
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             if (!create || !lenient || type.IsAbstract || !typeof(Component).IsAssignableFrom(type)) return null;
-            // A placeholder gives engine components anywhere, but a game component only at the root of a placeholder prefab.
-            var engineType = (type.Namespace ?? "").StartsWith("UnityEngine") || type.Namespace == "TMPro";
-            return engineType || prefabRoot ? Engine.AddFilled(this, type, 1) : null;
+            // A placeholder stands for a prefab: it carries what prefabs carry, but not the components that scenes place.
+            return Engine.sceneTypes.Contains(type) ? null : Engine.AddFilled(this, type, 1);
         }
 
         public T GetComponent<T>() => (T)(object)Get(typeof(T), true);
@@ -234,7 +233,7 @@ namespace UnityEngine
 
         static GameObject Shell(GameObject source, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(source.m_Name) { m_Active = source.m_Active, lenient = source.lenient, prefabRoot = source.prefabRoot };
+            var go = new GameObject(source.m_Name) { m_Active = source.m_Active, lenient = source.lenient };
             map[source] = go;
             map[source.transform] = go.transform;
             foreach (var c in source.components)
