@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using UnityEngine;
+
+namespace Tests
+{
+    // A player's session as the host plays it: the game in process, its data in a folder of its own, the server stand-in on a
+    // free loopback port (one for all sessions). Tests that use it belong to the "Engine" collection, which runs one at a time.
+    public sealed class Session : IDisposable
+    {
+        static WebApplication server;
+        public readonly string Data;
+        StringWriter output = new StringWriter();
+        public Host Host { get; private set; }
+
+        public Session(string data = null)
+        {
+            if (server == null)
+            {
+                server = ServerStandIn.Create("http://127.0.0.1:0");
+                server.StartAsync().GetAwaiter().GetResult();
+            }
+            Environment.SetEnvironmentVariable("API_URL", server.Urls.First());
+            Data = data ?? Path.Combine(Path.GetTempPath(), "factory-" + Guid.NewGuid().ToString("N"));
+            Host = new Host(Data, output);
+        }
+
+        public static string ServerUrl => server.Urls.First();
+
+        // A new player who registered the nick and reached the factory.
+        public static Session NewPlayer(string nick = null)
+        {
+            var session = new Session();
+            session.Run("wait 4", "type nickInputField " + (nick ?? "P" + Guid.NewGuid().ToString("N").Substring(0, 8)), "click submitButton", "wait 3");
+            return session;
+        }
+
+        // Runs the player's commands and returns what the host printed for them.
+        public string Run(params string[] commands)
+        {
+            output.GetStringBuilder().Clear();
+            foreach (var command in commands) Host.Execute(command);
+            return output.ToString();
+        }
+
+        public string Screen() => Run("screen");
+
+        // Quits, then starts the game again on the same data.
+        public void Restart()
+        {
+            if (!Host.Quitted) Run("quit");
+            Host = new Host(Data, output);
+        }
+
+        public void Dispose()
+        {
+            Engine.NetworkReachable = true;
+            Engine.Reset();
+            if (Directory.Exists(Data)) Directory.Delete(Data, true);
+        }
+    }
+}
