@@ -50,12 +50,18 @@ public static class Game
         storehouse.appearance = storehouseAppearance;
         storehouseAppearance.storehouse = storehouse;
         storehouseAppearance.storehouseProgressbar = Add<StandAndStorehouseProgressbar>("Progressbar", storehouse.transform);
+        storehouseAppearance.storehouseProgressbar.gameObject.SetActive(false);
         for (int n = 1; n <= 5; n++)
         {
             var material = Add<RawMaterial>("Raw material " + n, storehouse.transform);
             material.number = n;
             material.price = rawMaterialPrices[n - 1];
         }
+        var rawMaterials = ((GameObject)Resources.Load("Sprites/Panels/Raw materials/Panel container")).transform;
+        for (int n = 1; n <= 5; n++)
+            foreach (var part in new[] { "/Can buy or sell raw material", "/Can't buy or sell raw material" })
+                rawMaterials.Find("Scroll rect/Mask/Content/Raw material container " + n + part).gameObject.SetActive(false);
+        foreach (var amount in new[] { "1", "10", "100" }) rawMaterials.Find("Choose the amount/" + amount); // chosen
         Add<Production>("Production");
         Add<RoutesTracer>("RoutesTracer");
         ParkingLot();
@@ -89,7 +95,16 @@ public static class Game
         sheikh.path[1].position = new Vector3(2f, 0f, 0f);
         Add<Prestige>("Prestige");
         Add<OfflineIncomeManager>("OfflineIncomeManager");
-        Add<HumanResources>("HumanResources");
+        var humanResources = Add<HumanResources>("HumanResources");
+        Rows("Human resources/Recruitment Department", "Workers", 4);
+        var perks = Rows("Human resources/Explanation of perks panel", "Mask/Content", (int)Perks.Outstanding + 1);
+        foreach (Transform row in perks)
+        {
+            var worker = new Worker { Perk = (Perks)row.GetSiblingIndex() };
+            worker.SetMaxCharacteristics();
+            var c = worker.characteristics;
+            row.Find("Information").GetComponent<TMPro.TextMeshProUGUI>().text = humanResources.GetPerkInformation(worker) + "\nDokładność " + c.maxAccuracy + "\nSzybkość " + c.maxSpeed + "\nSiła " + c.maxStrength; // chosen
+        }
         Add<Notifications>("Notifications");
         Add<DailyLogin>("DailyLogin");
         Add<Tasks>("Tasks");
@@ -107,12 +122,34 @@ public static class Game
         var menu = Add<Menu>("Menu", ui);
         foreach (var path in new[] { "Left menu/Company button", "Right menu/Ranking button", "Right menu/Fans duel button", "Right menu/Daily login button" })
             Object(path, menu.transform);
-        Add<Tutorial>("Tutorial", ui);
+        var tutorial = Add<Tutorial>("Tutorial", ui);
+        tutorial.skipButton = Button("skipButton", tutorial.transform, tutorial.Skip);
+        tutorial.skipButton.SetActive(false);
         Add<BonusesPanel>("BonusesPanel", ui);
+        Rows("Bonuses/Panel container", "Mask/Content", 25); // a row for each bonus of Bonuses
         Add<BuyingCrystalsPanel>("BuyingCrystalsPanel", ui);
+        var products = new[] { "krysztal125", "krysztal425", "1000krysztal", "2500krysztal", "6000krysztal", "17500krysztal" };
+        foreach (Transform offer in Rows("Buying crystals/Panel container", "Offers container", products.Length))
+        {
+            offer.Find("Buy").GetComponent<Button>();
+            offer.Find("Buy").GetComponent<UnityEngine.Purchasing.IAPButton>().productId = products[offer.GetSiblingIndex()];
+        }
+        Add<QuickUpgradesPanel>("QuickUpgradesPanel", ui);
+        var era = ((GameObject)Resources.Load("Sprites/Panels/Quick upgrades/Panel container")).GetComponent<QuickUpgradePanelUI>().eraContainerPrefab.GetComponent<EraContainerUI>();
+        era.upgrades = Enumerable.Range(1, 5).Select(i => era.transform.Find("Upgrade " + i).GetComponent<QuickUpgradeUI>()).ToList(); // 30 upgrades in 6 eras
+        ((GameObject)Resources.Load("Animations/Mechant animation")).transform.Find("Merchant button"); // chosen
         Add<DailyLoginPanel>("DailyLoginPanel", ui);
         Add<AchievementsPanel>("AchievementsPanel", ui);
+        Add<SettingsPanel>("SettingsPanel", ui);
+        var settings = ((GameObject)Resources.Load("Sprites/Panels/Settings/Panel container")).transform;
+        for (int i = 0; i < 7; i++) settings.Find("Languages container/" + i); // a row for each language of Settings
+        foreach (var link in new[] { "Privacy Policy", "Terms and Conditions" }) settings.Find(link).GetComponent<OpenHyperlinks>();
         Add<NoInternetConnection>("NoInternetConnection", ui);
+        var account = Prefab<LoginManager>("Problem with account", "Sprites/Panels/Information/Problem with account");
+        account.nickInputField = Add<InputField>("nickInputField", account.transform);
+        account.submitButton = Add<Button>("submitButton", account.transform);
+        account.errorText = Add<TMPro.TextMeshProUGUI>("errorText", account.transform);
+        account.waitingForServerResponse = Add<Animator>("waitingForServerResponse", account.transform).gameObject;
         Add<Loading>("Loading", ui);
         var upgrades = Add<UpgradeParkingOrStorehouse>("UpgradeParkingOrStorehouse", ui);
         storehouseAppearance.upgradeButton = Button("upgradeButton", storehouse.transform, upgrades.ShowUpgradeStorehousePanel);
@@ -169,6 +206,7 @@ public static class Game
         parking.appearance = appearance;
         appearance.parking = parking;
         appearance.parkingProgressbar = Add<ParkingProgressbar>("Parking progressbar", parking.transform);
+        appearance.parkingProgressbar.gameObject.SetActive(false);
         parking.carsContainer = appearance.carsContainer = Object("Cars", parking.transform);
         var car = Prefab<ParkingCar>("Car");
         car.graphics = car.gameObject.AddComponent<SpriteRenderer>();
@@ -254,6 +292,8 @@ public static class Game
         {
             var plane = Powerup<PlanePowerup>("many planes " + i, many);
             plane.isOneOfManyPlanes = true;
+            Set(plane, "frequencyMin", 0); // chosen
+            Set(plane, "frequencyMax", 2); // chosen
             plane.gameObject.SetActive(false);
             return plane;
         }).ToList());
@@ -272,6 +312,8 @@ public static class Game
         var offer = Add<NewGameOffer>(id, parent);
         offer.offerID = id;
         offer.offerHyperLink = "https://backend.example/" + id.Replace(' ', '-'); // chosen
+        offer.gameObject.AddComponent<Button>().onClick.AddListener(offer.ClickOnOffer);
+        offer.gameObject.SetActive(false);
         return offer;
     }
 
@@ -281,6 +323,14 @@ public static class Game
         var button = Add<Button>(name, parent);
         button.onClick.AddListener(onClick);
         return button.gameObject;
+    }
+
+    // A panel prefab whose rows under container the code walks: rows named 0, 1, ...
+    static Transform Rows(string panel, string container, int count)
+    {
+        var rows = ((GameObject)Resources.Load("Sprites/Panels/" + panel)).transform.Find(container);
+        for (int i = 0; i < count; i++) rows.Find(i.ToString());
+        return rows;
     }
 
     // A prefab: an asset outside the scene that code instantiates.

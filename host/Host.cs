@@ -1,4 +1,4 @@
-// The Unity player's part: the frame loop, the scenes and the player's actions (wait, click, call, type, key, network, screen, quit).
+// The Unity player's part: the frame loop, the scenes and the player's actions (wait, click, call, type, key, network, pause, resume, screen, quit).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -48,6 +48,7 @@ public class Host
                 case "type": Type(words[1], rest.Substring(words[1].Length).Trim()); Engine.Frame(); break;
                 case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); Engine.Frame(); break;
                 case "network": Engine.NetworkReachable = rest == "on"; Engine.Frame(); break;
+                case "pause": case "resume": Engine.Pause(words[0] == "pause"); Engine.Frame(); break;
                 case "screen": Screen(); break;
                 case "quit": Application.Quit(); break;
                 default: output.WriteLine("unknown command: " + words[0]); break;

@@ -16,7 +16,6 @@ public static class Scenes
             case "Menu":
                 Add<SingletonManager>("SingletonManager");
                 Add<GameLoadingController>("GameLoadingController");
-                Add<NoInternetConnection>("NoInternetConnection");
                 Add<Loading>("Loading");
                 break;
             case "Register":

@@ -21,9 +21,18 @@ public class DetectionOfCheating : MonoBehaviour {
     DetectionOfCheatingData detectionOfCheatingData;
 
     void Start() {
+        detectionOfCheatingData = Singleton<Player>.Instance.detectionOfCheatingData;
+        OnGameStartedOrResumed(true);
     }
 
     void OnApplicationPause(bool pauseStatus) {
+        if (!pauseStatus) OnGameStartedOrResumed(false);
+    }
+
+    void OnGameStartedOrResumed(bool useCachedServerTime) {
+        detectionOfCheatingData.datesWhenGameStartedOrResumed.Add(DateTime.UtcNow);
+        TryToCheckServerTime(useCachedServerTime);
+        TryToCheckAreDatesInCorrectOrder();
     }
 
     protected void TryToCheckServerTime(DateTime result) {
@@ -44,7 +53,7 @@ public class DetectionOfCheating : MonoBehaviour {
                 Singleton<ApiManager>.Instance.GetTime(
                     delegate (JObject result) {
                         ServerDateTime serverDateTime = JsonConvert.DeserializeObject<ServerDateTime>(result.ToString(Formatting.None));
-                        DateTime serverTime = ParseDateTime.GetDate(serverDateTime.datetime);
+                        DateTime serverTime = ParseDateTime.GetDate(serverDateTime.datetime, null);
                         TryToCheckServerTime(serverTime);
                     });
             }

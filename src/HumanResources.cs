@@ -184,7 +184,8 @@ public class HumanResources : Singleton<HumanResources>
     public void EmployWorkerOnStand(int standNumber)
     {
         Stand stand = Singleton<ProductionController>.Instance.GetStand(standNumber);
-        GetCandidates(stand.standName);
+        if (data.notEmployedWorkers.Count == 0) NewNotEmployedWorkers();
+        else GetCandidates(stand.standName);
         Save();
         stand.TryToReplaceWorker();
     }

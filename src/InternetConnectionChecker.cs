@@ -49,7 +49,7 @@ public class InternetConnectionChecker : Singleton<InternetConnectionChecker>
     {
         _lastCheckTime = Time.time;
         _result = result;
-        _wasLastCheckSuccessful = false;
+        _wasLastCheckSuccessful = result;
         foreach (var v in _callbacks)
         {
             v(result);

@@ -21,6 +21,11 @@ public class NoInternetConnection : Singleton<NoInternetConnection>
         EventManager.AddListener("saveGameLoadingCompleted", OnStart);
     }
 
+    void Start()
+    {
+        OnStart();
+    }
+
     void OnStart()
     {
         InternetConnectionChecker.CheckConnection((bool isConnectedToInternet) =>

@@ -340,7 +340,7 @@ public class Parking : Singleton<Parking>
         {
             if (c.id == parkingCar.data.parkingSpotId)
             {
-                parkingCar.parkingSpot = c;
+                parkingCar.parkingSpot = parkingCar.sourceWaypoint = c;
                 parkingCar.transform.position = c.transform.position;
                 break;
             }

@@ -144,7 +144,7 @@ public class ParkingDriver : Singleton<ParkingDriver>
 
     private Waypoint GetNextWaypoint(List<string> route, Waypoint current)
     {
-        int indexOfCurrent = route.FindIndex((string s) => s == current.id);
+        int indexOfCurrent = route.FindIndex((string s) => s == current?.id);
         int indexOfNext = indexOfCurrent + 1;
         string idOfNext = route[indexOfNext];
         Waypoint nextWaypoint = GetWaypointByID(idOfNext);

@@ -55,7 +55,7 @@ public class QuickUpgradesPanel : Singleton<QuickUpgradesPanel>
             UpdateSumOfUpgrades();
             int num = 0;
             containersHiddenInEras.Clear();
-            bool flag = era == 5;
+            bool flag = era == 6;
             for (int i = 0; i < 6; i++)
             {
                 bool flag2 = i == era && !flag;

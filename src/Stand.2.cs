@@ -177,13 +177,15 @@ public partial class Stand : MonoBehaviour
 		if(worker != null && !worker.trains && IsSubassemblyAtStand())
 		{
 			appearance.workerAnimation.StartWorkingAnimation();
-			StartCoroutine(WorkOfWorker());
+			if(workOfWorker != null) StopCoroutine(workOfWorker);
+			workOfWorker = StartCoroutine(WorkOfWorker());
 		}
 	}
 	
+	Coroutine workOfWorker;
 	IEnumerator WorkOfWorker()
 	{
-		while(IsSubassemblyAtStand() && state == StandState.Production && !Singleton<PowerupsController>.Instance.unlimitedTapPowerup)
+		while(worker != null && !worker.trains && IsSubassemblyAtStand() && state == StandState.Production && !Singleton<PowerupsController>.Instance.unlimitedTapPowerup)
 		{
 			Tap(true);
 			yield return new WaitForSeconds(timeOfFinishingSingleWork - worker.WorkSpeedBonus());

@@ -155,7 +155,6 @@ public partial class Stand : MonoBehaviour
     {
         NoWorker();
         TryToAssignWorker();
-        TryToStartWorkOfWorker();
         if (worker != null && worker.trains)
         {
             StartCoroutine(appearance.workerAnimation.StartLearningAnimation());

@@ -41,7 +41,7 @@ public class ServerStandIn
             if (existing && !players.ContainsKey(nick)) return Error(404, "Nick does not exist");
             if (!existing && players.ContainsKey(nick)) return Error(409, "Nick already exists");
             if (!existing)
-                players[nick] = new JsonObject { ["nick"] = nick, ["country_code"] = "", ["company_name"] = null, ["money"] = 0, ["money_earned"] = 0, ["fans"] = 0, ["prestige"] = 0, ["crystals"] = 0, ["is_cheater"] = false };
+                players[nick] = new JsonObject { ["nick"] = nick, ["country_code"] = "", ["company_name"] = "", ["money"] = 0, ["money_earned"] = 0, ["fans"] = 0, ["prestige"] = 0, ["crystals"] = 0, ["is_cheater"] = false };
             var token = Guid.NewGuid().ToString("N");
             nicksByToken[token] = nick;
             return Results.Json(new JsonObject { ["auth_token"] = token });
@@ -110,7 +110,7 @@ public class ServerStandIn
         {
             if (NickOf(ctx) != nick) return Error(403, "Forbidden");
             foreach (var member in c["members"].AsArray())
-                players[(string)member]["company_name"] = null;
+                players[(string)member]["company_name"] = "";
             companies.Remove(company);
             return Empty();
         }));

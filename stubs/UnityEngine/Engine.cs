@@ -171,6 +171,11 @@ namespace UnityEngine
                 else if (value != null)
                 {
                     if (type.IsClass && !(value is string) && !(value is IEnumerable)) FillFields(value, owner, depth + 1);
+                    else if (type.IsValueType && !type.IsEnum && type.Namespace == null && type.IsSerializable)
+                    {
+                        FillFields(value, owner, depth + 1);
+                        f.SetValue(target, value);
+                    }
                 }
                 else if (type == typeof(string)) f.SetValue(target, "");
                 else if (type.IsArray) f.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
