@@ -31,7 +31,7 @@ public static class Game
         var currencyImage = Prefab<CurrencyAnimationImage>("Currency animation image");
         Set(quickUpgrades, "_currencyAnimationImagePrefab", currencyImage);
         var topBar = Add<TopBar>("TopBar");
-        Object("Crystals container/Buy button image", topBar.transform);
+        Object("Crystals container/Buy button image", topBar.transform).AddComponent<Button>().onClick.AddListener(() => Singleton<BuyingCrystalsPanel>.Instance.Show());
         var earnings = Add<EarningsAnimatorManager>("EarningsAnimatorManager");
         Set(earnings, "_currencyAnimationImagePrefab", currencyImage);
         Set(earnings, "_currencyAnimDataList", new List<CurrencyAnimData>
@@ -69,6 +69,7 @@ public static class Game
         var qualityControl = Object("Quality control");
         var qualityControlStand = Add<QualityControlStand>("QualityControlStand", qualityControl.transform);
         Object("Quality control worker container", qualityControlStand.transform);
+        Object("Graphics", qualityControl.transform).SetActive(false); // chosen: shown when the whole line is built
         var controller = Add<ProductionController>("ProductionController");
         controller.qualityControl = qualityControl;
         var line = Waypoints("Line", new[] { (1, 0), (3, 0), (5, 0), (5, 2), (5, 4), (5, 6), (5, 8), (3, 8), (1, 8), (-1, 8) }); // chosen
@@ -127,7 +128,8 @@ public static class Game
         tutorial.skipButton.SetActive(false);
         Add<BonusesPanel>("BonusesPanel", ui);
         Rows("Bonuses/Panel container", "Mask/Content", 25); // a row for each bonus of Bonuses
-        Add<BuyingCrystalsPanel>("BuyingCrystalsPanel", ui);
+        var crystalsPanel = Add<BuyingCrystalsPanel>("BuyingCrystalsPanel", ui);
+        Set(crystalsPanel, "freeCrystals", Button("freeCrystals", crystalsPanel.transform, crystalsPanel.FreeCrystals).GetComponent<Button>());
         var products = new[] { "krysztal125", "krysztal425", "1000krysztal", "2500krysztal", "6000krysztal", "17500krysztal" };
         foreach (Transform offer in Rows("Buying crystals/Panel container", "Offers container", products.Length))
         {
@@ -139,10 +141,10 @@ public static class Game
         era.upgrades = Enumerable.Range(1, 5).Select(i => era.transform.Find("Upgrade " + i).GetComponent<QuickUpgradeUI>()).ToList(); // 30 upgrades in 6 eras
         ((GameObject)Resources.Load("Animations/Mechant animation")).transform.Find("Merchant button"); // chosen
         Add<DailyLoginPanel>("DailyLoginPanel", ui);
+        Rows("Daily login/Panel container", "Rewards", 6); // a row for each reward of DailyLogin
         Add<AchievementsPanel>("AchievementsPanel", ui);
         Add<SettingsPanel>("SettingsPanel", ui);
-        var settings = ((GameObject)Resources.Load("Sprites/Panels/Settings/Panel container")).transform;
-        for (int i = 0; i < 7; i++) settings.Find("Languages container/" + i); // a row for each language of Settings
+        var settings = Rows("Settings/Panel container", "Languages container", 7).parent; // a row for each language of Settings
         foreach (var link in new[] { "Privacy Policy", "Terms and Conditions" }) settings.Find(link).GetComponent<OpenHyperlinks>();
         Add<NoInternetConnection>("NoInternetConnection", ui);
         var account = Prefab<LoginManager>("Problem with account", "Sprites/Panels/Information/Problem with account");
@@ -256,7 +258,10 @@ public static class Game
         var kites = Container("_kitePowerupsContainer", "Kites");
         var roes = Container("_roePowerupsContainer", "Roes");
         foreach (var name in new[] { "_gnomePositionsContainer", "_kitePositionsContainer", "_roePositionsContainer" })
-            for (int i = 0; i < 3; i++) Object("Position " + i, Container(name, name.Trim('_'))); // chosen
+        {
+            var positions = Container(name, name.Trim('_'));
+            for (int i = 0; i < 3; i++) Object("Position " + i, positions); // chosen
+        }
         T Powerup<T>(string id, Transform parent) where T : DefaultPowerup
         {
             var powerup = Add<T>(id, parent);

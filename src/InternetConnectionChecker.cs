@@ -50,9 +50,9 @@ public class InternetConnectionChecker : Singleton<InternetConnectionChecker>
         _lastCheckTime = Time.time;
         _result = result;
         _wasLastCheckSuccessful = result;
-        foreach (var v in _callbacks)
+        for (var i = 0; i < _callbacks.Count; i++)
         {
-            v(result);
+            _callbacks[i](result);
         }
 
         _callbacks.Clear();

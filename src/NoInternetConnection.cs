@@ -23,7 +23,7 @@ public class NoInternetConnection : Singleton<NoInternetConnection>
 
     void Start()
     {
-        OnStart();
+        if (SaveGame.IsGameLoaded()) OnStart();
     }
 
     void OnStart()

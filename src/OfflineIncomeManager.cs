@@ -360,8 +360,7 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager> {
             _offlineIncomeManagerData.secondOfflineForNotCollectedIncome += _secondsOffline;
             Singleton<Player>.Instance.SaveOfflineIncomeManager(_offlineIncomeManagerData);
 
-            OfflineIncomePanel.Instance.ShowPanel(_secondsOffline +
-                                                  _offlineIncomeManagerData.secondOfflineForNotCollectedIncome);
+            OfflineIncomePanel.Instance.ShowPanel(_offlineIncomeManagerData.secondOfflineForNotCollectedIncome);
 
             StartCoroutine(CalculateOfflineIncome());
         }

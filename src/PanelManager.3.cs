@@ -172,7 +172,7 @@ public partial class PanelManager : Singleton<PanelManager>
         A.Insert(0, panelContainer);
         UpdateBackgroundsForPanel();
 
-        if(!IsAnyPanelVisible()) ToggleScrollingScreenAndParkingProgressbarButton(true);
+        if(!IsAnyPanelVisible()) ToggleScrollingScreenAndParkingProgressbarButton(false);
     }
 
     public Button GetCloseButton(Panel panel)

@@ -440,6 +440,7 @@ public class SaveGame : Singleton<SaveGame>
         SaveEncryptedDataToPlayerPrefs(encryptedData);
 		DeleteAllKeys();
 		ImportDataFromSinglePlayerPrefs();
+		data = GetSaveGameDataFromPlayerPrefs();
 	}
 
     private void LoadGame()

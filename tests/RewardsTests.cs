@@ -1,52 +1,209 @@
 using System;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests
 {
+    // J24-J27: offline income, daily login, tasks with the mailbox, achievements. Time away is made by moving the saved dates
+    // into the past while the game is closed, as they would be after a player's absence.
     [Collection("Engine")]
     public class RewardsTests
     {
-        readonly ITestOutputHelper log;
-        public RewardsTests(ITestOutputHelper log) { this.log = log; }
+        static Player Player => Singleton<Player>.Instance;
 
-        static void Away(Session s, double hours)
+        // Moves the dates saved under these keys back by that many hours.
+        static void Back(double hours, params string[] keys)
+        {
+            foreach (var key in keys)
+            {
+                var pref = "savegame " + key;
+                var value = XORCipher.Decrypt(PlayerPrefs.GetString(pref));
+                string moved;
+                if (key == "savedAt") moved = JsonConvert.DeserializeObject<DateTime>(value).AddHours(-hours).ToString();
+                else
+                {
+                    var json = (JContainer)JToken.Parse(JsonConvert.DeserializeObject<string>(value));
+                    foreach (var date in json.Descendants().OfType<JValue>().Where(v => v.Type == JTokenType.Date && ((DateTime)v.Value).Year > 1))
+                        date.Value = ((DateTime)date.Value).AddHours(-hours);
+                    moved = json.ToString(Formatting.None);
+                }
+                PlayerPrefs.SetString(pref, XORCipher.Encrypt(JsonConvert.SerializeObject(moved)));
+            }
+            PlayerPrefs.Save();
+        }
+
+        // The player quits, is away for that many hours and starts the game again.
+        static void Away(Session s, double hours, params string[] keys)
         {
             s.Run("quit");
-            var key = "savegame savedAt";
-            var at = JsonConvert.DeserializeObject<DateTime>(XORCipher.Decrypt(PlayerPrefs.GetString(key)));
-            PlayerPrefs.SetString(key, XORCipher.Encrypt(JsonConvert.SerializeObject(at.AddHours(-hours).ToString())));
-            PlayerPrefs.Save();
-            Console.WriteLine("moved " + at + " " + XORCipher.Decrypt(PlayerPrefs.GetString(key)));
+            Back(hours, keys.Append("savedAt").ToArray());
             s.Restart();
+            s.Run("wait 10");
+        }
+
+        // A whole line (debug panel), a worker at each stand and 5 of each raw material per round bought with the quick buttons.
+        static Session Factory(int rounds = 1)
+        {
+            var s = Session.NewPlayer();
+            s.Run("call Testing.BuildAllStands", "call HumanResources.ReplaceWorkersAdvertisement", "call Testing.EmployAllWorkers");
+            Buy(s, rounds);
+            return s;
+        }
+
+        static void Buy(Session s, int rounds)
+        {
+            for (int i = 0; i < rounds; i++)
+                for (int n = 1; n <= 5; n++) s.Run($"click Stand {n}/quickButtons/buttonMedium", "wait 0.2");
+        }
+
+        static ulong NotCollected => Player.offlineIncomeManagerData.notCollectedIncome;
+
+        [Fact]
+        public void OfflineIncomeIsTakenAfterTimeAwayWhileTheFactoryMovedOn()
+        {
+            using var s = Factory();
+            s.Run("click Parking/upgradeButton", "click Upgrade button", "wait 1");
+            var clock = Player.dateTime;
+            Away(s, 2);
+            s.Run("wait 20");
+            var screen = s.Screen();
+            Assert.Contains("Time container/Hour 1/Text: 0", screen);
+            Assert.Contains("Time container/Hour 2/Text: 2", screen);
+            Assert.Contains("Time container/Minute 2/Text: 0", screen);
+            Assert.Contains("Buttons container/Take [tap]", screen);
+            var income = NotCollected;
+            var money = Player.money;
+            Assert.True(income > 0);
+            s.Run("click Take", "wait 1");
+            Assert.Equal(money + income, Player.money);
+            Assert.Equal(0ul, NotCollected);
+            Assert.DoesNotContain("OfflineIncomePanel", s.Screen());
+            Assert.True(Player.dateTime >= clock.AddHours(8));
+            Assert.Equal(1, Singleton<Parking>.Instance.data.level);
+            Assert.True(Singleton<ProductionController>.Instance.data.stands[1].unitsProduced >= 4);
+            Assert.All(Singleton<Storehouse>.Instance.rawMaterials.Values, m => Assert.True(m.quantity < 2));
+        }
+
+        [Theory]
+        [InlineData("Take x2", 2)]
+        [InlineData("Close", 0)]
+        public void OfflineIncomeIsDoubledByAnAdOrForfeitedOnClose(string button, int times)
+        {
+            using var s = Factory();
+            Away(s, 2);
+            s.Run("wait 20");
+            var income = NotCollected;
+            var money = Player.money;
+            s.Run("click " + button, "wait 1");
+            Assert.Equal(money + income * (ulong)times, Player.money);
+            Assert.DoesNotContain("OfflineIncomePanel", s.Screen());
+            Away(s, 0);
+            Assert.DoesNotContain("OfflineIncomePanel", s.Run("wait 5", "screen"));
         }
 
         [Fact]
-        public void Scratch()
+        public void OfflineIncomeNotTakenWaitsForTheNextStart()
+        {
+            using var s = Factory();
+            Away(s, 1);
+            s.Run("wait 20");
+            var income = NotCollected;
+            Assert.True(income > 0);
+            Away(s, 0);
+            var screen = s.Run("wait 5", "screen");
+            Assert.Contains("Time container/Hour 2/Text: 1", screen);
+            var money = Player.money;
+            s.Run("click Take", "wait 1");
+            Assert.Equal(money + income, Player.money);
+        }
+
+        [Fact]
+        public void DailyRewardIsCollectedEachDayAndAMissedDayRestartsTheTable()
         {
             using var s = Session.NewPlayer();
-            s.Run("call Testing.BuildAllStands", "call HumanResources.ReplaceWorkersAdvertisement", "call Testing.EmployAllWorkers");
-            for (int n = 1; n <= 5; n++) s.Run($"click Stand {n}/quickButtons/buttonMedium", "wait 1");
-            s.Run("click Parking/upgradeButton", "click Upgrade button", "wait 1", "click Storehouse/upgradeButton", "click Upgrade button", "wait 2");
-            log.WriteLine("before " + Player.Instance.money + " clock " + Player.Instance.dateTime + " park " + Parking.Instance.data.level + " " + Parking.Instance.upgradingInProgress + " store " + Storehouse.Instance.level + " " + Storehouse.Instance.upgradingInProgress+ " units " + ProductionController.Instance.stands[0].unitsProduced);
-            Away(s, 2);
-            log.WriteLine("savedAt " + XORCipher.Decrypt(PlayerPrefs.GetString("savegame savedAt")));
-            s.Run("wait 7");
-            log.WriteLine("offline " + SaveGame.Instance.GetOfflineTime() + " " + ApiManager.Instance.serverDateTime + " " + DateTime.UtcNow);
-            log.WriteLine(s.Screen());
-            var oi = Singleton<Production_line.OfflineIncome.OfflineIncome>.Instance;
-            var cfg = (Production_line.OfflineIncome.ProductionConfiguration)typeof(Production_line.OfflineIncome.OfflineIncome).GetField("configuration", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(oi);
-            log.WriteLine($"workers {cfg.Workers.Count} built {cfg.AreAllStandsBuilt()} car {cfg.ProducedCar.Type} res {string.Join(",", Enumerable.Range(0,5).Select(cfg.Storehouse.GetResourceCount))} can {oi.CanProduceCars()} parked {cfg.Parking.GetNumParkedCars()}");
-            var t0 = DateTime.Now;
-            s.Run("wait 30");
-            log.WriteLine("took " + (DateTime.Now - t0) + " money " + Player.Instance.money);
-            log.WriteLine(s.Screen());
-            s.Run("click Take");
-            log.WriteLine("after " + Player.Instance.money + " clock " + Player.Instance.dateTime + " park " + Parking.Instance.data.level + " " + Parking.Instance.upgradingInProgress + " store " + Storehouse.Instance.level + " " + Storehouse.Instance.upgradingInProgress+ " units " + ProductionController.Instance.stands[0].unitsProduced + " mat " + string.Join(",", Storehouse.Instance.rawMaterials.Select(m => m.Value.quantity)));
-            log.WriteLine(s.Screen());
+            Assert.DoesNotContain("DailyLoginPanel/", s.Screen());
+            var collected = new System.Collections.Generic.List<long>();
+            foreach (var hours in new[] { 24, 24, 48 })
+            {
+                Away(s, hours, "dailyLogin");
+                s.Run("click Close", "wait 2");
+                Assert.Contains("DailyLoginPanel/Panel container(Clone)/Collect [tap]", s.Screen());
+                var money = Player.money;
+                s.Run("click Collect", "wait 4");
+                collected.Add((long)(Player.money - money));
+                Assert.DoesNotContain("DailyLoginPanel/", s.Screen());
+            }
+            var rewards = Singleton<DailyLogin>.Instance.rewards;
+            var day = rewards[0].Money();
+            Assert.Equal(new[] { day, 2 * day, day }, collected);
+            Assert.Equal(new[] { RewardState.Collected }.Concat(Enumerable.Repeat(RewardState.NotCollectedYet, 5)), rewards.Select(r => r.state));
+            Assert.Equal(3, Singleton<Achievements>.Instance.data.achievements.First(a => a.type == AchievementType.DailyLogin).amount);
+        }
+
+        [Fact]
+        public void TaskFailsWhenItsTimeRunsOutWhileAwayAndNewOnesCostCrystalsToSkipTheWait()
+        {
+            using var s = Session.NewPlayer();
+            s.Run("call Menu.TasksButton", "wait 1");
+            Assert.Equal(3, s.Screen().Split('\n').Count(l => l.EndsWith("Task container(Clone)/Accept [tap]")));
+            s.Run("click Accept", "wait 1");
+            var task = Singleton<Tasks>.Instance.selectedTask;
+            Assert.Contains("Task selected(Clone)/Progress/Text: 0/" + task.numberOfCarsToBuild, s.Screen());
+            Away(s, task.time / 3600 + 1, "tasks");
+            s.Run("click Close", "wait 1");
+            Assert.Equal(TasksState.WaitingForNewTask, Singleton<Tasks>.Instance.state);
+            s.Run("call Menu.MailboxButton", "wait 1");
+            Assert.Contains("Message container(Clone)/Text: Niestety, zadanie nie zostało wykonane", s.Screen());
+            s.Run("click PanelBackgroundLarge(Clone)/ButtonClose", "call Menu.TasksButton", "wait 1", "click Skip", "wait 1");
+            Assert.Equal(20, Player.crystals);
+            var offers = Singleton<Tasks>.Instance.tasksToSelectFrom.Select(t => t.priceMoney).ToList();
+            Assert.Equal(3, offers.Count);
+            Assert.Contains("Select task(Clone)/Change tasks [tap]", s.Screen());
+            s.Run("click Change tasks", "wait 1");
+            Assert.NotEqual(offers, Singleton<Tasks>.Instance.tasksToSelectFrom.Select(t => t.priceMoney));
+        }
+
+        [Fact]
+        public void TaskIsFulfilledByTheFactoryAndTheMailboxTellsTheReward()
+        {
+            using var s = Factory(2);
+            s.Run("call Menu.TasksButton", "wait 1", "click Accept", "wait 1");
+            var task = Singleton<Tasks>.Instance.selectedTask;
+            for (int round = 0; round < 3 && Singleton<Tasks>.Instance.selectedTask != null; round++)
+            {
+                Away(s, 1, "tasks");
+                s.Run("wait 10", "click Take", "wait 1");
+                Buy(s, 2);
+            }
+            Assert.Equal(TasksState.WaitingForNewTask, Singleton<Tasks>.Instance.state);
+            s.Run("call Menu.MailboxButton", "wait 1");
+            Assert.Contains("Message container(Clone)/Text: Zadanie wykonane. Otrzymałeś " + DisplayedAmount.GetDisplayedAmount(task.priceMoney), s.Screen());
+            Assert.Equal(1, Singleton<Achievements>.Instance.data.achievements.First(a => a.type == AchievementType.Task).amount);
+        }
+
+        [Fact]
+        public void AchievementFromPlayIsCollectedInCrystals()
+        {
+            using var s = Session.NewPlayer();
+            s.Run("click Stand 1/createStandButton", "click Construct button", "wait 8", "call Menu.AchievementsButton", "wait 1");
+            var screen = s.Screen();
+            Assert.Contains("Achievement container(Clone)/Target: Zbuduj stanowisko 1 razy", screen);
+            Assert.Equal(1, screen.Split('\n').Count(l => l.EndsWith("Achievement container(Clone)/Collect [tap]")));
+            var achievements = Singleton<Achievements>.Instance.data.achievements;
+            var built = achievements.First(a => a.type == AchievementType.ProductionLine);
+            // The host taps the newest of same-named objects, so the row's own button is tapped here.
+            built.container.transform.Find("Collect").GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            s.Run("wait 1");
+            Assert.Equal(30, Player.crystals);
+            Assert.Equal((1, 0L), (built.level, built.amount));
+            Assert.Contains("Achievement container(Clone)/Target: Zbuduj stanowisko 5 razy", s.Screen());
+            Assert.Equal(1, achievements.First(a => a.type == AchievementType.Achievement).amount);
+            s.Restart();
+            s.Run("wait 5");
+            Assert.Equal(1, Singleton<Achievements>.Instance.data.achievements.First(a => a.type == AchievementType.ProductionLine).level);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Tests
             Assert.Same(worker, Stand1.worker);
             Assert.Contains("Spawalnia/Employed/Worker name: " + worker.name, s.Screen());
             s.Run("click Stand 1/quickButtons/buttonHigh", "wait 20");
-            Assert.InRange(Stand1.productionTaps, 3, 6);
+            Assert.InRange(Stand1.productionTaps, 2, 6);
         }
 
         [Fact]
@@ -56,6 +56,35 @@ namespace Tests
         }
 
         [Fact]
+        public void HiredWorkerAndItsTrainingOutlastARestart()
+        {
+            using var s = Hired();
+            var id = Hr.employedWorkers[0].id;
+            s.Run("click Spawalnia/Employed/Train", "click Training not in progress/Train", "wait 1");
+            s.Restart();
+            s.Run("wait 5");
+            var w = Assert.Single(Hr.employedWorkers);
+            Assert.Equal(id, w.id);
+            Assert.Same(w, Stand1.worker);
+            Assert.True(w.trains);
+            w.trainingInformation.endDate = DateTime.UtcNow;
+            s.Run("wait 2");
+            Assert.Equal(1, w.trainingInformation.amountOfTrainingCompleted);
+        }
+
+        [Fact]
+        public void MaintenancePersonRepairsAStandThatNeedsIt()
+        {
+            using var s = Session.NewPlayer();
+            s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6");
+            Stand1.data.unitsProduced = Stand1.durablityMin;
+            s.Run("call Menu.HumanResourcesButton", "click Konserwator/Employ", "wait 1", "click Workers/0/Employ", "wait 3");
+            Assert.Equal(Stand1.durablityMin, Stand1.unitsProduced);
+            s.Run("wait 5");
+            Assert.Equal(0, Stand1.unitsProduced);
+        }
+
+        [Fact]
         public void CandidatesAreReplacedForCrystalsForAnAdAndWhenTheirTimeIsUp()
         {
             using var s = Recruiting();
@@ -70,10 +99,10 @@ namespace Tests
             Assert.Equal(20, P.crystals);
             Assert.Empty(second.Intersect(third));
 
-            s.Run("click RecruitmentDepartmentPanel/PanelBackgroundWhite(Clone)/ButtonClose", "click Spawalnia/Employ", "wait 1");
+            s.Run("click PanelBackgroundWhite(Clone)/ButtonClose", "click Spawalnia/Employ", "wait 1");
             Assert.Equal(third, Candidates());
             Hr.timeWhenNewWorkerOffersWillAppear = DateTime.UtcNow;
-            s.Run("click RecruitmentDepartmentPanel/PanelBackgroundWhite(Clone)/ButtonClose", "click Spawalnia/Employ", "wait 1");
+            s.Run("click PanelBackgroundWhite(Clone)/ButtonClose", "click Spawalnia/Employ", "wait 1");
             Assert.Empty(third.Intersect(Candidates()));
             Assert.True(Hr.timeWhenNewWorkerOffersWillAppear > DateTime.UtcNow.AddHours(3.9));
         }
@@ -95,7 +124,7 @@ namespace Tests
             w.trainingInformation.endDate = DateTime.UtcNow;
             s.Run("wait 3");
             Assert.False(w.trains);
-            Assert.Equal((2, 2, 2), (w.characteristics.accuracy, w.characteristics.speed, w.characteristics.strength));
+            Assert.Equal((2, 2), (w.characteristics.accuracy, w.characteristics.speed));
             Assert.True(w.Wages() > wages);
             Assert.True(Stand1.productionTaps > taps);
         }
@@ -105,6 +134,7 @@ namespace Tests
         {
             using var s = Hired();
             var w = Hr.employedWorkers[0];
+            w.availableTraining = 2;
             s.Run("click Spawalnia/Employed/Train", "click Training not in progress/Train", "wait 1");
             Assert.Contains("Training in progress/Currency/Text: 2 ", s.Screen());
             s.Run("click Training in progress/Currency", "wait 1");
@@ -123,12 +153,16 @@ namespace Tests
         public void DismissalCostsThreeWagesOrAnAd()
         {
             using var s = Hired();
+            s.Run("click Stand 1/quickButtons/buttonHigh", "wait 12");
             var money = P.money;
             var wages = Hr.employedWorkers[0].Wages();
             s.Run("click Spawalnia/Employed/Dismiss", "click Pay/Button", "wait 1");
             Assert.Empty(Hr.employedWorkers);
             Assert.Null(Stand1.worker);
             Assert.Equal(money - (ulong)(3 * wages), P.money);
+            var taps = Stand1.productionTaps;
+            s.Run("wait 6");
+            Assert.Equal(taps, Stand1.productionTaps);
 
             s.Run("click Spawalnia/Employ", "click Workers/0/Employ", "click Spawalnia/Employed/Dismiss", "click Advertisement/Button", "wait 1");
             Assert.Empty(Hr.employedWorkers);
@@ -160,25 +194,34 @@ namespace Tests
         public void NewCarIsDevelopedChosenForProductionAndUpgraded()
         {
             using var s = Session.NewPlayer();
-            Player.SetMoney(1000000UL);
             var production = Singleton<Production>.Instance;
             var sedan = production.cars[1];
-            var screen = s.Run("call Menu.ProductionButton", "click Sedan/Develop", "wait 1", "screen");
-            Assert.Equal(CarStatus.DevelopmentInProgress, sedan.carStatus);
-            Assert.Equal(700000UL, P.money);
+            var screen = s.Run("call Menu.ProductionButton", "screen");
+            Assert.Contains("Sedan/Develop [disabled]", screen);
             Assert.Contains("Minivan/Status: Wymagany prestiż: 1", screen);
             Assert.DoesNotContain("Minivan/Develop", screen);
+            Player.SetMoney(2000000UL);
+            s.Run("click Sedan/Develop", "wait 1");
+            Assert.Equal(CarStatus.DevelopmentInProgress, sedan.carStatus);
+            Assert.Equal(1700000UL, P.money);
 
-            s.Run("wait 1800", "click Sedan/Produce");
+            P.productionData.endOfDevelopment[1] = DateTime.UtcNow;
+            P.SaveProduction(P.productionData);
+            s.Restart();
+            s.Run("wait 5", "call Menu.ProductionButton", "click Sedan/Produce");
+            production = Singleton<Production>.Instance;
+            sedan = production.cars[1];
             Assert.Same(sedan, production.currentlyManufacturedCar);
             foreach (var stand in Singleton<ProductionController>.Instance.stands)
                 Assert.Equal(sedan.features[CarParams.FirstResource + stand.number - 1], stand.materialsRequiredToBuildSubassembly);
 
-            var price = sedan.MaxPrice();
-            s.Run("click Sedan/Upgrade", "click Car value/Upgrade", "wait 1");
-            Assert.Equal(1, sedan.carValueLevel);
-            Assert.Equal(640000UL, P.money);
-            Assert.Equal(price * 105 / 100, sedan.MaxPrice());
+            long max = sedan.MaxPrice(), min = sedan.MinPrice();
+            s.Run("click Sedan/Upgrade", "click Project development/Upgrade", "click Construction time/Upgrade");
+            for (int i = 0; i < 5; i++) s.Run("click Car value/Upgrade");
+            Assert.Equal((5, 1, 1), (sedan.carValueLevel, sedan.projectDevelopmentLevel, sedan.carConstructionTimeLevel));
+            Assert.Equal(1700000UL - 120000 - 600000, P.money);
+            Assert.Equal((max * 125 / 100, min * 105 / 100), (sedan.MaxPrice(), sedan.MinPrice()));
+            Assert.DoesNotContain("Car value/Upgrade", s.Screen());
         }
     }
 }

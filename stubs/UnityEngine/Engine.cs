@@ -316,6 +316,8 @@ namespace UnityEngine
             if (c is Behaviour b) behaviours.Remove(b);
         }
 
+        static bool InAsset(Transform t) => t.parentT == null ? t.go.asset : InAsset(t.parentT);
+
         static void LoadScene()
         {
             var name = pendingScene;
@@ -330,7 +332,7 @@ namespace UnityEngine
             try
             {
                 BuildScene?.Invoke(name);
-                var built = objects.Where(g => g.id > mark && !g.asset).ToList();
+                var built = objects.Where(g => g.id > mark && !InAsset(g.transform)).ToList();
                 foreach (var c in built.SelectMany(g => g.components))
                     if (!(c.GetType().Namespace ?? "").StartsWith("UnityEngine") && c.GetType().Namespace != "TMPro") sceneTypes.Add(c.GetType());
                 foreach (var g in built)

@@ -214,15 +214,16 @@ namespace UnityEngine
     {
         static LocalUser user;
         public static ILocalUser localUser => user ??= new LocalUser();
+        static Social() => Engine.Resetting += () => user = null;
 
         sealed class LocalUser : ILocalUser
         {
             public bool authenticated { get; private set; }
-            public void Authenticate(Action<bool> callback)
+            public void Authenticate(Action<bool> callback) => Engine.Post(() =>
             {
                 authenticated = true;
                 callback?.Invoke(true);
-            }
+            });
         }
     }
 
