@@ -172,7 +172,7 @@ public partial class PanelManager : Singleton<PanelManager>
         A.Insert(0, panelContainer);
         UpdateBackgroundsForPanel();
 
-        if(!IsAnyPanelVisible()) ToggleScrollingScreenAndParkingProgressbarButton(false);
+        if(!IsAnyPanelVisible()) ToggleScrollingScreenAndParkingProgressbarButton(true);
     }
 
     public Button GetCloseButton(Panel panel)

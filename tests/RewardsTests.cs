@@ -109,7 +109,7 @@ namespace Tests
         {
             using var s = Factory();
             Away(s, 1);
-            s.Run("wait 20");
+            for (int i = 0; i < 10; i++) { s.Run("wait 5"); Console.WriteLine("T " + i + " " + NotCollected + " " + s.Screen().Contains("Take [tap]") + " " + Player.offlineIncomeManagerData.secondOfflineForNotCollectedIncome); }
             var income = NotCollected;
             Assert.True(income > 0);
             Away(s, 0);
