@@ -54,12 +54,14 @@ namespace Tests
         public void NickTheServerRefusesOpensTheChangeNickPanel()
         {
             using var s = Session.NewPlayer();
+            var taken = Player.nick;
             s.Run("click Remove auth token(Clone)");
             SaveGame.SaveString("nick", "   ");
             s.Restart();
             Assert.Contains("NoInternetConnection/Problem with account(Clone)/submitButton [tap]", s.Run("wait 6", "screen"));
             Assert.DoesNotContain("ButtonClose", s.Screen());
             Assert.Contains(Reports("   "), r => (string)r["description"] == "TokenInVersion102");
+            Assert.Contains("errorText: Ten nick jest już zajęty.", s.Run("type nickInputField " + taken, "click submitButton", "wait 2", "screen"));
             var nick = NewNick();
             s.Run("type nickInputField " + nick, "click submitButton", "wait 2");
             Assert.DoesNotContain("Problem with account", s.Screen());
@@ -155,7 +157,6 @@ namespace Tests
             s.Run("call SettingsPanel.ShowPanel", "click Sound", "click Music", "click Languages container/5");
             Assert.Equal("German", I2.Loc.LocalizationManager.CurrentLanguage);
             Assert.Equal(SystemLanguage.German, Singleton<Settings>.Instance.selectedLanguage);
-            Assert.DoesNotContain("Report problem", s.Screen());
             s.Run("click Privacy Policy", "click Terms and Conditions");
             Assert.Equal(new[] { OpenHyperlinks.privacyPolicyUrl, OpenHyperlinks.termsAndConditionsUrl }, Application.OpenedURLs);
             s.Run("click Exit");
@@ -209,11 +210,12 @@ namespace Tests
             Assert.All(Singleton<ProductionController>.Instance.stands, st => Assert.Equal(1, st.level));
         }
 
-        // J42: an exception is reported to the server with the save, at most once an hour.
+        // J42: an exception is reported to the server with the save, at most once an hour; the settings' report button stays hidden.
         [Fact]
         public void ExceptionIsReportedToTheServerOnceAnHour()
         {
             using var s = Session.NewPlayer();
+            Assert.DoesNotContain("Report problem", s.Run("call SettingsPanel.ShowPanel", "screen"));
             s.Run("click Error(Clone)", "wait 2");
             var reports = Reports(Player.nick);
             Assert.Single(reports);

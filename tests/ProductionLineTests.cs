@@ -34,7 +34,7 @@ namespace Tests
         {
             for (int n = 1; n <= stands; n++)
             {
-                Until(s, () => Stand(n).state == StandState.Production && Stand(n).subassembly != null, 1);
+                Until(s, () => Stand(n).state == StandState.Production && Stand(n).subassembly != null);
                 while (Stand(n).productionTaps < Stand(n).productionTapsNeeded) s.Run($"click Stand {n}/workButton");
             }
         }
@@ -46,9 +46,9 @@ namespace Tests
                     .First(w => w.workInformation.standName == stand.standName && !w.hiredByPayingCrystals));
         }
 
-        static void Until(Session s, Func<bool> done, float step = 5, int seconds = 600)
+        static void Until(Session s, Func<bool> done, float step = 1, int seconds = 600)
         {
-            for (float t = 0; t < seconds && !done(); t += step) s.Run("wait " + step);
+            for (float t = 0; t < seconds && !done(); t += step) s.Run("wait " + step.ToString(System.Globalization.CultureInfo.InvariantCulture));
             Assert.True(done());
         }
 
@@ -57,7 +57,7 @@ namespace Tests
 
         static ParkingCar ParkedCar(Session s)
         {
-            Until(s, () => Parking.parkingCars.Any(c => c.state == ParkingCarState.Parked), 1);
+            Until(s, () => Parking.parkingCars.Any(c => c.state == ParkingCarState.Parked));
             return Parking.parkingCars.First();
         }
 
@@ -130,7 +130,7 @@ namespace Tests
         {
             using var s = Line(1);
             Buy(s, 1);
-            Until(s, () => Stand(1).subassembly != null, 1);
+            Until(s, () => Stand(1).subassembly != null);
             var money = Player.money;
             var min = Singleton<Production>.Instance.currentlyManufacturedCar.MinPrice();
             s.Run("click Stand 1/workButton");
@@ -176,7 +176,7 @@ namespace Tests
             using var s = Line(1);
             Employ();
             Buy(s, 1);
-            Until(s, () => Stand(1).productionTaps > 0, 1);
+            Until(s, () => Stand(1).productionTaps > 0);
             int errors = 0;
             Application.logMessageReceived += (text, trace, type) => errors += type == LogType.Exception ? 1 : 0;
             var worker = Stand(1).worker;
@@ -292,11 +292,11 @@ namespace Tests
             s.Run("wait 6");
             car = Parking.parkingCars.Single(c => c.state == ParkingCarState.Parked);
             var earned = Player.earnedMoney;
-            Until(s, () => car.isMovingAway, 1);
+            Until(s, () => car.isMovingAway);
             Assert.Equal((ulong)price, Player.earnedMoney - earned);
             Until(s, () => car.targetWaypoint != null, 0.05f);
             Assert.Equal("waypoint01", car.targetWaypoint.id);
-            Until(s, () => car == null, 1);
+            Until(s, () => car == null);
         }
 
         [Fact]

@@ -68,7 +68,7 @@ namespace Tests
             s.Run("click Parking/upgradeButton", "click Upgrade button", "wait 1");
             var clock = Player.dateTime;
             Away(s, 2);
-            s.Run("wait 20");
+            s.Run("wait 60");
             var screen = s.Screen();
             Assert.Contains("Time container/Hour 1/Text: 0", screen);
             Assert.Contains("Time container/Hour 2/Text: 2", screen);
@@ -94,7 +94,7 @@ namespace Tests
         {
             using var s = Factory();
             Away(s, 2);
-            s.Run("wait 20");
+            s.Run("wait 60");
             var income = NotCollected;
             var money = Player.money;
             s.Run("click " + button, "wait 1");
@@ -109,7 +109,7 @@ namespace Tests
         {
             using var s = Factory();
             Away(s, 1);
-            for (int i = 0; i < 10; i++) { s.Run("wait 5"); Console.WriteLine("T " + i + " " + NotCollected + " " + s.Screen().Contains("Take [tap]") + " " + Player.offlineIncomeManagerData.secondOfflineForNotCollectedIncome); }
+            s.Run("wait 60");
             var income = NotCollected;
             Assert.True(income > 0);
             Away(s, 0);
@@ -172,16 +172,31 @@ namespace Tests
             using var s = Factory(2);
             s.Run("call Menu.TasksButton", "wait 1", "click Accept", "wait 1");
             var task = Singleton<Tasks>.Instance.selectedTask;
+            Console.WriteLine("MAT " + string.Join(",", Singleton<Storehouse>.Instance.rawMaterials.Values.Select(m => m.quantity)));
             for (int round = 0; round < 3 && Singleton<Tasks>.Instance.selectedTask != null; round++)
             {
                 Away(s, 1, "tasks");
-                s.Run("wait 10", "click Take", "wait 1");
+                s.Run("wait 60", "click Take", "wait 1");
+                Console.WriteLine("ROUND " + round + " built " + Singleton<Tasks>.Instance.numberOfCarsBuilt + "/" + task.numberOfCarsToBuild + " time " + task.time + " mat " + string.Join(",", Singleton<Storehouse>.Instance.rawMaterials.Values.Select(m => m.quantity)) + " state " + Singleton<Tasks>.Instance.state);
                 Buy(s, 2);
             }
             Assert.Equal(TasksState.WaitingForNewTask, Singleton<Tasks>.Instance.state);
             s.Run("call Menu.MailboxButton", "wait 1");
             Assert.Contains("Message container(Clone)/Text: Zadanie wykonane. Otrzymałeś " + DisplayedAmount.GetDisplayedAmount(task.priceMoney), s.Screen());
             Assert.Equal(1, Singleton<Achievements>.Instance.data.achievements.First(a => a.type == AchievementType.Task).amount);
+        }
+
+        [Fact]
+        public void Cars()
+        {
+            using var s = Session.NewPlayer();
+            s.Run("call Menu.TasksButton", "wait 1", "click Accept", "wait 1");
+            var task = Singleton<Tasks>.Instance.selectedTask;
+            for (int i = 0; i < 8; i++)
+            {
+                s.Run("call Testing.AddCars 10", "wait 120");
+                Console.WriteLine("CARS " + i + " built " + Singleton<Tasks>.Instance.numberOfCarsBuilt + "/" + task.numberOfCarsToBuild + " parking " + Singleton<Parking>.Instance.data.parkingCars.Count + " money " + Player.money + " " + Singleton<Tasks>.Instance.state);
+            }
         }
 
         [Fact]

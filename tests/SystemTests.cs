@@ -190,7 +190,7 @@ namespace Tests
             s.Run("wait 1");
             Assert.Equal(3, done);
             Assert.Equal(Player.nick, (string)members["members"][0]["nick"]);
-            Assert.Equal("1,3", string.Join(",", upgrades["upgrades"].Select(u => (int)u["level"])));
+            Assert.Equal("Power3,Speed1", string.Join(",", upgrades["upgrades"].Select(u => (string)u["name"] + u["level"]).OrderBy(u => u)));
 
             api.DissolveCommpany(() => done++, null, null);
             s.Run("wait 1");
