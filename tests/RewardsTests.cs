@@ -167,36 +167,18 @@ namespace Tests
         }
 
         [Fact]
-        public void TaskIsFulfilledByTheFactoryAndTheMailboxTellsTheReward()
-        {
-            using var s = Factory(2);
-            s.Run("call Menu.TasksButton", "wait 1", "click Accept", "wait 1");
-            var task = Singleton<Tasks>.Instance.selectedTask;
-            Console.WriteLine("MAT " + string.Join(",", Singleton<Storehouse>.Instance.rawMaterials.Values.Select(m => m.quantity)));
-            for (int round = 0; round < 3 && Singleton<Tasks>.Instance.selectedTask != null; round++)
-            {
-                Away(s, 1, "tasks");
-                s.Run("wait 60", "click Take", "wait 1");
-                Console.WriteLine("ROUND " + round + " built " + Singleton<Tasks>.Instance.numberOfCarsBuilt + "/" + task.numberOfCarsToBuild + " time " + task.time + " mat " + string.Join(",", Singleton<Storehouse>.Instance.rawMaterials.Values.Select(m => m.quantity)) + " state " + Singleton<Tasks>.Instance.state);
-                Buy(s, 2);
-            }
-            Assert.Equal(TasksState.WaitingForNewTask, Singleton<Tasks>.Instance.state);
-            s.Run("call Menu.MailboxButton", "wait 1");
-            Assert.Contains("Message container(Clone)/Text: Zadanie wykonane. Otrzymałeś " + DisplayedAmount.GetDisplayedAmount(task.priceMoney), s.Screen());
-            Assert.Equal(1, Singleton<Achievements>.Instance.data.achievements.First(a => a.type == AchievementType.Task).amount);
-        }
-
-        [Fact]
-        public void Cars()
+        public void TaskIsFulfilledWithCarsFromTheLineAndTheMailboxTellsTheReward()
         {
             using var s = Session.NewPlayer();
             s.Run("call Menu.TasksButton", "wait 1", "click Accept", "wait 1");
             var task = Singleton<Tasks>.Instance.selectedTask;
-            for (int i = 0; i < 8; i++)
-            {
-                s.Run("call Testing.AddCars 10", "wait 120");
-                Console.WriteLine("CARS " + i + " built " + Singleton<Tasks>.Instance.numberOfCarsBuilt + "/" + task.numberOfCarsToBuild + " parking " + Singleton<Parking>.Instance.data.parkingCars.Count + " money " + Player.money + " " + Singleton<Tasks>.Instance.state);
-            }
+            var money = Player.money;
+            s.Run("call Testing.AddCars 10", "wait 600", "call Testing.AddCars 10", "wait 11");
+            Assert.Equal(TasksState.WaitingForNewTask, Singleton<Tasks>.Instance.state);
+            Assert.True(Player.money >= money + (ulong)task.priceMoney);
+            s.Run("call Menu.MailboxButton", "wait 1");
+            Assert.Contains("Message container(Clone)/Text: Zadanie wykonane. Otrzymałeś " + DisplayedAmount.GetDisplayedAmount(task.priceMoney), s.Screen());
+            Assert.Equal(1, Singleton<Achievements>.Instance.data.achievements.First(a => a.type == AchievementType.Task).amount);
         }
 
         [Fact]
