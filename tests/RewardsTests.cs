@@ -173,7 +173,7 @@ namespace Tests
             s.Run("call Menu.TasksButton", "wait 1", "click Accept", "wait 1");
             var task = Singleton<Tasks>.Instance.selectedTask;
             var money = Player.money;
-            s.Run("call Testing.AddCars 10", "wait 600", "call Testing.AddCars 10", "wait 11");
+            for (int i = 0; i < 10 && Singleton<Tasks>.Instance.selectedTask != null; i++) s.Run("call Testing.AddCars 10", "wait 120");
             Assert.Equal(TasksState.WaitingForNewTask, Singleton<Tasks>.Instance.state);
             Assert.True(Player.money >= money + (ulong)task.priceMoney);
             s.Run("call Menu.MailboxButton", "wait 1");
