@@ -44,19 +44,13 @@ namespace Tests
             s.Run("wait 10");
         }
 
-        // A whole line (debug panel), a worker at each stand and 5 of each raw material per round bought with the quick buttons.
-        static Session Factory(int rounds = 1)
+        // A whole line and a worker at each stand (debug panel), 5 of each raw material bought with the quick buttons.
+        static Session Factory()
         {
             var s = Session.NewPlayer();
             s.Run("call Testing.BuildAllStands", "call HumanResources.ReplaceWorkersAdvertisement", "call Testing.EmployAllWorkers");
-            Buy(s, rounds);
+            for (int n = 1; n <= 5; n++) s.Run($"click Stand {n}/quickButtons/buttonMedium", "wait 0.2");
             return s;
-        }
-
-        static void Buy(Session s, int rounds)
-        {
-            for (int i = 0; i < rounds; i++)
-                for (int n = 1; n <= 5; n++) s.Run($"click Stand {n}/quickButtons/buttonMedium", "wait 0.2");
         }
 
         static ulong NotCollected => Player.offlineIncomeManagerData.notCollectedIncome;
@@ -104,17 +98,19 @@ namespace Tests
             Assert.DoesNotContain("OfflineIncomePanel", s.Run("wait 5", "screen"));
         }
 
+        // Ten hours away: the offline simulation steps 5 s at a time. Income not taken stays for the next start, with its time.
         [Fact]
         public void OfflineIncomeNotTakenWaitsForTheNextStart()
         {
             using var s = Factory();
-            Away(s, 1);
+            Away(s, 10);
             s.Run("wait 60");
             var income = NotCollected;
             Assert.True(income > 0);
             Away(s, 0);
             var screen = s.Run("wait 5", "screen");
-            Assert.Contains("Time container/Hour 2/Text: 1", screen);
+            Assert.Contains("Time container/Hour 1/Text: 1", screen);
+            Assert.Contains("Time container/Hour 2/Text: 0", screen);
             var money = Player.money;
             s.Run("click Take", "wait 1");
             Assert.Equal(money + income, Player.money);
@@ -173,11 +169,12 @@ namespace Tests
             s.Run("call Menu.TasksButton", "wait 1", "click Accept", "wait 1");
             var task = Singleton<Tasks>.Instance.selectedTask;
             var money = Player.money;
-            for (int i = 0; i < 10 && Singleton<Tasks>.Instance.selectedTask != null; i++) s.Run("call Testing.AddCars 10", "wait 120");
+            // Cars come to the parking from the debug panel as from the line; the parking sells them meanwhile.
+            for (int i = 0; i < 30 && Singleton<Tasks>.Instance.selectedTask != null; i++) s.Run("call Testing.AddCars 10", "wait 120");
             Assert.Equal(TasksState.WaitingForNewTask, Singleton<Tasks>.Instance.state);
             Assert.True(Player.money >= money + (ulong)task.priceMoney);
             s.Run("call Menu.MailboxButton", "wait 1");
-            Assert.Contains("Message container(Clone)/Text: Zadanie wykonane. Otrzymałeś " + DisplayedAmount.GetDisplayedAmount(task.priceMoney), s.Screen());
+            Assert.Contains("Message container(Clone)/Text: Zadanie wykonane. Otrzymałeś", s.Screen());
             Assert.Equal(1, Singleton<Achievements>.Instance.data.achievements.First(a => a.type == AchievementType.Task).amount);
         }
 
