@@ -21,7 +21,7 @@ namespace Tests
         {
             using var client = new HttpClient();
             if (token != null) client.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
-            return JsonNode.Parse(client.GetStringAsync(Session.ServerUrl + path).Result);
+            return JsonNode.Parse(client.GetStringAsync(Device.ServerUrl + path).Result);
         }
 
         static JsonNode ServerPlayer() => Server("/v1/players/" + Player.nick, Token);
@@ -29,7 +29,7 @@ namespace Tests
         static void Override(string nick, string json)
         {
             using var client = new HttpClient();
-            client.PutAsync(Session.ServerUrl + "/v1/players/" + nick + "/admin_overrides", new StringContent(json, Encoding.UTF8, "application/json")).Wait();
+            client.PutAsync(Device.ServerUrl + "/v1/players/" + nick + "/admin_overrides", new StringContent(json, Encoding.UTF8, "application/json")).Wait();
         }
 
         static JsonArray Reports(string nick) =>
@@ -39,7 +39,7 @@ namespace Tests
         [Fact]
         public void SavedNickWithoutTokenRegistersAgain()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var old = Token;
             s.Run("click Remove auth token(Clone)");
             s.Restart();
@@ -53,7 +53,7 @@ namespace Tests
         [Fact]
         public void NickTheServerRefusesOpensTheChangeNickPanel()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var taken = Player.nick;
             s.Run("click Remove auth token(Clone)");
             SaveGame.SaveString("nick", "   ");
@@ -73,7 +73,7 @@ namespace Tests
         [Fact]
         public void UnknownNickIsRegisteredAnewWithThePlayersData()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var nick = NewNick();
             s.Run("click Remove auth token(Clone)");
             SaveGame.SaveString("nick", nick);
@@ -95,7 +95,7 @@ namespace Tests
         [Fact]
         public void MoneyCrystalsAndPrestigeReachTheServer()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             Assert.Equal(10000, (int)ServerPlayer()["money"]);
             Assert.Equal(25, (int)ServerPlayer()["crystals"]);
             s.Run("click Stand 1/createStandButton", "click Construct button", "click Skip currency button", "call Player.AddMoney 500", "call Testing.AddPrestige", "wait 1");
@@ -110,7 +110,7 @@ namespace Tests
         [Fact]
         public void PrestigeSellsTheFactory()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6", "call Prestige.ShowStatePanel True");
             Assert.DoesNotContain("Browse the offer", s.Screen());
             Assert.False(Singleton<Sheikh>.Instance.IsVisible());
@@ -134,7 +134,7 @@ namespace Tests
         [Fact]
         public void BankruptcyStartsANewGame()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6", "click Stand 1/quickButtons/buttonLow", "call Player.SetMoney 5 True", "wait 1");
             Assert.DoesNotContain("New game", s.Screen());
             s.Run("call Storehouse.SubstractRawMaterialsFromStand 1 " + Singleton<Storehouse>.Instance.GetMaterialsOnStand(1), "call Player.SetMoney 5 True", "wait 1");
@@ -150,7 +150,7 @@ namespace Tests
         [Fact]
         public void SettingsToggleSoundMusicLanguageAndExit()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call SettingsPanel.ShowPanel", "click Sound", "click Music", "click Languages container/5");
             Assert.Equal("German", I2.Loc.LocalizationManager.CurrentLanguage);
             Assert.Equal(SystemLanguage.German, Singleton<Settings>.Instance.selectedLanguage);
@@ -170,7 +170,7 @@ namespace Tests
         [Fact]
         public void CloudSaveAndLoadBothWays()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var nick = Player.nick;
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6", "call SettingsPanel.ShowPanel", "click Save", "click Yes", "wait 1");
             Assert.Contains("Information: Stan gry został nadpisany poprawnie", s.Screen());
@@ -179,7 +179,7 @@ namespace Tests
             Assert.Equal(StandState.NoMaterials, Stand1.state);
             Assert.False(Singleton<Settings>.Instance.data.isSoundOn);
 
-            using var device = new Session();
+            using var device = new Device();
             File.Copy(Path.Combine(s.Data, "cloud-savegame.dat"), Path.Combine(device.Data, "cloud-savegame.dat"));
             device.Run("wait 4");
             Assert.True(Singleton<SaveGameCloud>.Instance.saveGameIsAvailable);
@@ -194,7 +194,7 @@ namespace Tests
         [Fact]
         public void AdminOverrideIsAppliedOnStart()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Restart();
             s.Run("wait 6");
             Assert.Equal(10000UL, Player.money);
@@ -212,7 +212,7 @@ namespace Tests
         [Fact]
         public void ExceptionIsReportedToTheServerOnceAnHour()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             Assert.DoesNotContain("Report problem", s.Run("call SettingsPanel.ShowPanel", "screen"));
             s.Run("click Error(Clone)", "wait 2");
             var reports = Reports(Player.nick);

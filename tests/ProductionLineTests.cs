@@ -14,9 +14,9 @@ namespace Tests
         const string StorehouseTimer = "Storehouse/Appearance/timer/Build or upgrade timer(Clone)/";
 
         // A new player whose first stands were built through their buttons, each building skipped with crystals.
-        static Session Line(int stands)
+        static Device Line(int stands)
         {
-            var s = Session.NewPlayer();
+            var s = Device.NewPlayer();
             s.Run("call Testing.AddMoney 50000", "call Testing.AddCrystals 100");
             for (int n = 1; n <= stands; n++)
                 s.Run($"click Stand {n}/createStandButton", "click Construct button", "wait 1", "click Skip currency button", "wait 2");
@@ -24,13 +24,13 @@ namespace Tests
             return s;
         }
 
-        static void Buy(Session s, int stands, string size = "buttonMedium")
+        static void Buy(Device s, int stands, string size = "buttonMedium")
         {
             for (int n = 1; n <= stands; n++) s.Run($"click Stand {n}/quickButtons/{size}", "wait 0.2");
         }
 
         // Taps each stand until its part is done, waiting for the part to arrive first.
-        static void Tap(Session s, int stands)
+        static void Tap(Device s, int stands)
         {
             for (int n = 1; n <= stands; n++)
             {
@@ -46,16 +46,16 @@ namespace Tests
                     .First(w => w.workInformation.standName == stand.standName && !w.hiredByPayingCrystals));
         }
 
-        static void Until(Session s, Func<bool> done, float step = 1, int seconds = 600)
+        static void Until(Device s, Func<bool> done, float step = 1, int seconds = 600)
         {
             for (float t = 0; t < seconds && !done(); t += step) s.Run("wait " + step.ToString(System.Globalization.CultureInfo.InvariantCulture));
             Assert.True(done());
         }
 
-        static int Percent(Session s) =>
+        static int Percent(Device s) =>
             int.Parse(System.Text.RegularExpressions.Regex.Match(s.Screen(), @"Parking progressbar/percentText: (\d+)%").Groups[1].Value);
 
-        static ParkingCar ParkedCar(Session s)
+        static ParkingCar ParkedCar(Device s)
         {
             Until(s, () => Parking.parkingCars.Any(c => c.state == ParkingCarState.Parked));
             return Parking.parkingCars.First();
@@ -64,7 +64,7 @@ namespace Tests
         [Fact]
         public void BuildingTheFiveStandsOneAfterAnotherCompletesTheLine()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call Testing.AddMoney 50000");
             var times = new[] { 5, 60, 90, 120, 150 };
             for (int n = 1; n <= 5; n++)
@@ -106,7 +106,7 @@ namespace Tests
         [Fact]
         public void TimersAreSkippedWithCrystalsOrCutByAnAd()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 1.5");
             Assert.Contains("Skip currency button/Skip: Pomiń 3", s.Screen());
             s.Run("click Skip currency button", "wait 1");
@@ -254,7 +254,7 @@ namespace Tests
         [Fact]
         public void UpgradingTheStorehouseAddsCapacity()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var screen = s.Run("click Storehouse/upgradeButton", "screen");
             Assert.Contains("Added storehouse capacity: +10", screen);
             Assert.Contains("Upgrade time: Czas modernizacji poziom 1: [02m00s]", screen);
@@ -270,7 +270,7 @@ namespace Tests
         [Fact]
         public void UpgradingTheParkingAddsSpots()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             Assert.Contains("Added parking capacity: +8", s.Run("click Parking/upgradeButton", "screen"));
             s.Run("click Upgrade button");
             Assert.Equal(9000UL, Player.money);

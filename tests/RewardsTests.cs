@@ -36,7 +36,7 @@ namespace Tests
         }
 
         // The player quits, is away for that many hours and starts the game again.
-        static void Away(Session s, double hours, params string[] keys)
+        static void Away(Device s, double hours, params string[] keys)
         {
             s.Run("quit");
             Back(hours, keys.Append("savedAt").ToArray());
@@ -45,9 +45,9 @@ namespace Tests
         }
 
         // A whole line and a worker at each stand (debug panel), 5 of each raw material bought with the quick buttons.
-        static Session Factory()
+        static Device Factory()
         {
-            var s = Session.NewPlayer();
+            var s = Device.NewPlayer();
             s.Run("call Testing.BuildAllStands", "call HumanResources.ReplaceWorkersAdvertisement", "call Testing.EmployAllWorkers");
             for (int n = 1; n <= 5; n++) s.Run($"click Stand {n}/quickButtons/buttonMedium", "wait 0.2");
             return s;
@@ -119,7 +119,7 @@ namespace Tests
         [Fact]
         public void DailyRewardIsCollectedEachDayAndAMissedDayRestartsTheTable()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             Assert.DoesNotContain("DailyLoginPanel/", s.Screen());
             var collected = new System.Collections.Generic.List<long>();
             foreach (var hours in new[] { 24, 24, 48 })
@@ -142,7 +142,7 @@ namespace Tests
         [Fact]
         public void TaskFailsWhenItsTimeRunsOutWhileAwayAndNewOnesCostCrystalsToSkipTheWait()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call Menu.TasksButton", "wait 1");
             Assert.Equal(3, s.Screen().Split('\n').Count(l => l.EndsWith("Task container(Clone)/Accept [tap]")));
             s.Run("click Accept", "wait 1");
@@ -165,7 +165,7 @@ namespace Tests
         [Fact]
         public void TaskIsFulfilledWithCarsFromTheLineAndTheMailboxTellsTheReward()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call Menu.TasksButton", "wait 1", "click Accept", "wait 1");
             var task = Singleton<Tasks>.Instance.selectedTask;
             var money = Player.money;
@@ -181,7 +181,7 @@ namespace Tests
         [Fact]
         public void AchievementFromPlayIsCollectedInCrystals()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 8", "call Menu.AchievementsButton", "wait 1");
             var screen = s.Screen();
             Assert.Contains("Achievement container(Clone)/Target: Zbuduj stanowisko 1 razy", screen);

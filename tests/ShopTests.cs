@@ -16,7 +16,7 @@ namespace Tests
         [Fact]
         public void BonusesDoubleEarningsForAnAdOrCrystalsAndPayAnHourOfIncome()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call Menu.BonusesButton", "wait 1", "click Content/0/Buy", "click Content/17/Buy", "wait 1");
             var screen = s.Screen();
             Assert.Matches("Content/0/State/Text: (2h|1h59m)", screen);
@@ -35,7 +35,7 @@ namespace Tests
         [Fact]
         public void QuickUpgradeLevelCostsMoneyAndFillsThePiggyBank()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call QuickUpgradesPanel.ShowPanel true", "wait 1", "click Upgrade 1/buy", "wait 2");
             Assert.Equal(1, Singleton<QuickUpgrades>.Instance.GetUpgradeData(0).level);
             Assert.Equal(9500ul, Player.money);
@@ -46,7 +46,7 @@ namespace Tests
         }
 
         // Saved levels as a player who bought that many would have them.
-        static void SaveUpgradeLevels(Session s, int total)
+        static void SaveUpgradeLevels(Device s, int total)
         {
             var data = Player.quickUpgradesData;
             foreach (var upgrade in data.upgrades)
@@ -61,7 +61,7 @@ namespace Tests
         [Fact]
         public void ErasOpenAtTheirLevelTotalsAndTheSixthOnlyAfterFiveHundred()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             SaveUpgradeLevels(s, 60);
             s.Run("click Upgrade 5/buy", "wait 1");
             var screen = s.Screen();
@@ -80,7 +80,7 @@ namespace Tests
         [Fact]
         public void PiggyBankPurchaseIsRefusedUnpaidAndPaysOutWhenPaid()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call QuickUpgradesPanel.ShowPanel true", "wait 1", "click Upgrade 1/buy", "click Upgrade 2/buy", "wait 2",
                 "click piggybank", "wait 1");
             Assert.Contains("PiggyBankPanel/Panel container(Clone)/amountOfCrystals: 2 ", s.Screen());
@@ -98,7 +98,7 @@ namespace Tests
         [Fact]
         public void CrystalPurchaseIsRefusedUnpaidAndFreeCrystalsComeEveryTwoHours()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("click Buy button image", "wait 1");
             Assert.Contains("Offers container/2/Amount of crystals: 1 000", s.Screen());
             s.Run("click Offers container/2/Buy", "wait 1");
@@ -125,7 +125,7 @@ namespace Tests
         [Fact]
         public void RedeemCodeButtonIsHiddenAsTheCodeCannotBeCollected()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var screen = s.Run("click Buy button image", "wait 1", "screen");
             Assert.Contains("Offers container/0/Buy", screen);
             Assert.DoesNotContain("Redeem code", screen);
@@ -135,7 +135,7 @@ namespace Tests
         [Fact]
         public void MerchantComesForEightParkedCarsAndBuysSomeOfThem()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call Testing.AddCars 7", "wait 8", "call Testing.AddDay", "wait 61");
             Assert.DoesNotContain("Merchant button", s.Screen());
 
@@ -154,7 +154,7 @@ namespace Tests
         [Fact]
         public void PowerupsAppearAndPayOrBoostWhenTapped()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var seen = new HashSet<string>();
             for (int t = 0; t < 1200 && seen.Count < 6; t++)
             {
@@ -179,7 +179,7 @@ namespace Tests
         [Fact]
         public void NewGameOfferShowsDaysLaterAndGivesCrystalsOnce()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("wait 121");
             Assert.DoesNotContain("Offer 1", s.Screen());
             s.Run("quit");

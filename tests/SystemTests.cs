@@ -19,7 +19,7 @@ namespace Tests
         // A call to the server stand-in as the player whose token the game keeps.
         static string Server(HttpMethod method, string path, string body = null)
         {
-            var request = new HttpRequestMessage(method, Session.ServerUrl + "/v1/" + path);
+            var request = new HttpRequestMessage(method, Device.ServerUrl + "/v1/" + path);
             if (body != null) request.Content = new StringContent(body, Encoding.UTF8, "application/json");
             request.Headers.Add("Authorization", "Bearer " + XORCipher.Decrypt(SaveGame.GetString("authToken")));
             return http.Send(request).Content.ReadAsStringAsync().Result;
@@ -30,7 +30,7 @@ namespace Tests
         [Fact]
         public void NoInternetPanelShowsWhileOfflineAndTheShopOpensOnceTheNetworkIsBack()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Restart();
             s.Run("network off", "wait 8", "call BuyingCrystalsPanel.Show");
             Assert.Contains("No internet connection(Clone)/Close [tap]", s.Screen());
@@ -45,7 +45,7 @@ namespace Tests
         [Fact]
         public void AConnectionCheckSeesTheNetworkGoAtOnceButKeepsAFailureFiveSeconds()
         {
-            using var s = new Session();
+            using var s = new Device();
             bool? connected = null;
             void Check(string command)
             {
@@ -67,7 +67,7 @@ namespace Tests
         [Fact]
         public void PauseSavesTheGameAndSchedulesNotificationsWhichResumeCancels()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call Testing.AddMoney 5000", "pause");
             Assert.Contains(Notices.Scheduled, n => n.Title == "Fabryka czeka" && n.Delay == TimeSpan.FromDays(3));
             s.Run("resume");
@@ -83,7 +83,7 @@ namespace Tests
         [Fact]
         public void ACloudSaveReplacesTheLocalKeys()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             Assert.True(PlayerPrefs.HasKey("savegame crystals"));
             var cloud = new SaveGameData { dictionary = new Dictionary<string, object> { ["nick"] = "Cloud", ["money"] = 7UL } };
             Singleton<SaveGame>.Instance.LoadSaveGameFromCloud(SaveGame.PrepareEncryptedData(cloud));
@@ -94,7 +94,7 @@ namespace Tests
         [Fact]
         public void TutorialStepsShowByPlayHideByATapAndCanBeSkipped()
         {
-            using (var s = Session.NewPlayer())
+            using (var s = Device.NewPlayer())
             {
                 Assert.Contains("Tutorial/skipButton [tap]", s.Screen());
                 s.Run("click Stand 1/createStandButton", "wait 1", "click Construct button", "wait 8");
@@ -103,7 +103,7 @@ namespace Tests
                 Assert.DoesNotContain("Tutorial/", s.Screen());
                 Assert.Contains(TutorialStep.BuildingOfStand1, Player.tutorialData.shownTutorials);
             }
-            using (var s = Session.NewPlayer())
+            using (var s = Device.NewPlayer())
             {
                 s.Run("click skipButton", "click Stand 1/createStandButton", "wait 1", "click Construct button", "wait 8");
                 Assert.DoesNotContain("Tutorial/", s.Screen());
@@ -114,7 +114,7 @@ namespace Tests
         [Fact]
         public void MapMenusZoomAndTheQuitDialog()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call Menu.MapButton");
             Assert.Contains("Panels/Map/PanelBackgroundDarker(Clone)/Text: Uwaga!", s.Screen());
             s.Run("click Map(Clone)/Close", "wait 1");
@@ -144,7 +144,7 @@ namespace Tests
         [Fact]
         public void DebugPanelActions()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("call Testing.AddMoney 5000", "call Testing.AddCrystals 7", "call Testing.AddPrestige");
             Assert.Equal((15000UL, 32L, 1), (Player.money, Player.crystals, Player.prestige));
 
@@ -170,7 +170,7 @@ namespace Tests
         [Fact]
         public void CompanyCallsReachTheServerWhileTheirButtonsStayHidden()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             Assert.All(Singleton<Menu>.Instance.GetButtonsThatAreAlwaysToBeTurnedOff(), button => Assert.False(button.activeSelf));
             var api = Singleton<ApiManager>.Instance;
             var company = "Firm" + Guid.NewGuid().ToString("N").Substring(0, 6);
@@ -201,7 +201,7 @@ namespace Tests
         [Fact]
         public void ThreeDetectionsOfAWrongClockAreSavedAndSent()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("pause", "resume", "wait 1");
             Assert.Equal(0, Player.detectionOfCheatingData.cheatingWasDetected);
             Server(HttpMethod.Put, "time", "{\"offset_seconds\": 7200}");
@@ -220,7 +220,7 @@ namespace Tests
         [Fact]
         public void AGameStartedBeforeTheLastStartCountsAsCheating()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var data = Player.detectionOfCheatingData;
             data.datesWhenGameStartedOrResumed.Add(DateTime.UtcNow.AddDays(1));
             Player.SaveDetectionOfCheating(data);

@@ -13,14 +13,14 @@ namespace Tests
         static Stand Stand1 => Singleton<ProductionController>.Instance.GetStand(1);
 
         // A new player with stand 1 built and its recruitment panel open.
-        static Session Recruiting()
+        static Device Recruiting()
         {
-            var s = Session.NewPlayer();
+            var s = Device.NewPlayer();
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6", "call Menu.HumanResourcesButton", "click Spawalnia/Employ", "wait 1");
             return s;
         }
 
-        static Session Hired()
+        static Device Hired()
         {
             var s = Recruiting();
             s.Run("click Workers/0/Employ");
@@ -75,7 +75,7 @@ namespace Tests
         [Fact]
         public void MaintenancePersonRepairsAStandThatNeedsIt()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6");
             Stand1.data.unitsProduced = Stand1.durablityMin;
             s.Run("call Menu.HumanResourcesButton", "click Konserwator/Employ", "wait 1", "click Workers/0/Employ", "wait 3");
@@ -185,7 +185,7 @@ namespace Tests
         [Fact]
         public void PerksPanelExplainsEachPerk()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var screen = s.Run("call Menu.HumanResourcesButton", "click Explanation of perks", "screen");
             Assert.Contains("Mask/Content/4/Information: - Cecha: Emeryt\n- Dokładność 10\n- Szybkość 10\n- Siła 0\n", screen);
         }
@@ -193,7 +193,7 @@ namespace Tests
         [Fact]
         public void NewCarIsDevelopedChosenForProductionAndUpgraded()
         {
-            using var s = Session.NewPlayer();
+            using var s = Device.NewPlayer();
             var production = Singleton<Production>.Instance;
             var sedan = production.cars[1];
             var screen = s.Run("call Menu.ProductionButton", "screen");

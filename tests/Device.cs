@@ -6,16 +6,16 @@ using UnityEngine;
 
 namespace Tests
 {
-    // A player's session as the host plays it: the game in process, its data in a folder of its own, the server stand-in on a
-    // free loopback port (one for all sessions). Tests that use it belong to the "Engine" collection, which runs one at a time.
-    public sealed class Session : IDisposable
+    // A player's device as the host plays it: the game in process, its data in a folder of its own, the server stand-in on a
+    // free loopback port (one for all devices). Tests that use it belong to the "Engine" collection, which runs one at a time.
+    public sealed class Device : IDisposable
     {
         static WebApplication server;
         public readonly string Data;
         StringWriter output = new StringWriter();
         public Host Host { get; private set; }
 
-        public Session(string data = null)
+        public Device(string data = null)
         {
             if (server == null)
             {
@@ -30,11 +30,11 @@ namespace Tests
         public static string ServerUrl => server.Urls.First();
 
         // A new player who registered the nick and reached the factory.
-        public static Session NewPlayer(string nick = null)
+        public static Device NewPlayer(string nick = null)
         {
-            var session = new Session();
-            session.Run("wait 4", "type nickInputField " + (nick ?? "P" + Guid.NewGuid().ToString("N").Substring(0, 8)), "click submitButton", "wait 3");
-            return session;
+            var device = new Device();
+            device.Run("wait 4", "type nickInputField " + (nick ?? "P" + Guid.NewGuid().ToString("N").Substring(0, 8)), "click submitButton", "wait 3");
+            return device;
         }
 
         // Runs the player's commands and returns what the host printed for them.
