@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Text;
 using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
@@ -140,7 +138,7 @@ namespace Tests
         [Fact]
         public void AnUnreachableServerGivesTheFailPathWhenOffline()
         {
-            Environment.SetEnvironmentVariable("API_URL", "http://127.0.0.1:" + FreePort());
+            Environment.SetEnvironmentVariable("API_URL", "http://127.0.0.1:" + Program.FreePort());
             Engine.NetworkReachable = false;
 
             var result = Register(NewNick(), false);
@@ -152,7 +150,7 @@ namespace Tests
         [Fact]
         public void AnUnreachableServerGivesTheServerErrorPathWhenOnline()
         {
-            Environment.SetEnvironmentVariable("API_URL", "http://127.0.0.1:" + FreePort());
+            Environment.SetEnvironmentVariable("API_URL", "http://127.0.0.1:" + Program.FreePort());
 
             var done = false;
             Api.SetServerTime(() => done = true);
@@ -160,15 +158,6 @@ namespace Tests
             Assert.False(Api.serverDateTime.HasValue);
 
             Assert.NotNull(Register(NewNick(), false).error);
-        }
-
-        static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
     }
 }

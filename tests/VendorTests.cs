@@ -117,15 +117,6 @@ namespace Tests
     [Collection("Engine")]
     public class HTTPRequestTests
     {
-        static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
         static void RunUntilDone(HTTPRequest request)
         {
             for (int i = 0; i < 100 && request.State < HTTPRequestStates.Finished; i++)
@@ -175,7 +166,7 @@ namespace Tests
         public void RefusedConnectionEndsInErrorWithException()
         {
             bool called = false;
-            var request = new HTTPRequest(new Uri("http://127.0.0.1:" + FreePort() + "/"), HTTPMethods.Get, (req, resp) => called = resp == null);
+            var request = new HTTPRequest(new Uri("http://127.0.0.1:" + Program.FreePort() + "/"), HTTPMethods.Get, (req, resp) => called = resp == null);
             request.Send();
             RunUntilDone(request);
             Assert.True(called);
