@@ -482,6 +482,8 @@ public class Parking : Singleton<Parking>
 
         foreach (ParkingCar carWhichShouldMoveAway in carsListByParkingOrder)
         {
+            // a car sold before and still waiting for the way out was paid then
+            if (carWhichShouldMoveAway.data.isMovingAway) continue;
             carWhichShouldMoveAway.data.isMovingAway = true;
 
             if (!carWhichShouldMoveAway.soldToMerchant)

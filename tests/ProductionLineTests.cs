@@ -300,6 +300,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ASoldCarWaitingForTheWayOutIsPaidOnce()
+        {
+            using var s = Device.NewPlayer();
+            s.Run("call Testing.AddCars 5");
+            Until(s, () => Parking.parkingCars.Count(c => c.state == ParkingCarState.Parked) >= 2);
+            var cars = Parking.parkingCars.Where(c => c.state == ParkingCarState.Parked).Take(2).ToList();
+            // a car has just passed every waypoint, so the sold cars must wait
+            foreach (Waypoint waypoint in UnityEngine.Object.FindObjectsOfType(typeof(Waypoint))) waypoint.lastDateTimeCarWasHere = DateTime.UtcNow.AddMinutes(1);
+            var money = Player.money;
+            cars.ForEach(Singleton<CarSeller>.Instance.SellCar);
+            Assert.True(cars.All(c => c.state == ParkingCarState.WaitingToLeave));
+            Assert.Equal(money + (ulong)cars.Sum(c => c.price), Player.money);
+        }
+
+        [Fact]
         public void TappingTheParkingBarSellsFasterOnlyWhenNoPanelIsOpen()
         {
             using var s = Line(5);

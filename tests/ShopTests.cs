@@ -144,13 +144,10 @@ namespace Tests
             var sold = int.Parse(System.Text.RegularExpressions.Regex.Match(offer, @"Offer: .* od ciebie (\d+)").Groups[1].Value);
             Assert.InRange(sold, 1, 5);
             var money = Player.money;
-            var parked = Singleton<Parking>.Instance.parkingCars.Where(c => !c.isMovingAway).ToList();
             s.Run("click Yes");
             var bought = Singleton<Parking>.Instance.parkingCars.Where(c => c.soldToMerchant).ToList();
             Assert.Equal(sold, bought.Count);
-            // the car seller goes on once the panel is closed and may sell a car in the same frame
-            var soldMeanwhile = parked.Where(c => c.isMovingAway && !c.soldToMerchant).Sum(c => c.price);
-            Assert.Equal(money + (ulong)(Singleton<Parking>.Instance.GetPriceOfCars(bought) + soldMeanwhile), Player.money);
+            Assert.Equal(money + (ulong)Singleton<Parking>.Instance.GetPriceOfCars(bought), Player.money);
             Assert.DoesNotContain("Merchant button", s.Screen());
         }
 
