@@ -303,7 +303,8 @@ namespace Tests
         public void ASoldCarWaitingForTheWayOutIsPaidOnce()
         {
             using var s = Device.NewPlayer();
-            s.Run("call Testing.AddCars 5");
+            Singleton<MerchantPanel>.Instance.isVisible = true; // the car seller waits while an offer is open
+            s.Run("call Testing.AddCars 3");
             Until(s, () => Parking.parkingCars.Count(c => c.state == ParkingCarState.Parked) >= 2);
             var cars = Parking.parkingCars.Where(c => c.state == ParkingCarState.Parked).Take(2).ToList();
             // a car has just passed every waypoint, so the sold cars must wait
