@@ -20,6 +20,8 @@ public class Bankruptcy : Singleton<Bankruptcy>
         if (!bankruptcyData.panelWasShown && !IsThereEnoughMoneyToBuyRawMaterialOnFirstStand() && !PlayerCanEarnMoney() && !Singleton<Player>.Instance.moneyWillBeReset)
         {
             Singleton<BankruptcyPanel>.Instance.Show();
+            bankruptcyData.panelWasShown = true;
+            Singleton<Player>.Instance.SaveBankruptcy(bankruptcyData);
             Singleton<Sounds>.Instance.PlaySound(SoundName.Bankrupt);
         }
     }

@@ -127,7 +127,8 @@ public class BuyingCrystalsPanel : Singleton<BuyingCrystalsPanel>
             }
             StartCoroutine(UpdateFreeCrystalsButton());
             Singleton<Player>.Instance.SaveBuyingCrystals(buyingCrystalsData);
-            StartCoroutine(UpdateWaitTime());
+            if (buyingCrystalsPanelUI != null)
+                StartCoroutine(UpdateWaitTime());
             AnalyticsEvents.EventsManagerMethods.OnAdWasWatched("Zakładka kupowanie kryształów - darmowe kryształy");
         }, true);
     }

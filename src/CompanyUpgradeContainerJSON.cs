@@ -1,8 +1,11 @@
 using System.Collections.Generic;
 
-public class CompanyUpgradeContainerJSON
+/// <summary>
+/// In a default value, upgrades is null, not an empty list.
+/// </summary>
+public struct CompanyUpgradeContainerJSON
 {
-	public List<CompanyUpgradeJSON> upgrades;
+    public List<CompanyUpgradeJSON> upgrades;
 
-	public int company_points_to_subtract;
+    public int company_points_to_subtract;
 }

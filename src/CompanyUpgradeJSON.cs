@@ -1,6 +1,9 @@
-public class CompanyUpgradeJSON
+/// <summary>
+/// In a default value, name is null and level is 0.
+/// </summary>
+public struct CompanyUpgradeJSON
 {
-	public string name;
+    public string name;
 
-	public int level;
+    public int level;
 }

@@ -47,7 +47,7 @@ public class DetectionOfCheating : MonoBehaviour {
     protected void TryToCheckServerTime(bool useCachedServerTime = false) {
         if (!WasCheatingDetectedSeveralTimes()) {
             if (useCachedServerTime && Singleton<ApiManager>.Instance.serverDateTime.HasValue) {
-                TryToCheckServerTime(Singleton<ApiManager>.Instance.serverDateTime.Value);
+                TryToCheckServerTime(Player.DateTimeUtcNow());
             }
             else {
                 Singleton<ApiManager>.Instance.GetTime(

@@ -23,7 +23,7 @@ public class NoInternetConnection : Singleton<NoInternetConnection>
 
     void Start()
     {
-        if (SaveGame.IsGameLoaded()) OnStart();
+        OnStart();
     }
 
     void OnStart()

@@ -114,6 +114,7 @@ public class RawMaterials : Singleton<RawMaterials>
         else
         {
             buy_button.interactable = false;
+            Destroy(buy_button.GetComponent<PayButton>());
         }
 
         info.SellPrice = Singleton<Storehouse>.Instance.GetPriceForSelingMaterials(info.NumberOfTheSelectedMaterial + 1, numberOfSelectedMaterial);

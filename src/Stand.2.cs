@@ -177,18 +177,19 @@ public partial class Stand : MonoBehaviour
 		if(worker != null && !worker.trains && IsSubassemblyAtStand())
 		{
 			appearance.workerAnimation.StartWorkingAnimation();
-			if(workOfWorker != null) StopCoroutine(workOfWorker);
-			workOfWorker = StartCoroutine(WorkOfWorker());
+			if(!workerWorks) StartCoroutine(WorkOfWorker());
 		}
 	}
 	
-	Coroutine workOfWorker;
+	bool workerWorks;
 	IEnumerator WorkOfWorker()
 	{
+		workerWorks = true;
 		while(worker != null && !worker.trains && IsSubassemblyAtStand() && state == StandState.Production && !Singleton<PowerupsController>.Instance.unlimitedTapPowerup)
 		{
 			Tap(true);
 			yield return new WaitForSeconds(timeOfFinishingSingleWork - worker.WorkSpeedBonus());
 		}
+		workerWorks = false;
 	}
 }

@@ -155,6 +155,7 @@ public partial class Stand : MonoBehaviour
     {
         NoWorker();
         TryToAssignWorker();
+        TryToStartWorkOfWorker();
         if (worker != null && worker.trains)
         {
             StartCoroutine(appearance.workerAnimation.StartLearningAnimation());
@@ -248,8 +249,8 @@ public partial class Stand : MonoBehaviour
 
     public void StartBuilding()
     {
-        ChangeState(StandState.Building);
         data.buildingInProgress = true;
+        ChangeState(StandState.Building);
 
         StartCoroutine(appearance.UpdateBuildingUI());
         StartCoroutine(UpdateBuilding());
@@ -327,6 +328,7 @@ public partial class Stand : MonoBehaviour
             yield return new WaitForSeconds(1);
 
             data.buildingTimePassed += 1;
+            Singleton<Player>.Instance.SaveStand(number, data);
 
             appearance.UpdateBuildingTimeLeft();
         }

@@ -14,5 +14,4 @@ public class StandData
     public float upgradingTimePassed;
     public float upgradingTimeInSeconds;
     public bool repaired;
-    public bool maintenancing;
 }

@@ -2,9 +2,5 @@ public enum SubassemblyState
 {
     NotProduced,
     Moving,
-    Upgrading,
-    Done,
-    Dismantled,
-    ExceedingPifa,
-    OtherError
+    Upgrading
 }

@@ -16,8 +16,6 @@ public enum TutorialStep
     TrainingOfWorker,
     Production,
     Bonuses,
-    SixthTap,
-    Maintenance,
     TutorialOfPressingFirstTapOfStand3,
     UpgradeComplete
 }

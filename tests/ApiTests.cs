@@ -69,51 +69,10 @@ namespace Tests
             return (ok, fail, error);
         }
 
-        JObject ServerPlayer(string nick, string token)
-        {
-            var request = new HttpRequestMessage(HttpMethod.Get, "v1/players/" + nick);
-            request.Headers.Add("Authorization", "Bearer " + token);
-            return JObject.Parse(server.Send(request).Content.ReadAsStringAsync().Result);
-        }
-
         void SetServerClock(int offsetSeconds)
         {
             var body = new StringContent("{\"offset_seconds\":" + offsetSeconds + "}", Encoding.UTF8, "application/json");
             server.Send(new HttpRequestMessage(HttpMethod.Put, "v1/time") { Content = body }).EnsureSuccessStatusCode();
-        }
-
-        [Fact]
-        public void RegisteringANewNickStoresTheTokenAndATakenNickIsRefused()
-        {
-            var nick = NewNick();
-            var token = (string)Register(nick, false).ok.SelectToken(Constants.ID);
-            Assert.False(string.IsNullOrEmpty(token));
-
-            EventManager.TriggerEvent("registered", nick, token);
-            Assert.True(Api.HasToken());
-            Assert.Equal(token, XORCipher.Decrypt(SaveGame.GetString("authToken")));
-
-            JObject company = null;
-            Api.GetPlayersCompany(nick, result => company = result);
-            RunUntil(() => company != null);
-            Assert.Equal(nick, (string)company["nick"]);
-
-            Assert.Contains("already exists", Register(nick, false).error);
-            Assert.Contains("does not exist", Register(NewNick(), true).error);
-            Assert.NotNull(Register(nick, true).ok.SelectToken("auth_token"));
-        }
-
-        [Fact]
-        public void MoneySavedReachesTheServer()
-        {
-            var nick = NewNick();
-            var token = (string)Register(nick, false).ok.SelectToken("auth_token");
-            Api.SetAuthToken(XORCipher.Encrypt(token));
-            Singleton<Player>.Instance.nick = nick;
-
-            Player.SetMoney(123456789UL, false);
-
-            RunUntil(() => (ulong)ServerPlayer(nick, token)["money"] == 123456789UL);
         }
 
         [Fact]

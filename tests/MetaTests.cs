@@ -174,8 +174,9 @@ namespace Tests
             var nick = Player.nick;
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6", "call SettingsPanel.ShowPanel", "click Save", "click Yes", "wait 1");
             Assert.Contains("Information: Stan gry został nadpisany poprawnie", s.Screen());
-            s.Run("call Player.AddMoney 5000", "call SettingsPanel.ShowPanel", "click Sound", "click Load", "click Yes", "wait 3");
+            s.Run("call Player.AddMoney 5000", "call Testing.AddPrestige", "call SettingsPanel.ShowPanel", "click Sound", "click Load", "click Yes", "wait 3");
             Assert.Equal(9000UL, Player.money);
+            Assert.False(PlayerPrefs.HasKey("savegame prestige"));
             Assert.Equal(StandState.NoMaterials, Stand1.state);
             Assert.False(Singleton<Settings>.Instance.data.isSoundOn);
 

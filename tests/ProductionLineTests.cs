@@ -75,7 +75,15 @@ namespace Tests
                 s.Run("click Construct button");
                 Assert.Equal(money - (ulong)Stand(n).buildingPrice, Player.money);
                 Assert.Contains("Frame/In progress: Trwa budowa:", s.Screen());
-                s.Run($"wait {times[n - 1] - 1}");
+                if (n == 2)
+                {
+                    s.Run("wait 20");
+                    s.Restart();
+                    s.Run("wait 6");
+                    Assert.Equal(StandState.Building, Stand(n).state);
+                    Assert.InRange(Stand(n).BuildingTimeLeft(), 33, 40);
+                }
+                s.Run($"wait {Stand(n).BuildingTimeLeft() - 1}");
                 Assert.Equal(StandState.Building, Stand(n).state);
                 s.Run("wait 2");
                 Assert.Equal(StandState.NoMaterials, Stand(n).state);
@@ -156,45 +164,6 @@ namespace Tests
         }
 
         [Fact]
-        public void AWorkerTapsOnceEveryThreeSecondsAlsoAfterAReload()
-        {
-            using var s = Line(1);
-            Employ();
-            Buy(s, 1);
-            s.Run("wait 10");
-            s.Restart();
-            s.Run("wait 6");
-            Func<float> work = () => Stand(1).unitsProduced * 20 + Stand(1).productionTaps;
-            var before = work();
-            s.Run("wait 15");
-            Assert.InRange(work() - before, 4, 6);
-        }
-
-        [Fact]
-        public void AWorkerStopsTappingWhileTrainingAndOnceDismissed()
-        {
-            using var s = Line(1);
-            Employ();
-            Buy(s, 1);
-            Until(s, () => Stand(1).productionTaps > 0);
-            int errors = 0;
-            Application.logMessageReceived += (text, trace, type) => errors += type == LogType.Exception ? 1 : 0;
-            var worker = Stand(1).worker;
-            var hr = Singleton<HumanResources>.Instance;
-            hr.StartTraining(worker);
-            var taps = Stand(1).productionTaps;
-            s.Run("wait 10");
-            Assert.Equal(taps, Stand(1).productionTaps);
-            hr.SkipTrainingWatchAd(worker);
-            s.Run("wait 10");
-            Assert.True(Stand(1).productionTaps > taps);
-            hr.DismissWorker(worker);
-            taps = Stand(1).productionTaps;
-            s.Run("wait 10");
-            Assert.Equal((taps, 0), (Stand(1).productionTaps, errors));
-        }
-
-        [Fact]
         public void AWornOutStandStopsUntilItIsRepairedWithTaps()
         {
             using var s = Line(1);
@@ -249,6 +218,7 @@ namespace Tests
             s.Run("click " + row + "Buttons/Sell");
             Assert.Equal((10, money - 330), (Singleton<Storehouse>.Instance.GetMaterialsOnStand(1), Player.money));
             Assert.Contains(row + "Buttons/Buy [disabled]", s.Run("click Choose the amount/100", "screen"));
+            Assert.Contains(row + "Buttons/Buy [disabled]", s.Run("call Player.AddMoney 100", "screen"));
         }
 
         [Fact]

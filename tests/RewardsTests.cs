@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
@@ -61,9 +62,12 @@ namespace Tests
             using var s = Factory();
             s.Run("click Parking/upgradeButton", "click Upgrade button", "wait 1");
             var clock = Player.dateTime;
+            var wages = HumanResources.data.employedWorkers.Sum(w => w.Wages()) / 7.0 * 8 / 24; // 2 hours away are 8 game hours
             Away(s, 2);
             s.Run("wait 60");
             var screen = s.Screen();
+            var paid = int.Parse(string.Concat(Regex.Matches(screen, @"Employee remuneration container/Amount container/Amount \d/Text: (\d)").Select(m => m.Groups[1].Value).Reverse()));
+            Assert.InRange(paid, wages * 0.9, wages * 1.2);
             Assert.Contains("Time container/Hour 1/Text: 0", screen);
             Assert.Contains("Time container/Hour 2/Text: 2", screen);
             Assert.Contains("Time container/Minute 2/Text: 0", screen);

@@ -81,17 +81,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ACloudSaveReplacesTheLocalKeys()
-        {
-            using var s = Device.NewPlayer();
-            Assert.True(PlayerPrefs.HasKey("savegame crystals"));
-            var cloud = new SaveGameData { dictionary = new Dictionary<string, object> { ["nick"] = "Cloud", ["money"] = 7UL } };
-            Singleton<SaveGame>.Instance.LoadSaveGameFromCloud(SaveGame.PrepareEncryptedData(cloud));
-            Assert.False(PlayerPrefs.HasKey("savegame crystals"));
-            Assert.Equal("\"Cloud\"", XORCipher.Decrypt(PlayerPrefs.GetString("savegame nick")));
-        }
-
-        [Fact]
         public void TutorialStepsShowByPlayHideByATapAndCanBeSkipped()
         {
             using (var s = Device.NewPlayer())

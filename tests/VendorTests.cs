@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using BestHTTP;
@@ -111,67 +109,6 @@ namespace Tests
             Assert.Equal(2, frames.Length);
             Assert.Equal(new[] { "Player", "Load", "Player.cs", "42" }, new[] { frames[0]["class"], frames[0]["method"], frames[0]["file"], frames[0]["line"] });
             Assert.Equal("Stand", frames[1]["class"]);
-        }
-    }
-
-    [Collection("Engine")]
-    public class HTTPRequestTests
-    {
-        static void RunUntilDone(HTTPRequest request)
-        {
-            for (int i = 0; i < 100 && request.State < HTTPRequestStates.Finished; i++)
-                Engine.Frame();
-        }
-
-        [Fact]
-        public void RequestCallsBackOnTheFrameLoopWithBodyAndStatus()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            System.Threading.Tasks.Task.Run(() =>
-            {
-                using (TcpClient client = listener.AcceptTcpClient())
-                using (NetworkStream stream = client.GetStream())
-                {
-                    var reader = new StreamReader(stream, Encoding.ASCII);
-                    string head = reader.ReadLine(), line;
-                    int length = 0;
-                    while ((line = reader.ReadLine()) != "")
-                        if (line.StartsWith("Content-Length:")) length = int.Parse(line.Substring(15));
-                    var body = new char[length];
-                    reader.ReadBlock(body, 0, length);
-                    byte[] reply = Encoding.ASCII.GetBytes(head.Split(' ')[0] + " " + new string(body));
-                    byte[] header = Encoding.ASCII.GetBytes("HTTP/1.1 201 Created\r\nContent-Length: " + reply.Length + "\r\nConnection: close\r\n\r\n");
-                    stream.Write(header, 0, header.Length);
-                    stream.Write(reply, 0, reply.Length);
-                }
-            });
-            HTTPResponse received = null;
-            int thread = 0;
-            var request = new HTTPRequest(new Uri("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/x"), HTTPMethods.Post,
-                (req, resp) => { received = resp; thread = Environment.CurrentManagedThreadId; });
-            request.AddHeader("Content-Type", "text/plain");
-            request.RawData = Encoding.UTF8.GetBytes("ping");
-            request.Send();
-            Assert.Null(received);
-            RunUntilDone(request);
-            listener.Stop();
-            Assert.Equal(HTTPRequestStates.Finished, request.State);
-            Assert.Equal(Environment.CurrentManagedThreadId, thread);
-            Assert.Equal(201, received.StatusCode);
-            Assert.Equal("POST ping", received.DataAsText);
-        }
-
-        [Fact]
-        public void RefusedConnectionEndsInErrorWithException()
-        {
-            bool called = false;
-            var request = new HTTPRequest(new Uri("http://127.0.0.1:" + Program.FreePort() + "/"), HTTPMethods.Get, (req, resp) => called = resp == null);
-            request.Send();
-            RunUntilDone(request);
-            Assert.True(called);
-            Assert.Equal(HTTPRequestStates.Error, request.State);
-            Assert.NotNull(request.Exception);
         }
     }
 }

@@ -30,15 +30,20 @@ namespace Tests
         static int[] Candidates() => Hr.notEmployedWorkers.Where(w => w.workInformation.standName == "Spawalnia").Select(w => w.id).ToArray();
 
         [Fact]
-        public void HiredWorkerWorksAtItsStand()
+        public void HiredWorkerTapsAtItsStandEveryThreeSecondsAlsoAfterARestart()
         {
             using var s = Hired();
             var worker = Assert.Single(Hr.employedWorkers);
             Assert.Equal("Spawalnia", worker.workInformation.standName);
             Assert.Same(worker, Stand1.worker);
             Assert.Contains("Spawalnia/Employed/Worker name: " + worker.name, s.Screen());
-            s.Run("click Stand 1/quickButtons/buttonHigh", "wait 20");
-            Assert.InRange(Stand1.productionTaps, 2, 6);
+            s.Run("click Stand 1/quickButtons/buttonHigh", "wait 10");
+            s.Restart();
+            s.Run("wait 6");
+            Func<float> work = () => Stand1.unitsProduced * 20 + Stand1.productionTaps;
+            var before = work();
+            s.Run("wait 15");
+            Assert.InRange(work() - before, 4, 6);
         }
 
         [Fact]
@@ -110,6 +115,7 @@ namespace Tests
         [Fact]
         public void TrainingRaisesCharacteristicsAndWagesAndTheWorkerRestsMeanwhile()
         {
+            UnityEngine.Random.InitState(12345); // the first candidate has no loyalty perk, which keeps wages as they are
             using var s = Hired();
             var w = Hr.employedWorkers[0];
             int wages = w.Wages(), slots = w.availableTraining;

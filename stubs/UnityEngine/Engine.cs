@@ -140,7 +140,6 @@ namespace UnityEngine
             Input.pending.Clear();
             Input.NextFrame();
             PlayerPrefs.prefs = null;
-            Random.InitState(Random.Seed);
             Resources.assets.Clear();
             Application.OpenedURLs.Clear();
             Application.logMessageReceived = null;
@@ -372,7 +371,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float smoothDeltaTime => deltaTime;
-        public static float fixedDeltaTime => 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; internal set; }
     }

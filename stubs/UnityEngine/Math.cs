@@ -116,8 +116,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal const int Seed = 12345;
-        static System.Random rng = new System.Random(Seed);
+        static System.Random rng = new System.Random(Environment.TickCount);
 
         public static void InitState(int seed) => rng = new System.Random(seed);
         public static float value => (float)rng.NextDouble();

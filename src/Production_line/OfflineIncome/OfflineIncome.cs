@@ -111,7 +111,7 @@ namespace Production_line.OfflineIncome
         {
             ulong workerExpenses = 0;
             float secondsInDay = 24 * 60 * 60;
-            using (List<AssemblyWorker>.Enumerator enumerator = this.configuration.Workers.GetEnumerator())
+            using (List<AssemblyWorker>.Enumerator enumerator = this.configuration.Workers.FindAll(worker => worker.Shift == WorkerShift.Morning).GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
