@@ -70,6 +70,8 @@ namespace Tests
         [Fact]
         public void LazyAsn1InputStreamReadsASequenceBackOnDemand()
         {
+            Assert.Equal("1.2.840.113549.1.1.1", ((DerObjectIdentifier)((Asn1Sequence)new LazyAsn1InputStream(
+                new DerSequence(new DerObjectIdentifier("1.2.840.113549.1.1.1"), DerNull.Instance).GetDerEncoded()).ReadObject())[0]).Id);
             byte[] encoded = new DerSequence(new DerT61String("hi"), new DerVisibleString("A")).GetDerEncoded();
             Asn1Sequence sequence = (Asn1Sequence)new LazyAsn1InputStream(encoded).ReadObject();
             Assert.Equal(encoded, sequence.GetDerEncoded());

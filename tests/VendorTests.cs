@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using BestHTTP;
@@ -77,6 +78,12 @@ namespace Tests
             message.Parse(new Dictionary<string, object> { ["P"] = new Dictionary<string, object> { ["I"] = "7", ["D"] = "12.5" } });
             Assert.Equal(7ul, ((ProgressMessage)message).InvocationId);
             Assert.Equal(12.5, ((ProgressMessage)message).Progress);
+        }
+
+        [Fact]
+        public void HeaderParserKeepsAQuotedValueWhole()
+        {
+            Assert.Equal(new[] { "max-age=60", "foo=a,b" }, new BestHTTP.Extensions.HeaderParser("max-age=60, foo=\"a,b\"").Values.Select(v => v.Key + "=" + v.Value));
         }
 
         [Fact]

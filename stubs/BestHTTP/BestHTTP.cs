@@ -89,8 +89,8 @@ namespace BestHTTP.Extensions
             if (pos < headerStr.Length && headerStr[pos] == '=')
             {
                 start = ++pos;
-                while (pos < headerStr.Length && headerStr[pos] != ',' && headerStr[pos] != ';')
-                    pos++;
+                for (bool quoted = false; pos < headerStr.Length && (quoted || headerStr[pos] != ',' && headerStr[pos] != ';'); pos++)
+                    if (headerStr[pos] == '"') quoted = !quoted;
                 Value = headerStr.Substring(start, pos - start).Trim().Trim('"');
             }
             pos++;

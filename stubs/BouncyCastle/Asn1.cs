@@ -233,6 +233,17 @@ namespace Org.BouncyCastle.Asn1
             {
                 case Asn1Tags.OctetString: return new DerOctetString(bytes);
                 case Asn1Tags.Null: return DerNull.Instance;
+                case Asn1Tags.ObjectIdentifier:
+                    StringBuilder id = new StringBuilder();
+                    long arc = 0;
+                    foreach (byte b in bytes)
+                    {
+                        arc = (arc << 7) | (b & 0x7f);
+                        if ((b & 0x80) != 0) continue;
+                        id.Append(id.Length > 0 ? "." + arc : System.Math.Min(arc / 40, 2) + "." + (arc - System.Math.Min(arc / 40, 2) * 40));
+                        arc = 0;
+                    }
+                    return new DerObjectIdentifier(id.ToString());
                 case Asn1Tags.Utf8String: return new DerUtf8String(Encoding.UTF8.GetString(bytes));
                 case Asn1Tags.PrintableString: return new DerPrintableString(Strings.FromAsciiByteArray(bytes));
                 case Asn1Tags.T61String: return new DerT61String(bytes);
