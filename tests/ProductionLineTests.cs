@@ -16,6 +16,7 @@ namespace Tests
         // A new player whose first stands were built through their buttons, each building skipped with crystals.
         static Device Line(int stands)
         {
+            UnityEngine.Random.InitState(12345); // the same workers and part qualities on every run
             var s = Device.NewPlayer();
             s.Run("call Testing.AddMoney 50000", "call Testing.AddCrystals 100");
             for (int n = 1; n <= stands; n++)
@@ -58,7 +59,7 @@ namespace Tests
         static ParkingCar ParkedCar(Device s)
         {
             Until(s, () => Parking.parkingCars.Any(c => c.state == ParkingCarState.Parked));
-            return Parking.parkingCars.First();
+            return Parking.parkingCars.First(c => c.state == ParkingCarState.Parked);
         }
 
         [Fact]
