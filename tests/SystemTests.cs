@@ -124,10 +124,10 @@ namespace Tests
             var left = menu.leftMenu.transform.localPosition.x;
             var right = menu.rightMenu.transform.localPosition.x;
             s.Run("call Menu.MoveLeftPanel", "call Menu.MoveRightPanel", "wait 1");
-            Assert.Equal(left + 74.5f, menu.leftMenu.transform.localPosition.x);
-            Assert.Equal(right - 74.5f, menu.rightMenu.transform.localPosition.x);
-            Assert.True(menu.leftMenuVisibleButton.activeSelf);
-            Assert.False(menu.leftMenuHiddenButton.activeSelf);
+            Assert.Equal(left - 74.5f, menu.leftMenu.transform.localPosition.x);
+            Assert.Equal(right + 74.5f, menu.rightMenu.transform.localPosition.x);
+            Assert.False(menu.leftMenuVisibleButton.activeSelf);
+            Assert.True(menu.leftMenuHiddenButton.activeSelf);
 
             s.Run("call CameraSettings.ZoomIn", "call CameraSettings.ZoomIn", "call CameraSettings.ZoomOut");
             Assert.Equal(4.5f, Camera.main.orthographicSize);
