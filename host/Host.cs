@@ -84,7 +84,7 @@ public class Host
     static ILookup<GameObject, Component> Components() =>
         Object.FindObjectsOfType(typeof(Component)).Cast<Component>().ToLookup(c => c.gameObject);
 
-    static bool Tappable(Component c) => c is Button || c is EventTrigger || c is IPointerClickHandler
+    static bool Tappable(Component c) => c is Button || c is Toggle || c is EventTrigger || c is IPointerClickHandler
         || c.GetType().GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null;
 
     void Click(string name)
@@ -93,11 +93,9 @@ public class Host
         if (target == null) return;
         foreach (var c in Components()[target].Where(Tappable))
         {
-            if (c is Button button)
-            {
-                if (button.interactable) button.onClick.Invoke();
-                else output.WriteLine(name + " cannot be tapped now");
-            }
+            if (c is Selectable s && !s.interactable) output.WriteLine(name + " cannot be tapped now");
+            else if (c is Button button) button.onClick.Invoke();
+            else if (c is Toggle toggle) toggle.isOn = !toggle.isOn;
             else if (c is EventTrigger trigger)
                 foreach (var entry in trigger.triggers.Where(e => e.eventID == EventTriggerType.PointerClick).ToList())
                     entry.callback.Invoke(new BaseEventData());
@@ -150,7 +148,7 @@ public class Host
             var tap = parts.FirstOrDefault(Tappable);
             if (string.IsNullOrEmpty(text) && tap == null) continue;
             output.WriteLine(PathOf(g.transform) + (string.IsNullOrEmpty(text) ? "" : ": " + text)
-                + (tap == null ? "" : tap is Selectable s && !s.interactable ? " [disabled]" : " [tap]"));
+                + (tap == null ? "" : tap is Selectable s && !s.interactable ? " [disabled]" : " [tap]" + (tap is Toggle t ? (t.isOn ? " on" : " off") : "")));
         }
     }
 }
