@@ -1,7 +1,9 @@
 // Stand-in for UnityEngine.Events: UnityEvent with run-time listeners, invoked in order on a snapshot of the list; like Unity, a
-// listener whose target object has been destroyed is skipped.
+// listener whose target object has been destroyed is skipped. Also UnityEditor.Events.UnityEventTools' persistent listeners (the
+// inspector's): invoked first, and kept by Instantiate on the clone, retargeted when they point at an object of the clone.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -13,13 +15,13 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        internal readonly List<Delegate> calls = new List<Delegate>();
+        internal readonly List<Delegate> calls = new List<Delegate>(), persistent = new List<Delegate>();
         public void RemoveAllListeners() => calls.Clear();
         internal void Add(Delegate call) => calls.Add(call);
         internal void Remove(Delegate call) => calls.RemoveAll(c => c.Equals(call));
         internal IEnumerable<Delegate> Live()
         {
-            foreach (var call in calls.ToArray())
+            foreach (var call in persistent.Concat(calls).ToArray())
                 if (!(call.Target is Object target) || target != null) yield return call;
         }
     }
@@ -55,5 +57,13 @@ namespace UnityEngine.Events
         {
             foreach (UnityAction<T0, T1> call in Live()) call(arg0, arg1);
         }
+    }
+}
+
+namespace UnityEditor.Events
+{
+    public static class UnityEventTools
+    {
+        public static void AddPersistentListener(UnityEngine.Events.UnityEvent unityEvent, UnityEngine.Events.UnityAction call) => unityEvent.persistent.Add(call);
     }
 }

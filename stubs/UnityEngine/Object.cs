@@ -275,8 +275,13 @@ namespace UnityEngine
             foreach (var f in Fields(from.GetType()))
                 if (!typeof(UnityEngine.Events.UnityEventBase).IsAssignableFrom(f.FieldType))
                     f.SetValue(to, Value(f.GetValue(from), map, depth));
-                else if (f.GetValue(to) == null && f.GetValue(from) != null)
-                    f.SetValue(to, Activator.CreateInstance(f.FieldType));
+                else if (f.GetValue(from) is UnityEngine.Events.UnityEventBase e)
+                {
+                    var copy = (UnityEngine.Events.UnityEventBase)(f.GetValue(to) ?? Activator.CreateInstance(f.FieldType));
+                    f.SetValue(to, copy);
+                    foreach (var d in e.persistent)
+                        copy.persistent.Add(d.Target is Object o && map.TryGetValue(o, out var m) ? Delegate.CreateDelegate(d.GetType(), m, d.Method) : d);
+                }
         }
 
         static object Value(object v, Dictionary<Object, Object> map, int depth)
