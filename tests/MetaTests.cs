@@ -171,6 +171,7 @@ namespace Tests
         public void CloudSaveAndLoadBothWays()
         {
             using var s = Device.NewPlayer();
+            Environment.SetEnvironmentVariable("CLOUD_SAVES", Path.Combine(s.Data, "cloud"));
             var nick = Player.nick;
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6", "call SettingsPanel.ShowPanel", "click Save", "click Yes", "wait 1");
             Assert.Contains("Information: Stan gry został nadpisany poprawnie", s.Screen());
@@ -180,7 +181,6 @@ namespace Tests
             Assert.False(Singleton<Settings>.Instance.data.isSoundOn);
 
             using var device = new Device();
-            File.Copy(Path.Combine(s.Data, "cloud-savegame.dat"), Path.Combine(device.Data, "cloud-savegame.dat"));
             device.Run("wait 4");
             Assert.True(Singleton<SaveGameCloud>.Instance.saveGameIsAvailable);
             device.Run("call LoginManager.LoadDataFromCloud", "wait 3");

@@ -1,4 +1,5 @@
-// Stands in for the Google Play Games plugin's platform and saved games: saved games are files in the data folder.
+// Stands in for the Google Play Games plugin's platform and saved games: saved games are files in a folder that the devices share,
+// the one the setting CLOUD_SAVES (an environment variable) names, else "cloud" beside the data folder.
 using System;
 using System.IO;
 using GooglePlayGames.BasicApi;
@@ -143,9 +144,12 @@ namespace GooglePlayGames.BasicApi.SavedGame
             public TimeSpan TotalTimePlayed { get; set; }
         }
 
+        private static string Folder => Environment.GetEnvironmentVariable("CLOUD_SAVES") is string folder && folder != ""
+            ? folder : Path.Combine(Path.GetDirectoryName(Application.persistentDataPath), "cloud");
+
         private static string PathOf(ISavedGameMetadata metadata)
         {
-            return Path.Combine(Application.persistentDataPath, "cloud-" + metadata.Filename);
+            return Path.Combine(Folder, "cloud-" + metadata.Filename);
         }
 
         public void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy,
@@ -179,7 +183,7 @@ namespace GooglePlayGames.BasicApi.SavedGame
                 Engine.Post(() => callback(SavedGameRequestStatus.BadInputError, null));
                 return;
             }
-            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Folder);
             File.WriteAllBytes(PathOf(metadata), updatedBinaryData);
             var committed = new Metadata
             {
