@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using static Scenes;
 using Object = UnityEngine.Object;
@@ -16,14 +17,14 @@ public static class Game
     public static void Build()
     {
         // Roots start in this order: what a Start reads must have started before it.
-        Object("Container", Add<Testing>("Testing").transform);
+        DebugPanel(Add<Testing>("Testing"));
         Add<PanelManager>("PanelManager");
         Add<PanelAnimation>("PanelAnimation");
         Add<Settings>("Settings");
         Add<Flags>("Flags");
         Add<Ads>("Ads");
         Add<Camera>("Main Camera").orthographicSize = 5f; // chosen
-        Add<CameraSettings>("CameraSettings");
+        var cameraSettings = Add<CameraSettings>("CameraSettings");
         Add<Bonuses>("Bonuses");
         var quickUpgrades = Add<QuickUpgrades>("QuickUpgrades");
         quickUpgrades.upgradeSprites = System.Enum.GetValues(typeof(QuickUpgradeType)).Cast<QuickUpgradeType>()
@@ -94,7 +95,7 @@ public static class Game
         var sheikh = Add<Sheikh>("Sheikh");
         sheikh.path = new[] { Object("Sheikh path 1").transform, Object("Sheikh path 2").transform }; // chosen
         sheikh.path[1].position = new Vector3(2f, 0f, 0f);
-        Add<Prestige>("Prestige");
+        var prestige = Add<Prestige>("Prestige");
         Add<OfflineIncomeManager>("OfflineIncomeManager");
         var humanResources = Add<HumanResources>("HumanResources");
         Rows("Human resources/Recruitment Department", "Workers", 4);
@@ -121,29 +122,41 @@ public static class Game
         var ui = Object("UI").transform;
         Object("Panels/Map", ui);
         var menu = Add<Menu>("Menu", ui);
-        foreach (var path in new[] { "Left menu/Company button", "Right menu/Ranking button", "Right menu/Fans duel button", "Right menu/Daily login button" })
+        foreach (var path in new[] { "Left menu/Company button", "Right menu/Ranking button", "Right menu/Fans duel button" })
             Object(path, menu.transform);
+        menu.leftMenu = menu.transform.Find("Left menu").gameObject;
+        menu.rightMenu = menu.transform.Find("Right menu").gameObject;
+        menu.leftMenuButtons = Buttons(menu.leftMenu.transform, ("Human resources button", menu.HumanResourcesButton),
+            ("Raw materials button", menu.RawMaterialsButton), ("Production button", menu.ProductionButton));
+        menu.rightMenuButtons = Buttons(menu.rightMenu.transform, ("Mailbox button", menu.MailboxButton), ("Tasks button", menu.TasksButton),
+            ("Achievements button", menu.AchievementsButton), ("Map button", menu.MapButton), ("Bonuses button", menu.BonusesButton),
+            ("Daily login button", menu.DailyLoginButton));
+        menu.leftMenuVisibleButton = Button("Hide left menu", menu.transform, menu.MoveLeftPanel);
+        menu.leftMenuHiddenButton = Button("Show left menu", menu.transform, menu.MoveLeftPanel);
+        menu.leftMenuHiddenButton.SetActive(false);
+        menu.rightMenuButton = Button("Right menu arrow", menu.transform, menu.MoveRightPanel);
+        menu.rightMenuButton.SetActive(false); // Menu shows it on a narrow screen
         var tutorial = Add<Tutorial>("Tutorial", ui);
         tutorial.skipButton = Button("skipButton", tutorial.transform, tutorial.Skip);
         tutorial.skipButton.SetActive(false);
         Add<BonusesPanel>("BonusesPanel", ui);
         Rows("Bonuses/Panel container", "Mask/Content", 25); // a row for each bonus of Bonuses
         var crystalsPanel = Add<BuyingCrystalsPanel>("BuyingCrystalsPanel", ui);
-        Set(crystalsPanel, "freeCrystals", Button("freeCrystals", crystalsPanel.transform, crystalsPanel.FreeCrystals).GetComponent<Button>());
+        Set(crystalsPanel, "freeCrystals", Button("freeCrystals", crystalsPanel.transform, crystalsPanel.FreeCrystals, crystalsPanel.FreeCrystalsButtonWasPressed).GetComponent<Button>());
         var products = new[] { "krysztal125", "krysztal425", "1000krysztal", "2500krysztal", "6000krysztal", "17500krysztal" };
         foreach (Transform offer in Rows("Buying crystals/Panel container", "Offers container", products.Length))
         {
             offer.Find("Buy").GetComponent<Button>();
             offer.Find("Buy").GetComponent<UnityEngine.Purchasing.IAPButton>().productId = products[offer.GetSiblingIndex()];
         }
-        Add<QuickUpgradesPanel>("QuickUpgradesPanel", ui);
+        var quickUpgradesPanel = Add<QuickUpgradesPanel>("QuickUpgradesPanel", ui);
         var era = ((GameObject)Resources.Load("Sprites/Panels/Quick upgrades/Panel container")).GetComponent<QuickUpgradePanelUI>().eraContainerPrefab.GetComponent<EraContainerUI>();
         era.upgrades = Enumerable.Range(1, 5).Select(i => era.transform.Find("Upgrade " + i).GetComponent<QuickUpgradeUI>()).ToList(); // 30 upgrades in 6 eras
         ((GameObject)Resources.Load("Animations/Mechant animation")).transform.Find("Merchant button"); // chosen
         Add<DailyLoginPanel>("DailyLoginPanel", ui);
         Rows("Daily login/Panel container", "Rewards", 6); // a row for each reward of DailyLogin
         Add<AchievementsPanel>("AchievementsPanel", ui);
-        Add<SettingsPanel>("SettingsPanel", ui);
+        var settingsPanel = Add<SettingsPanel>("SettingsPanel", ui);
         var settings = Rows("Settings/Panel container", "Languages container", 7).parent; // a row for each language of Settings
         foreach (var link in new[] { "Privacy Policy", "Terms and Conditions" }) settings.Find(link).GetComponent<OpenHyperlinks>();
         Add<NoInternetConnection>("NoInternetConnection", ui);
@@ -160,6 +173,32 @@ public static class Game
         var offers = Add<OurNewGamesOffer>("OurNewGamesOffer", ui);
         Set(offers, "androidOffers", new[] { Offer("Offer 1", offers.transform), Offer("Offer 2", offers.transform) });
         Set(offers, "iosOffers", new NewGameOffer[0]);
+        Buttons(Object("HUD", ui).transform, ("Settings button", settingsPanel.ShowPanel), ("Quick upgrades button", () => quickUpgradesPanel.ShowPanel(true)),
+            ("Prestige button", () => prestige.ShowStatePanel(true)), ("Zoom in", cameraSettings.ZoomIn), ("Zoom out", cameraSettings.ZoomOut));
+    }
+
+    // The debug panel: its buttons and toggles in Testing/Container, which HideShowButtons hides and shows.
+    static void DebugPanel(Testing testing)
+    {
+        var container = Object("Container", testing.transform).transform;
+        testing.hideShowButtonsButtons = Button("Hide buttons", container, testing.HideShowButtons).GetComponent<Button>();
+        testing.hideShowButtonsText = Add<Text>("Text", testing.hideShowButtonsButtons.transform);
+        testing.hideShowButtonsText.text = "Hide Buttons";
+        Buttons(container, ("Toggle API", testing.ToggleApi), ("Powerups", testing.Powerups), ("Reset savegame", testing.ResetSavegame),
+            ("Add available training", testing.AddAvailableTraining), ("Add day", testing.AddDay), ("Change shifts", testing.ChangeShifts),
+            ("Build all stands", testing.BuildAllStands), ("Upgrade stands", testing.UpgradeStands), ("Employ all workers", testing.EmployAllWorkers),
+            ("Move top bar", testing.MoveTopBar), ("Add prestige", testing.AddPrestige), ("Add money 10000", () => testing.AddMoney(10000)), // chosen amounts
+            ("Subtract money 10000", () => testing.SubtractMoney(10000)), ("Add crystals 100", () => testing.AddCrystals(100)),
+            ("Add cars 5", () => testing.AddCars(5)), ("Sell cars 5", () => testing.SellCars(5)), ("Add company points 100", () => testing.AddCompanyPoints(100)),
+            ("Time scale 5", () => testing.SetTimeScale(5f)));
+        foreach (var (field, name, onChange) in new (string, string, UnityAction)[] { ("shorterTimeToggle", "Shorter time", testing.SetShorterTime),
+            ("singleTapToggle", "Single tap", testing.SetSingleTap), ("dailyLoginShorterTimeToggle", "Daily login shorter time", testing.DailyLoginShorterTime),
+            ("serverErrorToggle", "Server error", testing.SetServerError), ("overUIToggle", "Buttons over UI", testing.ButtonsOverUI) })
+        {
+            var toggle = Add<Toggle>(name, container);
+            toggle.onValueChanged.AddListener(_ => onChange());
+            Set(testing, field, toggle);
+        }
     }
 
     static void Stand(int number, Vector3 position, BuildOrUpgradeStandPanel panel)
@@ -308,9 +347,16 @@ public static class Game
             animation.gameObject.AddComponent<SpriteRenderer>();
             animation.gameObject.AddComponent<Animator>();
             Object("Crystal", animation.transform);
+            UnityEditor.Events.UnityEventTools.AddPersistentListener(animation.gameObject.AddComponent<Button>().onClick, animation.Click); // kept by each clone
         }
-        Add<PowerupBonuses>("PowerupBonuses");
+        var bonuses = Add<PowerupBonuses>("PowerupBonuses");
+        bonuses.kitePanel = Button("Kite bonus", bonuses.transform, bonuses.ShowKiteInformationPanel);
+        bonuses.roePanel = Button("Roe bonus", bonuses.transform, bonuses.ShowRoeInformationPanel);
+        foreach (var panel in new[] { bonuses.kitePanel, bonuses.roePanel }) panel.SetActive(false); // shown while a bonus lasts
     }
+
+    static List<Button> Buttons(Transform parent, params (string name, UnityAction onClick)[] buttons) =>
+        buttons.Select(b => Button(b.name, parent, b.onClick).GetComponent<Button>()).ToList();
 
     static NewGameOffer Offer(string id, Transform parent)
     {
@@ -320,14 +366,6 @@ public static class Game
         offer.gameObject.AddComponent<Button>().onClick.AddListener(offer.ClickOnOffer);
         offer.gameObject.SetActive(false);
         return offer;
-    }
-
-    // A button the scene wires to a method, as the inspector does.
-    static GameObject Button(string name, Transform parent, UnityEngine.Events.UnityAction onClick)
-    {
-        var button = Add<Button>(name, parent);
-        button.onClick.AddListener(onClick);
-        return button.gameObject;
     }
 
     // A panel prefab whose rows under container the code walks: rows named 0, 1, ...

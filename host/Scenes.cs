@@ -1,6 +1,7 @@
 // The scenes of the build list: the objects each holds at load, their components, the inspector values that logic reads and the
 // references between them. Unassigned inspector references get blank placeholders from the engine stand-in, named after the field.
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -17,14 +18,28 @@ public static class Scenes
                 Add<SingletonManager>("SingletonManager");
                 Add<GameLoadingController>("GameLoadingController");
                 Add<Loading>("Loading");
+                var menu = Add<MenuController>("MenuController");
+                Button("Login", menu.transform, menu.LoginClick);
                 break;
             case "Register":
-                Add<LoginManager>("LoginManager");
+                var login = Add<LoginManager>("LoginManager");
+                login.loadingFromCloud = Object("Loading from cloud", login.transform);
+                Button("Load", login.loadingFromCloud.transform, login.LoadDataFromCloud);
+                Button("No", login.loadingFromCloud.transform, login.HideLoadingFromCloudPanel);
+                login.loadingFromCloud.SetActive(false);
                 break;
             case "Game":
                 Game.Build();
                 break;
         }
+    }
+
+    // A button the scene wires to a method, as the inspector does.
+    public static GameObject Button(string name, Transform parent, params UnityEngine.Events.UnityAction[] onClick)
+    {
+        var button = Add<Button>(name, parent);
+        foreach (var call in onClick) button.onClick.AddListener(call);
+        return button.gameObject;
     }
 
     public static T Add<T>(string name, Transform parent = null) where T : Component => Object(name, parent).AddComponent<T>();

@@ -153,7 +153,7 @@ namespace Tests
             Assert.Equal(6, HumanResources.data.employedWorkers.Count);
             Assert.Equal(2, Singleton<Parking>.Instance.parkingCars.Count);
             var screen = s.Screen();
-            Assert.Contains("Testing/hideShowButtonsText: Show buttons", screen);
+            Assert.Contains("Testing/Container/Hide buttons/Text: Show buttons", screen);
             Assert.DoesNotContain("Testing/Container/Error(Clone)", screen);
 
             try
