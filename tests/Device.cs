@@ -11,6 +11,8 @@ namespace Tests
     public sealed class Device : IDisposable
     {
         static WebApplication server;
+        // The cloud saves the devices share, emptied after each test.
+        static readonly string cloud = Path.Combine(Path.GetTempPath(), "factory-cloud-" + Guid.NewGuid().ToString("N"));
         public readonly string Data;
         StringWriter output = new StringWriter();
         public Host Host { get; private set; }
@@ -23,6 +25,7 @@ namespace Tests
                 server.StartAsync().GetAwaiter().GetResult();
             }
             Environment.SetEnvironmentVariable("API_URL", server.Urls.First());
+            Environment.SetEnvironmentVariable("CLOUD_SAVES", cloud);
             Data = data ?? Path.Combine(Path.GetTempPath(), "factory-" + Guid.NewGuid().ToString("N"));
             Host = new Host(Data, output);
         }
@@ -59,6 +62,7 @@ namespace Tests
             Engine.NetworkReachable = true;
             Engine.Reset();
             if (Directory.Exists(Data)) Directory.Delete(Data, true);
+            if (Directory.Exists(cloud)) Directory.Delete(cloud, true);
         }
     }
 }

@@ -171,7 +171,6 @@ namespace Tests
         public void CloudSaveAndLoadBothWays()
         {
             using var s = Device.NewPlayer();
-            Environment.SetEnvironmentVariable("CLOUD_SAVES", Path.Combine(s.Data, "cloud"));
             var nick = Player.nick;
             s.Run("click Stand 1/createStandButton", "click Construct button", "wait 6", "call SettingsPanel.ShowPanel", "click Save", "click Yes", "wait 1");
             Assert.Contains("Information: Stan gry został nadpisany poprawnie", s.Screen());
@@ -182,9 +181,8 @@ namespace Tests
             Assert.False(Singleton<Settings>.Instance.data.isSoundOn);
 
             using var device = new Device();
-            device.Run("wait 4");
-            Assert.True(Singleton<SaveGameCloud>.Instance.saveGameIsAvailable);
-            device.Run("call LoginManager.LoadDataFromCloud", "wait 3");
+            Assert.Contains("LoginManager/Loading from cloud/Load [tap]", device.Run("wait 4", "screen"));
+            device.Run("click Load", "wait 3");
             Assert.Equal(nick, Player.nick);
             Assert.Equal(9000UL, Player.money);
             Assert.Equal(StandState.NoMaterials, Stand1.state);

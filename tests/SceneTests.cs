@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -36,18 +34,6 @@ namespace Tests
             Assert.True(Singleton<Testing>.Instance.shorterTime);
             s.Run("click Shorter time");
             Assert.False(Singleton<Testing>.Instance.shorterTime);
-        }
-
-        [Fact]
-        public void ASecondDeviceTakesTheCloudSaveWithTheLoadButton()
-        {
-            using var s = Device.NewPlayer();
-            Environment.SetEnvironmentVariable("CLOUD_SAVES", Path.Combine(s.Data, "cloud"));
-            s.Run("click Add money 10000", "click Settings button", "click Save", "click Yes", "wait 1");
-            using var device = new Device();
-            Assert.Contains("LoginManager/Loading from cloud/Load [tap]", device.Run("wait 4", "screen"));
-            device.Run("click Load", "wait 3");
-            Assert.Equal(20000UL, Player.money);
         }
     }
 }
