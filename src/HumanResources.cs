@@ -237,7 +237,8 @@ public class HumanResources : Singleton<HumanResources>
     }
 
     /// <summary>
-    /// The workers for the offline income: each employed worker stands at its stand on every shift, as in the game.
+    /// The workers for the offline income: each employed worker stands at its stand on every shift, as in the game; the offline
+    /// income counts its wages once, on its morning shift.
     /// </summary>
     public List<AssemblyWorker> GetWorkers()
     {

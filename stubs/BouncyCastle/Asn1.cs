@@ -240,7 +240,8 @@ namespace Org.BouncyCastle.Asn1
                     {
                         arc = (arc << 7) | (b & 0x7f);
                         if ((b & 0x80) != 0) continue;
-                        id.Append(id.Length > 0 ? "." + arc : System.Math.Min(arc / 40, 2) + "." + (arc - System.Math.Min(arc / 40, 2) * 40));
+                        long first = System.Math.Min(arc / 40, 2);
+                        id.Append(id.Length > 0 ? "." + arc : first + "." + (arc - first * 40));
                         arc = 0;
                     }
                     return new DerObjectIdentifier(id.ToString());
