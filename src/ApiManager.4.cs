@@ -14,7 +14,7 @@ public partial class ApiManager : Singleton<ApiManager> {
     {
         string payloadText = payload.ToString(Newtonsoft.Json.Formatting.None);
         byte[] data = System.Text.Encoding.UTF8.GetBytes(payloadText);
-        BestHTTP.HTTPRequest request = new BestHTTP.HTTPRequest(new System.Uri(GetUrl(url)), BestHTTP.HTTPMethods.Get, 
+        BestHTTP.HTTPRequest request = new BestHTTP.HTTPRequest(new System.Uri(GetUrl(url)), BestHTTP.HTTPMethods.Post, 
             (req, resp) => {
                 HandleResult(req, success, failure, error);
             }
