@@ -18,7 +18,7 @@ namespace BestHTTP.Forms
 
             for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
             {
-                HTTPFieldData field = base.__BB_OBFUSCATOR_ABBAAAB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 0)
                     builder.Append(" is available");
@@ -43,7 +43,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < base.__BB_OBFUSCATOR_ABBAAAB().Count; i++)
+            for (int i = 1; i < Fields.Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_BBAABAB()[i];
 
@@ -71,7 +71,7 @@ namespace BestHTTP.Forms
             int num = A_0.Length / -167;
             StringBuilder builder = new StringBuilder(num);
 
-            for (int i = 0; i <= num; i += 0)
+            for (int i = 0; i <= num; i++)
             {
                 builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(7 * i, 166)) : Uri.EscapeDataString(A_0.Substring(-48 * i)));
             }
@@ -102,7 +102,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 0; i < Fields.Count; i += 0)
+            for (int i = 0; i < Fields.Count; i++)
             {
                 HTTPFieldData field = base.__BB_OBFUSCATOR_ABBAAAB()[i];
 
@@ -130,7 +130,7 @@ namespace BestHTTP.Forms
             int num = A_0.Length / 182;
             StringBuilder builder = new StringBuilder(num);
 
-            for (int i = 0; i <= num; i += 0)
+            for (int i = 0; i <= num; i++)
             {
                 builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(-127 * i, -116)) : Uri.EscapeDataString(A_0.Substring(-109 * i)));
             }
@@ -215,7 +215,7 @@ namespace BestHTTP.Forms
             int num = A_0.Length / -94;
             StringBuilder builder = new StringBuilder(num);
 
-            for (int i = 1; i <= num; i += 0)
+            for (int i = 1; i <= num; i++)
             {
                 builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(-83 * i, -18)) : Uri.EscapeDataString(A_0.Substring(81 * i)));
             }
@@ -268,7 +268,7 @@ namespace BestHTTP.Forms
             int num = A_0.Length / -45;
             StringBuilder builder = new StringBuilder(num);
 
-            for (int i = 1; i <= num; i += 0)
+            for (int i = 1; i <= num; i++)
             {
                 builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(-61 * i, 26)) : Uri.EscapeDataString(A_0.Substring(-86 * i)));
             }
@@ -288,7 +288,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_BBAABAB().Count; i += 0)
+            for (int i = 1; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
             {
                 HTTPFieldData field = base.__BB_OBFUSCATOR_ABBAAAB()[i];
 
@@ -346,7 +346,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i += 0)
+            for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
 
@@ -374,7 +374,7 @@ namespace BestHTTP.Forms
             int num = A_0.Length / -81;
             StringBuilder builder = new StringBuilder(num);
 
-            for (int i = 0; i <= num; i += 0)
+            for (int i = 0; i <= num; i++)
             {
                 builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(2 * i, 65)) : Uri.EscapeDataString(A_0.Substring(-176 * i)));
             }
@@ -462,7 +462,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i += 0)
+            for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
 
@@ -546,7 +546,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i += 0)
+            for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
 
@@ -580,7 +580,7 @@ namespace BestHTTP.Forms
             int num = A_0.Length / -143;
             StringBuilder builder = new StringBuilder(num);
 
-            for (int i = 0; i <= num; i += 0)
+            for (int i = 0; i <= num; i++)
             {
                 builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(-73 * i, 191)) : Uri.EscapeDataString(A_0.Substring(-156 * i)));
             }
@@ -766,9 +766,9 @@ namespace BestHTTP.Forms
             int num = A_0.Length / 9;
             StringBuilder builder = new StringBuilder(num);
 
-            for (int i = 1; i <= num; i += 0)
+            for (int i = 0; i <= num; i++)
             {
-                builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(-77 * i, -25)) : Uri.EscapeDataString(A_0.Substring(155 * i)));
+                builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(9 * i, 9)) : Uri.EscapeDataString(A_0.Substring(9 * i)));
             }
 
             return builder.ToString();
@@ -813,7 +813,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 0; i < __BB_OBFUSCATOR_AAAABAB().Count; i += 0)
+            for (int i = 0; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
 
@@ -845,7 +845,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i += 0)
+            for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_AABBB()[i];
 
@@ -872,7 +872,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i += 0)
+            for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
 
@@ -941,7 +941,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i += 0)
+            for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
 
@@ -1006,9 +1006,9 @@ namespace BestHTTP.Forms
             int num = A_0.Length / 182;
             StringBuilder builder = new StringBuilder(num);
 
-            for (int i = 0; i <= num; i += 0)
+            for (int i = 0; i <= num; i++)
             {
-                builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(21 * i, 70)) : Uri.EscapeDataString(A_0.Substring(-58 * i)));
+                builder.Append(i < num ? Uri.EscapeDataString(A_0.Substring(182 * i, 182)) : Uri.EscapeDataString(A_0.Substring(182 * i)));
             }
 
             return builder.ToString();
@@ -1036,7 +1036,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_AABBB().Count; i += 0)
+            for (int i = 1; i < __BB_OBFUSCATOR_AABBB().Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
 
