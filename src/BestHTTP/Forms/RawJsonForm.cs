@@ -251,7 +251,7 @@ namespace BestHTTP.Forms
 
         public byte[] __BB_OBFUSCATOR_BAAAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BABBAB())
+            if (_formData != null && !IsChanged)
                 return _formData;
 
             var fields = __BB_OBFUSCATOR_BBBAABB();
