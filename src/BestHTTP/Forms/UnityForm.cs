@@ -102,7 +102,7 @@ namespace BestHTTP.Forms
                 this.__BB_OBFUSCATOR_ABBB(new WWWForm());
                 if (base.__BB_OBFUSCATOR_AABBB() != null)
                 {
-                    int first = 1;
+                    int first = 0;
                     int last = this.__BB_OBFUSCATOR_ABBAAAB().Count - 1;
                     for (int i = first; i <= last; i++)
                     {
@@ -277,10 +277,10 @@ namespace BestHTTP.Forms
                 this.__BB_OBFUSCATOR_BABBAB(new WWWForm());
                 if (base.__BB_OBFUSCATOR_AABBB() != null)
                 {
-                    int i = 1;
+                    int i = 0;
                     while (i < base.Fields.Count)
                     {
-                        HTTPFieldData fieldData = base.__BB_OBFUSCATOR_AABBB()[i];
+                        HTTPFieldData fieldData = base.Fields[i];
                         if (string.IsNullOrEmpty(fieldData.__BB_OBFUSCATOR_ABBBAB()) && fieldData.Binary != null)
                         {
                             this.__BB_OBFUSCATOR_BABAB().AddBinaryData(fieldData.__BB_OBFUSCATOR_AAABB(), fieldData.__BB_OBFUSCATOR_BABAB(), fieldData.__BB_OBFUSCATOR_AAAAAAB(), fieldData.__BB_OBFUSCATOR_AABBB());
@@ -390,7 +390,7 @@ namespace BestHTTP.Forms
                 this.__BB_OBFUSCATOR_ABAB(new WWWForm());
                 if (this.__BB_OBFUSCATOR_BBAABAB() != null)
                 {
-                    int i = 1;
+                    int i = 0;
                     while (i < this.__BB_OBFUSCATOR_BBBAABB().Count)
                     {
                         HTTPFieldData fieldData = this.__BB_OBFUSCATOR_ABBAAAB()[i];
