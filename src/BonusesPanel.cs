@@ -218,6 +218,10 @@ public class BonusesPanel : Singleton<BonusesPanel>
 			{
 				yield return new WaitForSeconds(timer);
 			}
+			else
+			{
+				yield return null;
+			}
 		}
 
 		if (timeText != null)
