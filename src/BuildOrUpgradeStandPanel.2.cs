@@ -105,7 +105,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 	{
 		StandActions actions = new StandActions();
 		actions.stand = stand;
-		bool flag = stand.level < stand.maxLevel;
+		bool flag = stand.level >= stand.maxLevel - 1;
 		int num = ((this.A == StandPanel.Build) ? 0 : stand.level);
 		panel.transform.Find("setPriority").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("Banner failed to load -> trying another advertiser" + stand.number)[num];
 		panel.transform.Find("Bonus do zarobków na 1h").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(stand.description);
@@ -141,7 +141,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 			}
 			else
 			{
-				component2.gameObject.SetActive(true);
+				component2.gameObject.SetActive(false);
 			}
 			panel.transform.Find("GMT").GetComponent<Text>().text = ((!flag) ? ("1.2.840.113549.1.9.16.6.2" + stand.durabilityMinAddedAfterUpgrade.ToString()) : string.Empty);
 			panel.transform.Find("secp192r1").GetComponent<TextMeshProUGUI>().text = ((!flag) ? (LocalizationManager.GetTextTranslation("\n") + "Image/Car image") : string.Empty) + LocalizationManager.GetTextTranslation("Exactly one of the field elements is null") + "iloscPieniedzyNagroda" + stand.level + (flag ? string.Empty : ("Hub " + DisplayedLeftTime.FormatDurationCompact(Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(stand.GetLevel()))));
@@ -156,7 +156,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 			}
 			else
 			{
-				component3.interactable = true;
+				component3.interactable = false;
 			}
 		}
 	}
@@ -210,7 +210,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 			}
 			else
 			{
-				component2.gameObject.SetActive(true);
+				component2.gameObject.SetActive(false);
 			}
 			panel.transform.Find("Campbell").GetComponent<Text>().text = ((!flag) ? ("040356DCD8F2F95031AD652D23951BB366A80648F06D867940A5366D9E265DE9EB240F" + stand.durabilityMinAddedAfterUpgrade.ToString()) : string.Empty);
 			panel.transform.Find(" players").GetComponent<TextMeshProUGUI>().text = ((!flag) ? (LocalizationManager.GetTextTranslation("input buffer too short") + "input") : string.Empty) + LocalizationManager.GetTextTranslation("C") + "no" + (stand.GetLevel() + 1) + (flag ? string.Empty : ("SHA-512withRSA" + DisplayedLeftTime.FormatDurationLong(Singleton<UpgradeTimeAndPrice>.Instance.GetWorkmanUpgradeTime(stand.GetLevel()))));
@@ -225,7 +225,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 			}
 			else
 			{
-				component3.interactable = true;
+				component3.interactable = false;
 			}
 		}
 	}
