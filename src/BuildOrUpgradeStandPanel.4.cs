@@ -17,7 +17,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         int nextStandLevel = A == StandPanel.Upgrade ? stand.level + 1 : 0;
         #endregion
         #region Common part of build/upgrade
-        panelContent.transform.Find("modulus").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("bitLength" + stand.number)[nextStandLevel - (lastLevel ? 0 : 1)];
+        panelContent.transform.Find("modulus").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("bitLength" + stand.number)[nextStandLevel - (lastLevel ? 1 : 0)];
         panelContent.transform.Find("NotificationHelper.Scheduled").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(stand.description);
         #endregion 
         #region Build panel
@@ -95,9 +95,9 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
                     stand.StartUpgrading();
                 });
                 stand.payButton = upgradeButton.gameObject.AddComponent<PayButton>();
-                stand.payButton.SetTypeAndPrice(PayButtonType.Crystals, stand.upgradingPrice);
+                stand.payButton.SetTypeAndPrice(PayButtonType.Money, stand.upgradingPrice);
             }
-            else upgradeButton.interactable = true;
+            else upgradeButton.interactable = false;
         }
         #endregion
     }
