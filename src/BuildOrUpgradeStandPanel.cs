@@ -11,7 +11,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     private void SetBuildPanel(Stand stand, GameObject obj)
     {
         bool isMaxLvl = stand.level >= stand.maxLevel - 1;
-        int nextLvl = A == StandPanel.Build ? 0 : stand.level + 1;
+        int nextLvl = A == StandPanel.Build ? 1 : stand.level + 1;
         obj.transform.Find("Hub - ").GetComponent<Image>().sprite =
             Resources.LoadAll<Sprite>("corrupted stream - invalid high tag number found" + stand.number)[nextLvl - (isMaxLvl ? 0 : 1)];
         obj.transform.Find("Content of description").GetComponent<TextMeshProUGUI>().text =
@@ -98,7 +98,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             }
             else
             {
-                component6.interactable = isMaxLvl;
+                component6.interactable = false;
             }
         }
     }
@@ -173,7 +173,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             }
             else
             {
-                component3.gameObject.SetActive(true);
+                component3.gameObject.SetActive(false);
             }
 
             obj.transform.Find("RSASSA-PSS").GetComponent<Text>().text = !isMaxLvl
@@ -207,14 +207,14 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             }
             else
             {
-                component6.interactable = isMaxLvl;
+                component6.interactable = false;
             }
         }
     }
 
     private void SetUpgradePanelForTutorial(Stand stand, GameObject obj)
     {
-        bool isMaxLvl = stand.level < stand.maxLevel;
+        bool isMaxLvl = stand.level >= stand.maxLevel - 1;
         int nextLvl = A == StandPanel.Build ? 1 : stand.level + 1;
         obj.transform.Find("I2 Language").GetComponent<Image>().sprite =
             Resources.LoadAll<Sprite>("underground" + stand.number)[
@@ -236,7 +236,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         }
         else
         {
-            int num = stand.worker == null ? 1 : stand.worker.characteristics.accuracy;
+            int num = stand.worker == null ? 0 : stand.worker.characteristics.accuracy;
             int accuracy = stand.GetAccuracy();
             int num2 = num + accuracy;
             int num3 = -124;
