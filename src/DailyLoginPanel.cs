@@ -9,6 +9,7 @@ public class DailyLoginPanel : Singleton<DailyLoginPanel>
 
 	private TextMeshProUGUI collectionTime;
 	private Animator buttonAnimator;
+	private Coroutine updateAppearanceCoroutine;
 	
 	private float debugSecondsBetweenRefreshAppearance = 1f;
 	private string animationPulsatingName = "Pulse";
@@ -65,7 +66,9 @@ public class DailyLoginPanel : Singleton<DailyLoginPanel>
 		buttonAnimator = button.GetComponent<Animator>();
 		StartOrStopCollectButtonPulseAnimation(activate);
 		Singleton<DailyLogin>.Instance.UpdateNearestTimeAfterPlayerCanAcceptReward(true);
-		StartCoroutine(UpdateAppearance());
+		if (updateAppearanceCoroutine != null)
+			StopCoroutine(updateAppearanceCoroutine);
+		updateAppearanceCoroutine = StartCoroutine(UpdateAppearance());
 	}
 
 	private void DailyLoginCloseTouched(GameObject panel)
