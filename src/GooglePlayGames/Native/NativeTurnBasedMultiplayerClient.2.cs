@@ -37,7 +37,7 @@ namespace GooglePlayGames.Native
 
         private IEnumerator WaitForLogin(Action method)
         {
-            if (string.IsNullOrEmpty(mNativeClient.GetUserId()))
+            while (string.IsNullOrEmpty(mNativeClient.GetUserId()))
             {
                 yield return null;
             }
