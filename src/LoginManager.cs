@@ -127,6 +127,9 @@ public class LoginManager : Singleton<LoginManager>
                     string backendError = (string)token.SelectToken("errors");
 
                     ProcessBackendError(backendError);
+
+                    nickInputField.interactable = true;
+                    submitButton.interactable = true;
                 }
 
                 buttonIsPushed = true;
