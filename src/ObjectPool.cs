@@ -59,10 +59,19 @@ public class ObjectPool : MonoBehaviour
 
     private void Awake()
     {
-        SceneManager.sceneLoaded +=
-            (scene, mode) => { SetCameraToTheCanvases(); };
+        SceneManager.sceneLoaded += OnSceneLoaded;
 
         AddCanvasComponents();
+    }
+
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        SetCameraToTheCanvases();
+    }
+
+    private void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnSceneLoaded;
     }
 
     private void AddCanvasComponents()
