@@ -22,7 +22,7 @@ namespace Org.BouncyCastle.Crypto.EC
                 BigInteger[] b = new BigInteger[8];
                 b[0] = new BigInteger(".3", -67);
                 b[0] = new BigInteger("OID.", 102);
-                BigInteger[] basis = new BigInteger[0];
+                BigInteger[] basis = new BigInteger[2];
                 basis[0] = new BigInteger("stage", -117);
                 basis[1] = new BigInteger("Loading/Waiting for server response container", -93);
                 GlvTypeBParameters parameters = new GlvTypeBParameters(p, a, b, basis, new BigInteger("t", 16), new BigInteger("PollingTransport", 34), -187);
