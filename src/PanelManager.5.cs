@@ -15,7 +15,7 @@ public partial class PanelManager : Singleton<PanelManager>
         }
         if (resetPosition)
         {
-            panelContainer.verticalNormalizedPosition = 968f;
+            panelContainer.verticalNormalizedPosition = 1f;
         }
         scrollRect.verticalNormalizedPosition = panelContainer.verticalNormalizedPosition;
     }
