@@ -173,6 +173,7 @@ public class Parking : Singleton<Parking>
 
             parkingCar.data.id = numberOfCreatedCars;
             parkingCar.data.price = GetCarPrice(container);
+            parkingCar.data.idealPoints = container.idealPoints;
 
             parkingCars.Add(parkingCar);
             data.parkingCars.Add(parkingCar.data);
@@ -354,7 +355,7 @@ public class Parking : Singleton<Parking>
 
     private int GetCapacity(int level)
     {
-        var size = parkingSpotsNumber;
+        var size = parkingSpotsNumber - this.level * spotsAddedAfterEachUpgrade;
 
         for (var i = 0; i < level - 1; i++)
         {
@@ -415,6 +416,8 @@ public class Parking : Singleton<Parking>
         {
             carsNumber++;
         }
+
+        carsNumber = Math.Min(carsNumber, parkingCars.FindAll(a => !Singleton<CarSeller>.Instance.IsCurrentlySellingCar(a)).Count);
         
         while (parkingCarsToLever.Count < carsNumber)
         {
