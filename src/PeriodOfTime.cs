@@ -20,7 +20,7 @@ public class PeriodOfTime
     private static DateTime GetNextDateTime(DateTime A)
     {
         DateTime d = new DateTime(A.Year, A.Month, A.Day, 23, 0, 0);
-        if (DateTime.UtcNow > d)
+        if (A > d)
         {
             d = d.AddDays(1.0);
         }
