@@ -59,6 +59,8 @@ public class PlanePowerup : DefaultPowerup {
 
     public void SetIsFastPlane(bool isFastPlane) {
 		this._isFastPlane = isFastPlane;
+		powerupName = _isFastPlane ? "Fast plane" : "Plane";
+		SPEED = _isFastPlane ? FAST_SPEED : SLOW_SPEED;
 	}
 
     protected override void SetRandomPosition()
