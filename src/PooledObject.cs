@@ -19,6 +19,11 @@ public class PooledObject : MonoBehaviour
         ReturnToPool();
     }
 
+    private void OnDestroy()
+    {
+        SceneManager.sceneLoaded -= OnLoaded;
+    }
+
     [System.NonSerialized]
     private ObjectPool m_enco;
 
