@@ -162,8 +162,9 @@ public class Production : Singleton<Production>
     public List<CarInformation> GetMostExpensiveCars(int count)
     {
         List<CarInformation> mostExpensiveCars = new List<CarInformation>();
-        foreach (CarInformation carInformation in cars)
+        for (int i = cars.Count - 1; i >= 0; i--)
         {
+            CarInformation carInformation = cars[i];
             if (carInformation.carStatus == CarStatus.Developed)
             {
                 mostExpensiveCars.Add(carInformation);

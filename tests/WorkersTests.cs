@@ -228,6 +228,11 @@ namespace Tests
             Assert.Equal(1700000UL - 120000 - 600000, P.money);
             Assert.Equal((max * 125 / 100, min * 105 / 100), (sedan.MaxPrice(), sedan.MinPrice()));
             Assert.DoesNotContain("Car value/Upgrade", s.Screen());
+
+            // an hour of income is counted from the most expensive car developed: the sedan
+            var hours = (long)(Singleton<Bonuses>.Instance.bonuses[20].feature * 3600f / sedan.GetCarConstructionTime());
+            Assert.Contains("Content/20/Description: Natychmiastowe otrzymanie " + DisplayedAmount.GetDisplayedAmount(sedan.MinPrice() * hours),
+                s.Run("call Menu.BonusesButton", "wait 1", "screen"));
         }
     }
 }
