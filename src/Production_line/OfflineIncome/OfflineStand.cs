@@ -31,7 +31,7 @@ namespace Production_line.OfflineIncome
             int producedUnits = 0, int breakThreshold = 0)
         {
             if (chanceForIdealPart > 0.5m)
-                chanceForIdealPart = 0.49m;
+                chanceForIdealPart = 0.5m;
             if (chanceForIdealPart < 0 || chanceForIdealPart > 0.5m)
                 throw new ArgumentOutOfRangeException("chanceForIdealPart must be in range <0f; 0.5f> but was " +
                                                       chanceForIdealPart);
