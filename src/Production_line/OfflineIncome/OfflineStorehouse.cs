@@ -24,7 +24,7 @@ namespace Production_line.OfflineIncome
 
 		public void RemoveResourcesForCar(CarType carType, bool ignoreSubtracted = false) {
 			int num = ignoreSubtracted ? 0 : Singleton<global::Production_line.OfflineIncome.OfflineIncome>.Instance.HowManyTimesMaterialsWereSubtractedForLastSubassembly();
-			if (!this.HasEnoughResourcesForCar(carType, false)) {
+			if (!this.HasEnoughResourcesForCar(carType, ignoreSubtracted)) {
 				return;
 			}
 			if (num < 1) {
