@@ -197,15 +197,15 @@ namespace Production_line.OfflineIncome
             var afternoonWorkerSalarySum = afternoonWorkers.Aggregate(0, (a, b) => a + b.GetSalary());
             var nightWorkerSalarySum = nightWorkers.Aggregate(0, (a, b) => a + b.GetSalary());
 
-            var oneSecondOfSalary = numberOfSecondsAgoWorkersWorked / 60 / 60 / 24 / 7; //7 days of pay
+            var oneSecondOfSalary = numberOfSecondsAgoWorkersWorked / 60d / 60 / 24 / 7; //7 days of pay
             
-            var result = 0;
+            var result = 0d;
             
             result += morningWorkersSalarySum * oneSecondOfSalary;
             result += afternoonWorkerSalarySum * oneSecondOfSalary;
             result += nightWorkerSalarySum * oneSecondOfSalary;
             
-            return result;
+            return (int) result;
         }
 
         private IEnumerable<AssemblyWorker> GetAssemblyWorkersForShift(WorkerShift shift)
@@ -266,7 +266,10 @@ namespace Production_line.OfflineIncome
             var morningShiftWorkersImprovementSum =
                 Workers.Where(worker => worker.Shift == currentShift).Sum(worker => worker.SpeedStat);
 
-            var averageImprovement = (double) morningShiftWorkersImprovementSum / Workers.Count;
+            var shiftWorkersCount = Workers.Count(worker => worker.Shift == currentShift);
+            if (shiftWorkersCount == 0) return 0;
+
+            var averageImprovement = (double) morningShiftWorkersImprovementSum / shiftWorkersCount;
             var asRate = averageImprovement / 10;
             
             return Convert.ToDecimal(asRate);
