@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using I2.Loc;
 using UnityEngine;
 
@@ -31,21 +32,21 @@ public class QuickUpgradeData
             if (featureString.Contains("%"))
             {
                 featureType = QuickUpgradeFeatureType.Percent;
-                feature = Single.Parse(featureString.Replace("%", ""));
+                feature = Single.Parse(featureString.Replace("%", ""), CultureInfo.InvariantCulture);
             }else if (featureString.Contains("s"))
             {
                 featureType = QuickUpgradeFeatureType.Seconds;
-                feature = Single.Parse(featureString.Replace("s", ""));
+                feature = Single.Parse(featureString.Replace("s", ""), CultureInfo.InvariantCulture);
             }
             else if(type == QuickUpgradeType.PlayersTapingPower)
             {
                 featureType = QuickUpgradeFeatureType.NumberWithAFraction;
-                feature = Single.Parse(featureString);
+                feature = Single.Parse(featureString, CultureInfo.InvariantCulture);
             }
             else
             {
                 featureType = QuickUpgradeFeatureType.Integer;
-                feature = Single.Parse(featureString);
+                feature = Single.Parse(featureString, CultureInfo.InvariantCulture);
             }
 
             this.maxLevel = maxLevel;
