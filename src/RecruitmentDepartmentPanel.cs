@@ -91,6 +91,9 @@ public class RecruitmentDepartmentPanel : Singleton<RecruitmentDepartmentPanel>
                 HumanResources.Instance.GetWagesInformation(workers[workerIndexInDatabase], true);
 
             var employ = worker.Find("Employ").gameObject.GetComponent<Button>();
+            var previousPayButton = employ.GetComponent<PayButton>();
+            if (previousPayButton != null)
+                Destroy(previousPayButton);
             employ.onClick.RemoveAllListeners();
             employ.onClick.AddListener(delegate
             {
@@ -105,6 +108,11 @@ public class RecruitmentDepartmentPanel : Singleton<RecruitmentDepartmentPanel>
                 var payButton = employ.gameObject.AddComponent<PayButton>();
                 
                 payButton.SetTypeAndPrice(PayButtonType.Crystals, HumanResources.Instance.hiringWorkerPriceInCrystals);
+            }
+            else
+            {
+                employ.transform.Find("Text").GetComponent<TextMeshProUGUI>().text =
+                    LocalizationManager.GetTextTranslation("Zatrudnij");
             }
         }
     }
