@@ -100,7 +100,9 @@ public class ReportProblem : Singleton<ReportProblem>
             TextureScale.Bilinear(texture, Convert.ToInt32(beginVisibleHeight * ((float)Screen.width / (float)Screen.height)), beginVisibleHeight);
         }
         File.Delete(filePath);
-        return Convert.ToBase64String(texture.EncodeToPNG());
+        string screenshot = Convert.ToBase64String(texture.EncodeToPNG());
+        Destroy(texture);
+        return screenshot;
     }
 
     static void ShowSendSucceed()
