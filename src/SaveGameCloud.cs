@@ -41,6 +41,10 @@ public class SaveGameCloud:Singleton<SaveGameCloud>
 				Singleton<LoginManager>.Instance.ShowLoadingFromCloudPanel();
 			}
 		}
+		else if(status == SavedGameRequestStatus.Success)
+		{
+			Singleton<SaveGameCloud>.Instance.saveGameIsAvailable = false;
+		}
 		else 
 		{
 			ErrorLoadingGameFromCloud(status);
@@ -49,6 +53,11 @@ public class SaveGameCloud:Singleton<SaveGameCloud>
 
 	static void OnSavedGameWritten(SavedGameRequestStatus status, ISavedGameMetadata game) 
 	{
+		if(status != SavedGameRequestStatus.Success)
+		{
+			ErrorSavingGameToCloud(status);
+			return;
+		}
 		Singleton<SettingsPanel>.Instance.OnSaveSucces();
 	}
 	
