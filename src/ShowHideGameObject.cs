@@ -10,5 +10,7 @@ public class ShowHideGameObject : Singleton<ShowHideGameObject>
    {
         CanvasGroup canvasGroup = go.AddComponent<CanvasGroup>();
         canvasGroup.alpha = 0;
+        canvasGroup.interactable = false;
+        canvasGroup.blocksRaycasts = false;
    }
 }

@@ -39,6 +39,8 @@ namespace UnityEngine
     public class CanvasGroup : Behaviour
     {
         public float alpha = 1f;
+        public bool interactable = true;
+        public bool blocksRaycasts = true;
     }
 
     public class Animator : Behaviour
