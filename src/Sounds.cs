@@ -95,6 +95,7 @@ public class Sounds : Singleton<Sounds>
         yield return www;
 
         _clip = www.GetAudioClip(false, false, AudioType.MPEG);
+        www.Dispose();
         OnMusicLoaded(0);
     }
 
@@ -147,7 +148,9 @@ public class Sounds : Singleton<Sounds>
         WWW www = new WWW(_uri + soundName + ".mp3");
         yield return www;
 
-        this._loadedSoundsIos.Add(soundName, www.GetAudioClip(false, false, AudioType.MPEG));
+        AudioClip clip = www.GetAudioClip(false, false, AudioType.MPEG);
+        www.Dispose();
+        this._loadedSoundsIos.Add(soundName, clip);
     }
 
     public void StopMusic()

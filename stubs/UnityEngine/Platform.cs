@@ -142,7 +142,7 @@ namespace UnityEngine
         public bool isDone => Engine.NetworkReachable && Time.frameCount > frame;
     }
 
-    public class WWW : CustomYieldInstruction
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         readonly string url;
         public WWW(string url) { this.url = url; }
@@ -150,6 +150,7 @@ namespace UnityEngine
         public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) =>
             new AudioClip { name = Path.GetFileNameWithoutExtension(url) };
         public static string EscapeURL(string s, Encoding e) => HttpUtility.UrlEncode(s, e);
+        public void Dispose() { }
     }
 
     public class WWWForm
