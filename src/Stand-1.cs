@@ -29,8 +29,12 @@ public partial class Stand : MonoBehaviour {
 				float totalProductionTime = (productionTapsNeeded - productionTaps) * secondsForTap;
 				yield return new WaitForSeconds (totalProductionTime);
 				if (worker != null && !worker.trains) {
-					while (productionTaps < productionTapsNeeded)
+					while (productionTaps < productionTapsNeeded) {
+						var tapsBefore = productionTaps;
 						Tap (true);
+						if (productionTaps == tapsBefore)
+							break;
+					}
 				}
 			} else {
 				yield return new WaitForSeconds (secondsForTap);
