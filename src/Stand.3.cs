@@ -13,7 +13,7 @@ public partial class Stand : MonoBehaviour
 		    && state != StandState.NoMaterials
 		    && !Singleton<Storehouse>.Instance.IsThereEnoughMaterials(number))
 		{
-			data.state = StandState.Upgrading;
+			data.state = StandState.NoMaterials;
 			appearance.VisualizeState(false);
 		}
 
