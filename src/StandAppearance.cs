@@ -60,6 +60,8 @@ public class StandAppearance : MonoBehaviour
 
     public void InstantiateBuildingAndUpgradingAnimation()
     {
+        if (buildingAndUpgradingAnimationContainer != null)
+            Destroy(buildingAndUpgradingAnimationContainer);
         buildingAndUpgradingAnimationContainer =
             Instantiate(Resources.Load("Animations/Building and upgrading stand animator"),
             buildingAndUpgradingContainer.transform) as GameObject;

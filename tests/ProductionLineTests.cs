@@ -83,6 +83,7 @@ namespace Tests
                     s.Run("wait 6");
                     Assert.Equal(StandState.Building, Stand(n).state);
                     Assert.InRange(Stand(n).BuildingTimeLeft(), 33, 40);
+                    Assert.Single(Stand(n).appearance.buildingAndUpgradingContainer.transform.Cast<Transform>()); // one building animation
                 }
                 s.Run($"wait {Stand(n).BuildingTimeLeft() - 1}");
                 Assert.Equal(StandState.Building, Stand(n).state);
