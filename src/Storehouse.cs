@@ -87,7 +87,7 @@ public class Storehouse : Singleton<Storehouse> {
 	{
 		var capacity = this.capacity;
 
-		for (var i = 0; i < upToLevel - 1; i++)
+		for (var i = level; i < upToLevel - 1; i++)
 		{
 			capacity += GetAddedCapacity(i);
 		}
