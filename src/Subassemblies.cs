@@ -77,9 +77,10 @@ public class Subassemblies : Singleton<Subassemblies>
         {
             if (OfflineIncomeManager.Instance.isSpeedUpOn())
             {
+                float remainingTime = data.timeLeft / OfflineIncomeManager.timeScale;
                 data.timeLeft = -wholeTime;
                 Player.Instance.SaveSubassemblies(data);
-                yield return new WaitForSeconds(data.timeLeft / OfflineIncomeManager.timeScale);
+                yield return new WaitForSeconds(remainingTime);
                 break;
             }
             data.timeLeft -= timeStep;
