@@ -164,7 +164,7 @@ public class Worker
         if (GetPerk5() == Perks.Loyalty)
         {
             characteristics.maxAccuracy = TOP / 3;
-            characteristics.maxSpeed = TOP / counter;
+            characteristics.maxSpeed = TOP / Math.Max(counter, 1);
             characteristics.maxStrength = 0;
         }
         else if (GetPerk8() == Perks.Strength)
@@ -177,7 +177,7 @@ public class Worker
         {
             characteristics.maxAccuracy = TOP;
             characteristics.maxSpeed = TOP / 5;
-            characteristics.maxStrength = TOP / counter;
+            characteristics.maxStrength = TOP / Math.Max(counter, 1);
         }
         else if (GetPerk2() == default(Perks))
         {
@@ -211,7 +211,7 @@ public class Worker
         else if (GetPerk() == Perks.Outstanding)
         {
             characteristics.maxAccuracy = TOP / 6;
-            characteristics.maxSpeed = TOP / counter;
+            characteristics.maxSpeed = TOP / Math.Max(counter, 1);
             characteristics.maxStrength = TOP / 4;
         }
         else if (GetPerk8() == Perks.Speed)
@@ -310,7 +310,7 @@ public class Worker
         else if (GetPerk4() == Perks.Accuracy)
         {
             characteristics.maxAccuracy = TOP / 3;
-            characteristics.maxSpeed = TOP / counter;
+            characteristics.maxSpeed = TOP / Math.Max(counter, 1);
             characteristics.maxStrength = TOP;
         }
         else if (GetPerk2() == Perks.Accuracy)
@@ -334,7 +334,7 @@ public class Worker
         {
             characteristics.maxAccuracy = TOP / 7;
             characteristics.maxSpeed = TOP / 7;
-            characteristics.maxStrength = TOP / counter;
+            characteristics.maxStrength = TOP / Math.Max(counter, 1);
         }
         else if (GetPerk3() == Perks.Strength)
         {
@@ -483,27 +483,27 @@ public class Worker
 
     public bool NotFinished()
     {
-        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength == TOP;
+        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength != TOP;
     }
     
     public bool NotFinished2()
     {
-        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength == TOP;
+        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength != TOP;
     }
 
     public bool NotFinished3()
     {
-        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength == TOP;
+        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength != TOP;
     }
     
     public bool NotFinished4()
     {
-        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength == TOP;
+        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength != TOP;
     }
 
     public bool NotFinished5()
     {
-        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength == TOP;
+        return characteristics.accuracy != TOP || characteristics.speed != TOP || characteristics.strength != TOP;
     }
     
     /// <summary>
