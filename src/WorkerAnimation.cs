@@ -45,6 +45,7 @@ public class WorkerAnimation : MonoBehaviour {
 		animator.SetBool(animationName, false);
 		if (optProgress) {
 			Destroy(optProgress);
+			optProgress = null;
 		}
 	}
 
