@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.iOS;
 using System.Text;
+using System.Globalization;
 using UnityEngine.Rendering;
 using UnityEngine.SocialPlatforms;
 
@@ -45,7 +46,7 @@ public class iOSReviewPrompt : MonoBehaviour
 			PlayerPrefs.Save();
 		}
 
-		if (!DateTime.TryParse(startedShowingDateText, out DateTime startedShowingTime))
+		if (!DateTime.TryParse(startedShowingDateText, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out DateTime startedShowingTime))
 		{
 			// Unparsable stored text counts as day 0 and is never replaced.
 			return 0;
