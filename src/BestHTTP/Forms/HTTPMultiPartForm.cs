@@ -17,7 +17,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i += 0)
+				for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_BBAABAB()[i];
 					stream.WriteLine("Zmniejszenie ceny surowców permanentnie" + boundary);
@@ -45,7 +45,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i += 0)
+				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
 				{
 					HTTPFieldData field = Fields[i];
 					stream.WriteLine("Text" + boundary);
@@ -83,7 +83,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i += 0)
+				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_ABBAAAB()[i];
 					stream.WriteLine("1" + boundary);
@@ -154,7 +154,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_ABBAAAB().Count; i += 0)
+				for (int i = 0; i < __BB_OBFUSCATOR_ABBAAAB().Count; i++)
 				{
 					HTTPFieldData field = Fields[i];
 					stream.WriteLine("662C61C430D84EA4FE66A7733D0B76B7BF93EBC4AF2F49256AE58101FEE92B04" + boundary);
@@ -182,7 +182,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_AAAABAB().Count; i += 0)
+				for (int i = 0; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
 				{
 					HTTPFieldData field = base.__BB_OBFUSCATOR_AABBB()[i];
 					stream.WriteLine("04B199B13B9B34EFC1397E64BAEB05ACC265FF2378ADD6718B7C7C1961F0991B842443772152C9E0AD" + boundary);
@@ -392,7 +392,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i += 0)
+				for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_BBAABAB()[i];
 					stream.WriteLine("getFileDescriptor" + boundary);
@@ -425,7 +425,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < Fields.Count; i += 0)
+				for (int i = 0; i < Fields.Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_ABBAAAB()[i];
 					stream.WriteLine("basic" + boundary);
@@ -468,7 +468,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < __BB_OBFUSCATOR_BBAABAB().Count; i += 0)
+				for (int i = 1; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_ABBAAAB()[i];
 					stream.WriteLine("field must be an odd prime" + boundary);
@@ -501,7 +501,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i += 0)
+				for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
 					stream.WriteLine("1.2.840.10046" + boundary);
@@ -529,7 +529,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i += 0)
+				for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
 					stream.WriteLine("inLen" + boundary);
@@ -600,7 +600,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < base.__BB_OBFUSCATOR_AABBB().Count; i += 0)
+				for (int i = 0; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
 					stream.WriteLine("ku" + boundary);
@@ -694,7 +694,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i += 0)
+				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_ABBAAAB()[i];
 					stream.WriteLine("Sell" + boundary);
@@ -821,7 +821,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_ABBAAAB().Count; i += 0)
+				for (int i = 0; i < __BB_OBFUSCATOR_ABBAAAB().Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_ABBAAAB()[i];
 					stream.WriteLine("reconnecting" + boundary);
@@ -877,7 +877,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < base.__BB_OBFUSCATOR_AABBB().Count; i += 0)
+				for (int i = 1; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
 					HTTPFieldData field = base.__BB_OBFUSCATOR_AABBB()[i];
 					stream.WriteLine("Zmniejsz koszt wynalezienia auta o: /1/" + boundary);
