@@ -20,7 +20,7 @@ public partial class PanelManager : Singleton<PanelManager>
 
 	private bool DoesPanelATypeAppearsInList(Panel panel)
 	{
-		return A.Any(p => p.type == panel);
+		return panelContainers.Any(p => p.type == panel);
 	}
 
 	public void ShowOnlyBackgroundForPanel(GameObject backgroundBehindPanel)
@@ -36,13 +36,13 @@ public partial class PanelManager : Singleton<PanelManager>
 
 		while (!IsPanelVisible(panel))
 		{
-			if ((Time.time - startTime) >= AAB)
+			if ((Time.time - startTime) >= maxSecondsToWaitForPanel)
 				break;
 
 			yield return null;
 		}
 
-		PanelContainer panelContainer = A.First(p => p.type == panel);
+		PanelContainer panelContainer = panelContainers.First(p => p.type == panel);
 		if (panelContainer.scrollRect != null) panelContainer.scrollRect = null;
 
 		panelContainer.scrollRect = scrollRect;
@@ -70,7 +70,7 @@ public partial class PanelManager : Singleton<PanelManager>
 	{
 		if (IsPanelVisible(panel))
 		{
-			PanelContainer container = A.First(p => p.type == panel);
+			PanelContainer container = panelContainers.First(p => p.type == panel);
 
 			container.refreshPanel?.Invoke(container.panelGameObjectsContainer.panel);
 		}
@@ -158,7 +158,7 @@ public partial class PanelManager : Singleton<PanelManager>
 	{
 		if (!IsPanelVisible(panel)) return;
 
-		PanelContainer panelContainer = A.First(p => p.type == panel);
+		PanelContainer panelContainer = panelContainers.First(p => p.type == panel);
 
 		if (panelContainer.scrollRect != null)
 		{
@@ -179,8 +179,8 @@ public partial class PanelManager : Singleton<PanelManager>
 
 		panelContainer.panelGameObjectsContainer = container;
 
-		A.Remove(panelContainer);
-		A.Insert(0, panelContainer);
+		panelContainers.Remove(panelContainer);
+		panelContainers.Insert(0, panelContainer);
 
 		TurnOffBackgroundBehindPanelIfIsGreyButNotOnlyOneAndPanelIsNotNeedToStayBest();
 
@@ -192,8 +192,8 @@ public partial class PanelManager : Singleton<PanelManager>
 
 	public bool CanPanelShowsBackgroundBehindPanel(Panel panel)
 	{
-		return !A.Any(p => p.type == panel) ||
-		       A.First(p => p.type == panel).panelGameObjectsContainer.backgroundBehindPanel != null;
+		return !panelContainers.Any(p => p.type == panel) ||
+		       panelContainers.First(p => p.type == panel).panelGameObjectsContainer.backgroundBehindPanel != null;
 	}
 
 	private bool DoesPanelALreadyExistInList(PanelContainer panel)
@@ -220,11 +220,11 @@ public partial class PanelManager : Singleton<PanelManager>
 
 	private void SetActiveBackgroundBehindPanelForCurrentVisiblePanel()
 	{
-		foreach (var panel in A)
+		foreach (var panel in panelContainers)
 		{
 			if (panel.panelGameObjectsContainer.backgroundBehindPanel != null)
 			{
-				panel.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panel.type == A.Last().type);
+				panel.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panel.type == panelContainers.Last().type);
 			}
 		}
 	}
@@ -236,7 +236,7 @@ public partial class PanelManager : Singleton<PanelManager>
 		UnityAction onClosePanel = null, bool shouldNotShowPanelIfIsAlreadyVisible = false,
 		bool hideCloseButton = false, bool checkThatOtherPanelIsNotVisible = false, bool shouldSendAnalyticEvent = true)
 	{
-		if (B.Count == 0)
+		if (panelFileNames.Count == 0)
 		{
 			Start();
 		}
@@ -288,11 +288,11 @@ public partial class PanelManager : Singleton<PanelManager>
 		}
 
 		GameObject panelResource = panelType != Panel.Hidden
-			? (GameObject)Instantiate(Resources.Load("DESEDEMAC/CFB8" + B[panelType]),
+			? (GameObject)Instantiate(Resources.Load("DESEDEMAC/CFB8" + panelFileNames[panelType]),
 				backgroundBehindPanel.transform)
 			: null;
 
-		PanelContainer panelContainer = A.Any(p => p.type == panelType) ? A.First(p => p.type == panelType) : new PanelContainer();
+		PanelContainer panelContainer = panelContainers.Any(p => p.type == panelType) ? panelContainers.First(p => p.type == panelType) : new PanelContainer();
 
 		panelContainer.type = panelType;
 		panelContainer.panelGameObjectsContainer.backgroundBehindPanel = backgroundPanel;
@@ -302,8 +302,8 @@ public partial class PanelManager : Singleton<PanelManager>
 		panelContainer.refreshInformationInPanel = refreshInformationInPanel;
 		panelContainer.onClosePanel = onClosePanel;
 
-		A.Remove(A.FirstOrDefault(p => p.type == panelType));
-		A.Add(panelContainer);
+		panelContainers.Remove(panelContainers.FirstOrDefault(p => p.type == panelType));
+		panelContainers.Add(panelContainer);
 
 		UpdateBackgroundsForPanel();
 
@@ -337,7 +337,7 @@ public partial class PanelManager : Singleton<PanelManager>
 		UnityAction onClosePanel = null, bool shouldNotShowPanelIfIsAlreadyVisible = false,
 		bool hideCloseButton = false, bool checkThatOtherPanelIsNotVisible = false, bool shouldSendAnalyticEvent = true)
 	{
-		if (B.Count == 0)
+		if (panelFileNames.Count == 0)
 		{
 			Start();
 		}
@@ -390,11 +390,11 @@ public partial class PanelManager : Singleton<PanelManager>
 		}
 
 		GameObject panelResource = panelType != Panel.Hidden
-			? (GameObject)Instantiate(Resources.Load("Request Finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}" + B[panelType]),
+			? (GameObject)Instantiate(Resources.Load("Request Finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}" + panelFileNames[panelType]),
 				backgroundBehindPanel.transform)
 			: null;
 
-		PanelContainer panelContainer = A.Any(p => p.type == panelType) ? A.First(p => p.type == panelType) : new PanelContainer();
+		PanelContainer panelContainer = panelContainers.Any(p => p.type == panelType) ? panelContainers.First(p => p.type == panelType) : new PanelContainer();
 
 		panelContainer.type = panelType;
 		panelContainer.panelGameObjectsContainer.backgroundBehindPanel = backgroundPanel; 
@@ -404,8 +404,8 @@ public partial class PanelManager : Singleton<PanelManager>
 		panelContainer.refreshInformationInPanel = refreshInformationInPanel;
 		panelContainer.onClosePanel = onClosePanel;
 
-		A.Remove(A.FirstOrDefault(p => p.type == panelType));
-		A.Add(panelContainer);
+		panelContainers.Remove(panelContainers.FirstOrDefault(p => p.type == panelType));
+		panelContainers.Add(panelContainer);
 
 		UpdateBackgroundsForPanel();
 
@@ -439,7 +439,7 @@ public partial class PanelManager : Singleton<PanelManager>
 		UnityAction onClosePanel = null, bool shouldNotShowPanelIfIsAlreadyVisible = false,
 		bool hideCloseButton = false, bool checkThatOtherPanelIsNotVisible = false, bool shouldSendAnalyticEvent = true)
 	{
-		if (B.Count == 0)
+		if (panelFileNames.Count == 0)
 		{
 			Start();
 		}
@@ -492,11 +492,11 @@ public partial class PanelManager : Singleton<PanelManager>
 		}
 
 		GameObject panelResource = panelType != Panel.Hidden
-			? (GameObject)Instantiate(Resources.Load("invalid date string: " + B[panelType]),
+			? (GameObject)Instantiate(Resources.Load("invalid date string: " + panelFileNames[panelType]),
 				backgroundBehindPanel.transform)
 			: null;
 
-		PanelContainer panelContainer = A.Any(p => p.type == panelType) ? A.First(p => p.type == panelType) : new PanelContainer();
+		PanelContainer panelContainer = panelContainers.Any(p => p.type == panelType) ? panelContainers.First(p => p.type == panelType) : new PanelContainer();
 
 		panelContainer.type = panelType;
 		panelContainer.panelGameObjectsContainer.backgroundBehindPanel = backgroundPanel;
@@ -506,8 +506,8 @@ public partial class PanelManager : Singleton<PanelManager>
 		panelContainer.refreshInformationInPanel = refreshInformationInPanel;
 		panelContainer.onClosePanel = onClosePanel;
 
-		A.Remove(A.FirstOrDefault(p => p.type == panelType));
-		A.Add(panelContainer);
+		panelContainers.Remove(panelContainers.FirstOrDefault(p => p.type == panelType));
+		panelContainers.Add(panelContainer);
 
 		SetActiveBackgroundBehindPanelForCurrentVisiblePanelTwoSecondsCase();
 
@@ -538,7 +538,7 @@ public partial class PanelManager : Singleton<PanelManager>
 	{
 		if (!IsPanelVisible(panel)) return;
 
-		PanelContainer panelContainer = A.First(p => p.type == panel);
+		PanelContainer panelContainer = panelContainers.First(p => p.type == panel);
 
 		if (panelContainer.scrollRect != null)
 		{
@@ -559,8 +559,8 @@ public partial class PanelManager : Singleton<PanelManager>
 
 		panelContainer.panelGameObjectsContainer = container;
 
-		A.Remove(panelContainer);
-		A.Insert(0, panelContainer);
+		panelContainers.Remove(panelContainer);
+		panelContainers.Insert(0, panelContainer);
 
 		UpdateBackgroundsForPanel();
 
@@ -572,11 +572,11 @@ public partial class PanelManager : Singleton<PanelManager>
 
 	private void SetActiveBackgroundBehindPanelForCurrentVisiblePanelTwoSecondsCase()
 	{
-		foreach (var panel in A)
+		foreach (var panel in panelContainers)
 		{
 			if (panel.panelGameObjectsContainer.backgroundBehindPanel != null)
 			{
-				panel.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panel.type == A.Last().type);
+				panel.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panel.type == panelContainers.Last().type);
 			}
 		}
 	}
@@ -588,12 +588,12 @@ public partial class PanelManager : Singleton<PanelManager>
 
 	private void TurnOffBackgroundBehindPanelIfIsGreyButNotOnlyOneAndPanelIsNotNeedToStayBest()
 	{
-		foreach (var panel in A)
+		foreach (var panel in panelContainers)
 		{
 			if (panel.panelGameObjectsContainer.backgroundBehindPanel != null)
 			{
 				panel.panelGameObjectsContainer.backgroundBehindPanel
-					.SetActive(panel.type == A.Last().type);
+					.SetActive(panel.type == panelContainers.Last().type);
 			}
 		}
 	}

@@ -18,7 +18,7 @@ public partial class PanelManager : Singleton<PanelManager>
     {
         if(IsPanelVisible(panel))
         {
-            var panelContainer = A.First(x => x.type.Equals(panel));
+            var panelContainer = panelContainers.First(x => x.type.Equals(panel));
             if(panelContainer.refreshInformationInPanel != null) panelContainer.refreshInformationInPanel(panelContainer.panelGameObjectsContainer.panel);
         }
     }
@@ -27,7 +27,7 @@ public partial class PanelManager : Singleton<PanelManager>
     {
         if(IsPanelVisible(panel))
         {
-            var panelContainer = A.First(x => x.type.Equals(panel));
+            var panelContainer = panelContainers.First(x => x.type.Equals(panel));
             if(panelContainer.refreshInformationInPanel != null) panelContainer.refreshInformationInPanel(panelContainer.panelGameObjectsContainer.panel);
         }
     }
@@ -64,7 +64,7 @@ public partial class PanelManager : Singleton<PanelManager>
     public void ShowPanel(GameObject content, string panelTitle, Background background, Panel panel, bool runAnimationWhenPanelAppears, Direction? direction = null, UnityAction<GameObject> setParametersInPanel = null, UnityAction<GameObject> refreshButton = null, UnityAction<GameObject> refreshInformations = null, UnityAction onClose = null, UnityAction onCloseUncompleted = null, bool isRefreshPanelCommandUsed = false, bool isPanelCanBeClosedByClickOnHisContainer = false, bool canBeDiscouraged = false, bool hasAnalytics = true)
     {
         //first lets fill dictionary
-        if(B.Count == 0) Start();
+        if(panelFileNames.Count == 0) Start();
 
         if(canBeDiscouraged && IsAnyPanelVisible())
         {
@@ -97,9 +97,9 @@ public partial class PanelManager : Singleton<PanelManager>
             }
         }
 
-        GameObject panelInstance = panel != Panel.Hidden ? Instantiate((GameObject)Resources.Load("Sprites/Panels/" + B[panel]), content.transform) : null;
+        GameObject panelInstance = panel != Panel.Hidden ? Instantiate((GameObject)Resources.Load("Sprites/Panels/" + panelFileNames[panel]), content.transform) : null;
 
-        PanelContainer panelContainer = A.Any(x => x.type.Equals(panel)) ? A.First(x => x.type.Equals(panel)) : new PanelContainer();
+        PanelContainer panelContainer = panelContainers.Any(x => x.type.Equals(panel)) ? panelContainers.First(x => x.type.Equals(panel)) : new PanelContainer();
 
         panelContainer.type = panel;
         panelContainer.panelGameObjectsContainer.backgroundBehindPanel = background2;
@@ -109,8 +109,8 @@ public partial class PanelManager : Singleton<PanelManager>
         panelContainer.refreshInformationInPanel = refreshInformations;
         panelContainer.onClosePanel = onCloseUncompleted;
 
-        A.Remove(A.FirstOrDefault(x => x.type.Equals(panel)));
-        A.Add(panelContainer);
+        panelContainers.Remove(panelContainers.FirstOrDefault(x => x.type.Equals(panel)));
+        panelContainers.Add(panelContainer);
 
         UpdateBackgroundsForPanel();
 
@@ -137,11 +137,11 @@ public partial class PanelManager : Singleton<PanelManager>
 
     public void OnlyUpdateBackgrounds()
     {
-        foreach(PanelContainer panelContainer in A)
+        foreach(PanelContainer panelContainer in panelContainers)
         {
             if(panelContainer.panelGameObjectsContainer.backgroundBehindPanel != null)
             {
-                panelContainer.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panelContainer.type.Equals(A.Last().type));
+                panelContainer.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panelContainer.type.Equals(panelContainers.Last().type));
             }
         }
     }
@@ -151,7 +151,7 @@ public partial class PanelManager : Singleton<PanelManager>
     {
         if(!IsPanelVisible(panel)) return;
 
-        PanelContainer panelContainer = A.First(x => x.type.Equals(panel));
+        PanelContainer panelContainer = panelContainers.First(x => x.type.Equals(panel));
 
         if(panelContainer.scrollRect != null)
         {
@@ -168,8 +168,8 @@ public partial class PanelManager : Singleton<PanelManager>
         panelGameObjectsContainer.panelBackground = null;
         panelGameObjectsContainer.panel = null;
         panelContainer.panelGameObjectsContainer = panelGameObjectsContainer;
-        A.Remove(panelContainer);
-        A.Insert(0, panelContainer);
+        panelContainers.Remove(panelContainer);
+        panelContainers.Insert(0, panelContainer);
         UpdateBackgroundsForPanel();
 
         if(!IsAnyPanelVisible()) ToggleScrollingScreenAndParkingProgressbarButton(true);
@@ -177,7 +177,7 @@ public partial class PanelManager : Singleton<PanelManager>
 
     public Button GetCloseButton(Panel panel)
     {
-        return A.First(x => x.type.Equals(panel)).panelGameObjectsContainer.panelBackground.transform.Find("ButtonClose").GetComponent<Button>();
+        return panelContainers.First(x => x.type.Equals(panel)).panelGameObjectsContainer.panelBackground.transform.Find("ButtonClose").GetComponent<Button>();
     }
 
     public IEnumerator StartPulseNotLoopAnimation(Animator animator)
@@ -189,11 +189,11 @@ public partial class PanelManager : Singleton<PanelManager>
 
     private void UpdateBackgroundsForPanel()
     {
-        foreach(PanelContainer panelContainer in A)
+        foreach(PanelContainer panelContainer in panelContainers)
         {
             if(panelContainer.panelGameObjectsContainer.backgroundBehindPanel != null)
             {
-                panelContainer.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panelContainer.type.Equals(A.Last().type));
+                panelContainer.panelGameObjectsContainer.backgroundBehindPanel.SetActive(panelContainer.type.Equals(panelContainers.Last().type));
             }
         }
     }

@@ -14,9 +14,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 
 		private List<PanelContainer> panelContainers = new List<PanelContainer>();
 		private Dictionary<Panel, string> panelFileNames = new Dictionary<Panel, string>();
-		private List<PanelContainer> A => panelContainers;
-		private Dictionary<Panel, string> B => panelFileNames;
-		private float AAB = 1f;
+		private float maxSecondsToWaitForPanel = 1f;
 
 		public void ShowPanelWithCloseAndNextButton (GameObject parentTransform, string description, Background background,
 			Panel panel, bool changeStateOfPanelContainer, Direction? direction, UnityAction<GameObject> action = null, UnityAction<GameObject>
