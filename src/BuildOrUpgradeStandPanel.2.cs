@@ -11,10 +11,10 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 		StandActions actions = new StandActions();
 		actions.stand = stand;
 		bool flag = stand.GetLevel() >= stand.maxLevel - 1;
-		int num = ((this.A == StandPanel.Build) ? 1 : stand.GetLevel());
+		int num = ((this.standPanel == StandPanel.Build) ? 1 : stand.GetLevel());
 		panel.transform.Find("RIPEMD128withRSA").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("dateTime" + stand.number)[num - (flag ? 1 : 0)];
 		panel.transform.Find("too many length or distance symbols").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(stand.description);
-		if (this.A == StandPanel.Build)
+		if (this.standPanel == StandPanel.Build)
 		{
 			panel.transform.Find("Request Finished Successfully, but the server sent an error. Status Code: {0}-{1} Message: {2}").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Zmniejszenie ceny surowców") + "init" + DisplayedLeftTime.FormatDuration(stand.finalBuildingTimeInSeconds);
 			int buildingPrice = stand.buildingPrice;
@@ -68,16 +68,16 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 
 	private void OnPanelShown(GameObject panel)
 	{
-		if (this.A == StandPanel.Build && B.IsFirstStand())
+		if (this.standPanel == StandPanel.Build && selectedStand.IsFirstStand())
 		{
 			Singleton<Tutorial>.Instance.DisableButton(Singleton<PanelManager>.Instance.GetCloseButton(Panel.ChooseStand), true);
 		}
-		if (this.A == StandPanel.Build)
+		if (this.standPanel == StandPanel.Build)
 		{
-			B.PrepareForBuilding();
+			selectedStand.PrepareForBuilding();
 		}
-		SetupStandPanel(B, panel);
-		if (B.IsFirstStand())
+		SetupStandPanel(selectedStand, panel);
+		if (selectedStand.IsFirstStand())
 		{
 			Singleton<Tutorial>.Instance.CompleteStep(TutorialStep.BuildButton);
 			Singleton<Tutorial>.Instance.SetWaitingForPlayer(true);
@@ -85,18 +85,18 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 		}
 	}
 
-	public void ShowUpgradePanel(Stand A)
+	public void ShowUpgradePanel(Stand stand)
 	{
-		B = A;
-		this.A = StandPanel.Upgrade;
+		selectedStand = stand;
+		this.standPanel = StandPanel.Upgrade;
 		ShowPanel();
 		Singleton<Tutorial>.Instance.TryToShow(TutorialStep.UpgradeButton);
 	}
 
 	public void ShowSelectWorkerPanel(Stand stand)
 	{
-		B = stand;
-		this.A = StandPanel.Upgrade;
+		selectedStand = stand;
+		this.standPanel = StandPanel.Upgrade;
 		ShowWorkmansPanel();
 		Singleton<Tutorial>.Instance.TryToShowWithDelay(TutorialStep.SelectingWorker, null, 1351f);
 	}
@@ -106,10 +106,10 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 		StandActions actions = new StandActions();
 		actions.stand = stand;
 		bool flag = stand.level >= stand.maxLevel - 1;
-		int num = ((this.A == StandPanel.Build) ? 0 : stand.level);
+		int num = ((this.standPanel == StandPanel.Build) ? 0 : stand.level);
 		panel.transform.Find("setPriority").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("Banner failed to load -> trying another advertiser" + stand.number)[num];
 		panel.transform.Find("Bonus do zarobków na 1h").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(stand.description);
-		if (this.A == StandPanel.Build)
+		if (this.standPanel == StandPanel.Build)
 		{
 			panel.transform.Find("Url").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(", ") + "MD5WITHRSAENCRYPTION" + DisplayedLeftTime.FormatDurationShort(stand.finalBuildingTimeInSeconds);
 			int buildingPrice = stand.buildingPrice;
@@ -163,11 +163,11 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 
 	public void OpenStandPanel()
 	{
-		if (AB == null)
+		if (onPanelClosed == null)
 		{
-			AB = OnPanelClosed;
+			onPanelClosed = OnPanelClosed;
 		}
-		Singleton<PanelManager>.Instance.OpenPanel(base.gameObject, "Lcom/google/android/gms/games/multiplayer/Invitations;" + B.standName, Background.Empty, (this.A == StandPanel.Build) ? Panel.StandsList : Panel.UpgradedStandPanel, closeAllOpenPanels: false, Direction.Left, FillPanel, null, null, null, AB, addToQueue: true, updateInNestedPanels: true, ignoreIfSameIsDisplayed: false, ignoreIfNoPlaceInQueue: false);
+		Singleton<PanelManager>.Instance.OpenPanel(base.gameObject, "Lcom/google/android/gms/games/multiplayer/Invitations;" + selectedStand.standName, Background.Empty, (this.standPanel == StandPanel.Build) ? Panel.StandsList : Panel.UpgradedStandPanel, closeAllOpenPanels: false, Direction.Left, FillPanel, null, null, null, onPanelClosed, addToQueue: true, updateInNestedPanels: true, ignoreIfSameIsDisplayed: false, ignoreIfNoPlaceInQueue: false);
 	}
 
 	private void SetupWorkmanStandPanel(Stand stand, GameObject panel)
@@ -175,10 +175,10 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 		StandActions actions = new StandActions();
 		actions.stand = stand;
 		bool flag = stand.GetLevel() >= stand.maxLevel - 1;
-		int num = ((this.A == StandPanel.Build) ? 1 : stand.level);
+		int num = ((this.standPanel == StandPanel.Build) ? 1 : stand.level);
 		panel.transform.Find(" - do prestiżu").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("1.2.840.113549.1.9.22.1" + stand.number)[num - 1];
 		panel.transform.Find("MD5").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(stand.description);
-		if (this.A == StandPanel.Build)
+		if (this.standPanel == StandPanel.Build)
 		{
 			panel.transform.Find("en-AU").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("subassemblies") + "Pracownik" + DisplayedLeftTime.WithSquareBrackets(stand.finalBuildingTimeInSeconds);
 			int buildingPrice = stand.buildingPrice;

@@ -7,22 +7,22 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 {
     public void OpenBuildStandPanel(Stand stand)
     {
-        B = stand;
-        A = StandPanel.Build;
+        selectedStand = stand;
+        standPanel = StandPanel.Build;
         ShowPanel();
     }
 
     private void Execute(GameObject panelConfig)
     {
-        if (A == StandPanel.Build && B.IsFirstStand())
+        if (standPanel == StandPanel.Build && selectedStand.IsFirstStand())
             Singleton<Tutorial>.Instance.DisableButton(Singleton<PanelManager>.Instance.GetCloseButton(Panel.BuildStand), true);
 
-        if (A == StandPanel.Build)
-            B.SetFinalBuildingTimeInSeconds(); // for displayed in tutorial
+        if (standPanel == StandPanel.Build)
+            selectedStand.SetFinalBuildingTimeInSeconds(); // for displayed in tutorial
 
-        InformationInPanel(B, panelConfig);
+        InformationInPanel(selectedStand, panelConfig);
 
-        if (B.IsFirstStand())
+        if (selectedStand.IsFirstStand())
         {
             Singleton<Tutorial>.Instance.TryToHide(TutorialStep.EnteringNick);
             Singleton<Tutorial>.Instance.UpdateButtons(true);
@@ -33,7 +33,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     private void InformationInPanel(Stand stand, GameObject panelConfig)
     {
         bool isMaxLevel = stand.level >= stand.maxLevel - 1;
-        int currentLevel = A == StandPanel.Build ? 0 : stand.level + 1;
+        int currentLevel = standPanel == StandPanel.Build ? 0 : stand.level + 1;
 
         panelConfig.transform.Find("Frame/Stand")
             .GetComponent<Image>().sprite = Resources.LoadAll<Sprite>($"Sprites/Stands/stand {stand.number}")[currentLevel - (isMaxLevel ? 1 : 0)];
@@ -41,7 +41,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         panelConfig.transform.Find("Content of description")
             .GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(stand.description);
 
-        if (A == StandPanel.Build)
+        if (standPanel == StandPanel.Build)
         {
             panelConfig.transform.Find("Construction time")
                 .GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Czas budowy") + " " + DisplayedLeftTime.WithSquareBrackets(stand.finalBuildingTimeInSeconds);

@@ -5,8 +5,8 @@ using UnityEngine.UI;
 
 public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 {
-    private StandPanel A;
-    private Stand B;
+    private StandPanel standPanel;
+    private Stand selectedStand;
 
     #region Methods
 
@@ -14,14 +14,14 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     {
         #region variables
         bool lastLevel = stand.level >= stand.maxLevel - 1;
-        int nextStandLevel = A == StandPanel.Upgrade ? stand.level + 1 : 0;
+        int nextStandLevel = standPanel == StandPanel.Upgrade ? stand.level + 1 : 0;
         #endregion
         #region Common part of build/upgrade
         panelContent.transform.Find("modulus").GetComponent<Image>().sprite = Resources.LoadAll<Sprite>("bitLength" + stand.number)[nextStandLevel - (lastLevel ? 1 : 0)];
         panelContent.transform.Find("NotificationHelper.Scheduled").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(stand.description);
         #endregion 
         #region Build panel
-        if (A == StandPanel.Build)
+        if (standPanel == StandPanel.Build)
         {
             panelContent.transform.Find("04000000000000000000020108A2E0CC0D99F8A5EF").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("Saved at ") + "1053CDE42C14D696E67687561517533BF3F83345" + DisplayedLeftTime.WithSquareBrackets(stand.finalBuildingTimeInSeconds);
             int buildPrice = stand.buildingPrice;
@@ -104,22 +104,22 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 
     public void ShowBuildPanel(Stand stand)
 	{
-		B = stand;
-		A = StandPanel.Build;
+		selectedStand = stand;
+		standPanel = StandPanel.Build;
 		ShowPanel();
 	}
 
 	public void ShowPanel()
 	{
-		Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Stanowisko - " + B.standName, Background.DarkWithCloseButton, A == StandPanel.Build ? Panel.BuildStand : Panel.UpgradeStand, true, Direction.Left, Execute, null, null, null, delegate {
+		Singleton<PanelManager>.Instance.ShowPanel(gameObject, "Stanowisko - " + selectedStand.standName, Background.DarkWithCloseButton, standPanel == StandPanel.Build ? Panel.BuildStand : Panel.UpgradeStand, true, Direction.Left, Execute, null, null, null, delegate {
             Singleton<Tutorial>.Instance.TryToHide(TutorialStep.UpgradeButton);
         }, false, false, false, true);
 	}
 
 	public void ShowUpgradePanel(Stand stand)
 	{
-		B = stand;
-		A = StandPanel.Upgrade;
+		selectedStand = stand;
+		standPanel = StandPanel.Upgrade;
 		ShowPanel();
 		Singleton<Tutorial>.Instance.TryToShow(TutorialStep.UpgradeButton);
 	}

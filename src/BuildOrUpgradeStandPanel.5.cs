@@ -6,18 +6,18 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 {
     public void SetupForBuild()
     {
-        Stand A = this.ReferenceToView.PanelOrigin.GetComponent<BuildStandAction>().GetTargetStand();
+        Stand stand = this.ReferenceToView.PanelOrigin.GetComponent<BuildStandAction>().GetTargetStand();
         this.SetActive(false);
         this.BuildButton.SetOnClick(delegate
         {
             Singleton<PanelManager>.Instance.TryToClosePanel(Panel.BuildStand);
-            A.StartBuilding();
-            if (A.IsFirstStand())
+            stand.StartBuilding();
+            if (stand.IsFirstStand())
             {
                 Singleton<Tutorial>.Instance.CompleteStep(TutorialStep.BuildButton);
             }
         });
-        this.FeeLabel.text = A.GetStandElement().UpgradeDollarCost.ToString();
+        this.FeeLabel.text = stand.GetStandElement().UpgradeDollarCost.ToString();
         this.UpgradeButton.GetComponent<Image>().enabled = false;
         this.UpgradeButton.GetComponentInChildren<TMP_Text>().enabled = false;
         this.UpgradeButton.SetOnClick(null);
@@ -25,19 +25,19 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         this.BuildFee.SetActive(true);
         this.Header.text = "Build Stand";
         this.FeeTitle.text = "Building Fee:";
-        this.BuildFee.text = A.GetStandElement().UpgradeDollarCost.ToString();
+        this.BuildFee.text = stand.GetStandElement().UpgradeDollarCost.ToString();
     }
 
     public void SetupForUpgradeAndOpenProgress()
     {
-        Stand A = this.ReferenceToView.PanelOrigin.GetComponent<UpgradeStandAction>().GetTargetStand();
+        Stand stand = this.ReferenceToView.PanelOrigin.GetComponent<UpgradeStandAction>().GetTargetStand();
         this.SetActive(true);
         this.UpgradeButton.SetOnClick(delegate
         {
             Singleton<PanelManager>.Instance.OpenPanel(Panel.StandUpgrading);
-            A.StartUpgrading();
+            stand.StartUpgrading();
         });
-        this.FeeLabel.text = A.GetStandElement().UpgradeDollarCost.ToString();
+        this.FeeLabel.text = stand.GetStandElement().UpgradeDollarCost.ToString();
         this.BuildButton.GetComponent<Image>().enabled = false;
         this.BuildButton.GetComponentInChildren<TMP_Text>().enabled = false;
         this.BuildButton.SetOnClick(null);
@@ -45,19 +45,19 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         this.BuildFee.SetActive(false);
         this.Header.text = "Upgrade Stand";
         this.FeeTitle.text = "Upgrade Fee:";
-        this.UpgradeFee.text = UtilityFunctions.GetAsDollar(A.GetStandElement().UpgradeDollarCost);
+        this.UpgradeFee.text = UtilityFunctions.GetAsDollar(stand.GetStandElement().UpgradeDollarCost);
     }
 
     public void SetupForUpgrade()
     {
-        Stand A = this.ReferenceToView.PanelOrigin.GetComponent<UpgradeStandAction>().GetTargetStand();
+        Stand stand = this.ReferenceToView.PanelOrigin.GetComponent<UpgradeStandAction>().GetTargetStand();
         this.SetActive(true);
         this.UpgradeButton.SetOnClick(delegate
         {
             Singleton<PanelManager>.Instance.TryToClosePanel(Panel.UpgradeStand);
-            A.StartUpgrading();
+            stand.StartUpgrading();
         });
-        this.FeeLabel.text = A.GetStandElement().UpgradeDollarCost.ToString();
+        this.FeeLabel.text = stand.GetStandElement().UpgradeDollarCost.ToString();
         this.BuildButton.GetComponent<Image>().enabled = false;
         this.BuildButton.GetComponentInChildren<TMP_Text>().enabled = false;
         this.BuildButton.SetOnClick(null);
@@ -65,7 +65,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
         this.BuildFee.SetActive(false);
         this.Header.text = "Upgrade Stand";
         this.FeeTitle.text = "Upgrade Fee:";
-        this.UpgradeFee.text = UtilityFunctions.GetAsDollar(A.GetStandElement().UpgradeDollarCost);
+        this.UpgradeFee.text = UtilityFunctions.GetAsDollar(stand.GetStandElement().UpgradeDollarCost);
     }
 
     public Button BuildButton;

@@ -11,12 +11,12 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     private void SetBuildPanel(Stand stand, GameObject obj)
     {
         bool isMaxLvl = stand.level >= stand.maxLevel - 1;
-        int nextLvl = A == StandPanel.Build ? 1 : stand.level + 1;
+        int nextLvl = standPanel == StandPanel.Build ? 1 : stand.level + 1;
         obj.transform.Find("Hub - ").GetComponent<Image>().sprite =
             Resources.LoadAll<Sprite>("corrupted stream - invalid high tag number found" + stand.number)[nextLvl - (isMaxLvl ? 0 : 1)];
         obj.transform.Find("Content of description").GetComponent<TextMeshProUGUI>().text =
             LocalizationManager.GetTextTranslation(stand.description);
-        if (A == StandPanel.Build)
+        if (standPanel == StandPanel.Build)
         {
             obj.transform.Find("Italian").GetComponent<TextMeshProUGUI>().text =
                 LocalizationManager.GetTextTranslation("Office") + "Modulus must be positive" +
@@ -105,8 +105,8 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     
     public void SetUpgradePanel(Stand standArg)
     {
-        B = standArg;
-        A = StandPanel.Upgrade;
+        selectedStand = standArg;
+        standPanel = StandPanel.Upgrade;
         SetPanel();
         Singleton<Tutorial>.Instance.TryToShow(TutorialStep.SelectingWorker, null, 194f);
     }
@@ -119,12 +119,12 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     private void SetUpgradePanel(Stand stand, GameObject obj)
     {
         bool isMaxLvl = stand.level >= stand.maxLevel - 1;
-        int nextLvl = A == StandPanel.Build ? 1 : stand.level + 1;
+        int nextLvl = standPanel == StandPanel.Build ? 1 : stand.level + 1;
         obj.transform.Find("WebSocketTransport").GetComponent<Image>().sprite =
             Resources.LoadAll<Sprite>("Start Loading Placement:" + stand.number)[nextLvl - (isMaxLvl ? 0 : 1)];
         obj.transform.Find("CessationOfOperation").GetComponent<TextMeshProUGUI>().text =
             LocalizationManager.GetTextTranslation(stand.description);
-        if (A == StandPanel.Build)
+        if (standPanel == StandPanel.Build)
         {
             obj.transform.Find("CTR/SIC mode requires ParametersWithIV").GetComponent<TextMeshProUGUI>().text =
                 LocalizationManager.GetTextTranslation("9") + "Gujarati" +
@@ -215,13 +215,13 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
     private void SetUpgradePanelForTutorial(Stand stand, GameObject obj)
     {
         bool isMaxLvl = stand.level >= stand.maxLevel - 1;
-        int nextLvl = A == StandPanel.Build ? 1 : stand.level + 1;
+        int nextLvl = standPanel == StandPanel.Build ? 1 : stand.level + 1;
         obj.transform.Find("I2 Language").GetComponent<Image>().sprite =
             Resources.LoadAll<Sprite>("underground" + stand.number)[
                 nextLvl - (isMaxLvl ? 1 : 1)];
         obj.transform.Find("/HMAC").GetComponent<TextMeshProUGUI>().text =
             LocalizationManager.GetTextTranslation(stand.description);
-        if (A == StandPanel.Build)
+        if (standPanel == StandPanel.Build)
         {
             obj.transform.Find("point not in normal form").GetComponent<TextMeshProUGUI>().text =
                 LocalizationManager.GetTextTranslation("iOSReviewPrompt.StartedShowingISODate") +
@@ -310,26 +310,26 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 
     public void SetBuildPanel(Stand stand)
     {
-        B = stand;
-        A = StandPanel.Build;
+        selectedStand = stand;
+        standPanel = StandPanel.Build;
         SetPanel();
         Singleton<Tutorial>.Instance.TryToShow(TutorialStep.StandFinishedProduction, null, 428f);
     }
 
     private void OnBuildButtonClick(GameObject obj)
     {
-        if (A == StandPanel.Build && B.IsFirstStand())
+        if (standPanel == StandPanel.Build && selectedStand.IsFirstStand())
         {
             Singleton<Tutorial>.Instance.DisableCloseButtonInPanel(Singleton<PanelManager>.Instance.GetCloseButton(Panel.BuildStand), true);
         }
         
-        if (A == StandPanel.Build)
+        if (standPanel == StandPanel.Build)
         {
-            B.BeginBuilding();
+            selectedStand.BeginBuilding();
         }
 
-        SetUpgradePanel(B, obj);
-        if (B.IsFirstStand())
+        SetUpgradePanel(selectedStand, obj);
+        if (selectedStand.IsFirstStand())
         {
             Singleton<Tutorial>.Instance.FinishThisStep(TutorialStep.BuildButton);
             Singleton<Tutorial>.Instance.SetShowPanels(false);
@@ -339,15 +339,15 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 
     public void SetUpgradePanelForFast(Stand standArg)
     {
-        B = standArg;
-        A = StandPanel.Upgrade;
+        selectedStand = standArg;
+        standPanel = StandPanel.Upgrade;
         SetPanel();
     }
 
     public void SetPanel()
     {
-        Singleton<PanelManager>.Instance.OpenPanel(gameObject, ".3" + B.standName,
-            Background.None, A == StandPanel.Build ? Panel.StandBuilding : Panel.StandUpgrading, true,
+        Singleton<PanelManager>.Instance.OpenPanel(gameObject, ".3" + selectedStand.standName,
+            Background.None, standPanel == StandPanel.Build ? Panel.StandBuilding : Panel.StandUpgrading, true,
             Direction.Right, SetPanelContent, null, null, null,
             OnBuyAccuracyClick, true, false, true, false);
     }
