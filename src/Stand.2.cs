@@ -9,7 +9,6 @@ public partial class Stand : MonoBehaviour
     [HideInInspector] public int maxLevel = 24;
     [HideInInspector] public float addedDurability = 1.3f;
 	private float timeOfFinishingSingleWork = 3;
-	private CarInformation BAB { get { return car; } set { car = value; } }
     public int durabilityMax { get { return DurabilityMax(durablityMin); } }
 	
 	private void Start()
@@ -92,25 +91,25 @@ public partial class Stand : MonoBehaviour
 	{
 		var additionalNumber = number;
 		var standNumber = number - 1;
-		BAB = null;
+		car = null;
 		for(; standNumber > 0; standNumber--)
 			if(Singleton<ProductionController>.Instance.stands[standNumber].subassembly != null)
 			{
-				BAB = Singleton<ProductionController>.Instance.stands[standNumber].subassembly.carInformation;
+				car = Singleton<ProductionController>.Instance.stands[standNumber].subassembly.carInformation;
 				break;
 			}
-		if(BAB == null)
-			BAB = Singleton<Production>.Instance.currentlyManufacturedCar;
+		if(car == null)
+			car = Singleton<Production>.Instance.currentlyManufacturedCar;
 		if(additionalNumber == 1)
-			materialsRequiredToBuildSubassembly = BAB.features[CarParams.FirstResource];
+			materialsRequiredToBuildSubassembly = car.features[CarParams.FirstResource];
 		else if(additionalNumber == 2)
-			materialsRequiredToBuildSubassembly = BAB.features[CarParams.SecondResource];
+			materialsRequiredToBuildSubassembly = car.features[CarParams.SecondResource];
 		else if(additionalNumber == 3)
-			materialsRequiredToBuildSubassembly = BAB.features[CarParams.ThirdResource];
+			materialsRequiredToBuildSubassembly = car.features[CarParams.ThirdResource];
 		else if(additionalNumber == 4)
-			materialsRequiredToBuildSubassembly = BAB.features[CarParams.FourthResource];
+			materialsRequiredToBuildSubassembly = car.features[CarParams.FourthResource];
 		else
-			materialsRequiredToBuildSubassembly = BAB.features[CarParams.FifthResource];
+			materialsRequiredToBuildSubassembly = car.features[CarParams.FifthResource];
 	}
 	
 	public void OnChangeOfCurrentlyManufacturedCar()
@@ -135,7 +134,7 @@ public partial class Stand : MonoBehaviour
 			appearance.progressbar.StartAnimation();
 			Singleton<Tutorial>.Instance.TryToHide(TutorialStep.RawMaterialAtStand);
 			Singleton<Combo>.Instance.AddPercent();
-			Singleton<EarningsAnimatorManager>.Instance.AddTapBonusIncome(BAB.MinPrice());
+			Singleton<EarningsAnimatorManager>.Instance.AddTapBonusIncome(car.MinPrice());
 		}
 		appearance.progressbar.SetValue(productionTaps / productionTapsNeeded * 100);
 		if(productionTaps >= productionTapsNeeded)
