@@ -15,7 +15,7 @@ public partial class ApiManager : Singleton<ApiManager>
     public const string AuthorizationHeaderPrefix = "Bearer ";
     public const string ContentTypeHeaderName = "Content-Type";
     public const string ContentTypeHeaderValue = "application/json";
-    const string AB = "Processing the request Timed Out!";
+    const string requestTimedOutMessage = "Processing the request Timed Out!";
     const float waitingTimeForServerResponse = 3;
 
     public static bool stage;
@@ -256,7 +256,7 @@ public partial class ApiManager : Singleton<ApiManager>
     {
         OnHandleResult(request);
 
-        if (request.State == HTTPRequestStates.Error && request.Exception.Message != AB)
+        if (request.State == HTTPRequestStates.Error && request.Exception.Message != requestTimedOutMessage)
         {
             CheckInternetConnectionToHandleResult(serverError, fail);
         }
@@ -293,7 +293,7 @@ public partial class ApiManager : Singleton<ApiManager>
     {
         OnHandleResult(request);
 
-        if (request.State == HTTPRequestStates.Error && request.Exception.Message != AB)
+        if (request.State == HTTPRequestStates.Error && request.Exception.Message != requestTimedOutMessage)
         {
             CheckInternetConnectionToHandleResult(serverError, fail);
         }

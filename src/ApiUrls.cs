@@ -2,9 +2,9 @@ using System;
 
 public static class ApiUrls
 {
-	private const string A = "v1";
+	private const string _API_VERSION = "v1";
 
-	private const string B = "https://api-prod.backend.example/v1";
+	private const string _BASE_API_URL_WITH_VERSION = "https://api-prod.backend.example/v1";
 
 	public const string _BASE_API_URL = "https://api-prod.backend.example";
 
@@ -102,7 +102,7 @@ public static class ApiUrls
 
 	public static string GetPlayerRanking(string playerName, string countryCode)
 	{
-		return ApiUrls.B + "/player_ranking/" + playerName + "/" + countryCode;
+		return ApiUrls._BASE_API_URL_WITH_VERSION + "/player_ranking/" + playerName + "/" + countryCode;
 	}
 
 	public static string GetCompanyRanking(string playerName)
@@ -117,7 +117,7 @@ public static class ApiUrls
 
 	public static string GetMiniGameResults(string companyName, bool yesterday)
 	{
-		return ApiUrls.B + "/companies/" + companyName + "/mini_game?yesterday=" + yesterday.ToString().ToLower();
+		return ApiUrls._BASE_API_URL_WITH_VERSION + "/companies/" + companyName + "/mini_game?yesterday=" + yesterday.ToString().ToLower();
 	}
 
 	public static string SetMiniGameResults(string companyName)

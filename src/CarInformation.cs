@@ -49,8 +49,8 @@ public class CarInformation
 
     public float GetCarConstructionTime()
     {
-        float A = 3f;
-        return Singleton<ProductionController>.Instance.numberOfStands * A * features[CarParams.Taps];
+        float secondsPerTap = 3f;
+        return Singleton<ProductionController>.Instance.numberOfStands * secondsPerTap * features[CarParams.Taps];
     }
 
     public float AccelerationOfConstructionTime()
@@ -69,9 +69,9 @@ public class CarInformation
         return Singleton<Storehouse>.Instance.GetPriceOfMaterialsNeededToBuildCar(features) * 10;
     }
 
-    private bool ObjectCreatedInJsonDeserialization(Dictionary<CarParams, int> A)
+    private bool ObjectCreatedInJsonDeserialization(Dictionary<CarParams, int> features)
     {
-        return A == null;
+        return features == null;
     }
 
     public long MinPrice()

@@ -10,7 +10,7 @@ public class DailyLogin : Singleton<DailyLogin>
     private int rewardsCountInTable = 6;
 
     [HideInInspector]
-    public DailyLoginReward[] rewards => bb_dailyLoginData.rewards;
+    public DailyLoginReward[] rewards => dailyLoginData.rewards;
 
     //cas gdzie uruchamia się płynny count up. Odliczanie do uzyskania nagrody
     [HideInInspector]
@@ -18,13 +18,13 @@ public class DailyLogin : Singleton<DailyLogin>
 
     private readonly WaitForSeconds waitForSeconds3_5 = new WaitForSeconds(3.5f);
 
-    private DailyLoginData bb_dailyLoginData;
+    private DailyLoginData dailyLoginData;
 
     private double eveningDateTimeCorrection;
 
     public bool AllRewardsWereCollected()
     {
-        return bb_dailyLoginData.timeWhenToShowAllTicks > DateTime.UtcNow;
+        return dailyLoginData.timeWhenToShowAllTicks > DateTime.UtcNow;
     }
 
     public bool FinalRewardWasCollected()
@@ -40,9 +40,9 @@ public class DailyLogin : Singleton<DailyLogin>
         }
         else
         {
-            bb_dailyLoginData = Singleton<Player>.Instance.dailyLoginData;
+            dailyLoginData = Singleton<Player>.Instance.dailyLoginData;
 
-          if ((Player.DateTimeUtcNow() - bb_dailyLoginData.rewards.Last().nearestTimeWhenPlayerCanCollectReward).TotalDays >= 1)
+          if ((Player.DateTimeUtcNow() - dailyLoginData.rewards.Last().nearestTimeWhenPlayerCanCollectReward).TotalDays >= 1)
             {
                 AddNewDataToRewardsTable(true);
             }
@@ -64,7 +64,7 @@ public class DailyLogin : Singleton<DailyLogin>
             }
         }
         
-        bb_dailyLoginData = new DailyLoginData
+        dailyLoginData = new DailyLoginData
         {
             rewards = new DailyLoginReward[rewardsCountInTable],
             timeWhenToShowAllTicks = timeWhenToShowAllTicks
@@ -92,7 +92,7 @@ public class DailyLogin : Singleton<DailyLogin>
         }
 
         SetPrices(rewards);
-        Singleton<Player>.Instance.SaveDailyLogin(bb_dailyLoginData);
+        Singleton<Player>.Instance.SaveDailyLogin(dailyLoginData);
     }
 
     //Powiadomienie czerwoną bańką na PanelMenu
@@ -159,7 +159,7 @@ public class DailyLogin : Singleton<DailyLogin>
             rewards[0].SetState(RewardState.CanCollect);
         }
 
-        Singleton<Player>.Instance.SaveDailyLogin(bb_dailyLoginData);
+        Singleton<Player>.Instance.SaveDailyLogin(dailyLoginData);
     }
 
     public void CollectReward()

@@ -6,10 +6,10 @@ using UnityEngine.UI;
 
 public class ExplanationOfPerksPanel : Singleton<ExplanationOfPerksPanel>
 {
- private void LocalizePerkDescriptions(GameObject A)
+ private void LocalizePerkDescriptions(GameObject panel)
  {
-  StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.ExplanationOfPerks, A.transform.Find("Mask").GetComponent<ScrollRect>(), false, false));
-  foreach (Transform transform in A.transform.Find("Mask/Content"))
+  StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.ExplanationOfPerks, panel.transform.Find("Mask").GetComponent<ScrollRect>(), false, false));
+  foreach (Transform transform in panel.transform.Find("Mask/Content"))
   {
    TextMeshProUGUI component = transform.transform.Find("Information").GetComponent<TextMeshProUGUI>();
    string[] array = component.text.Split(new char[1] { '\n' }, StringSplitOptions.RemoveEmptyEntries);

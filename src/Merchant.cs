@@ -81,9 +81,9 @@ public class Merchant : Singleton<Merchant>
 		StartCoroutine(ShowCoroutine());
 	}
 
-	private void SetNextDateTimeOfAppearance(DateTime A)
+	private void SetNextDateTimeOfAppearance(DateTime dateTime)
 	{
-		data.nextDateTimeOfAppearance = A;
+		data.nextDateTimeOfAppearance = dateTime;
 		Singleton<Player>.Instance.SaveMerchant(data);
 	}
 

@@ -3,9 +3,9 @@ using UnityEngine;
 
 public class PeriodOfTime
 {
-    public static DateTime GetEveningDateTime(DateTime A)
+    public static DateTime GetEveningDateTime(DateTime date)
     {
-        return GetNextDateTime(A);
+        return GetNextDateTime(date);
     }
 
     public static DateTime GetEveningDateTime()
@@ -17,10 +17,10 @@ public class PeriodOfTime
         return GetNextDateTime(DateTime.UtcNow);
     }
 
-    private static DateTime GetNextDateTime(DateTime A)
+    private static DateTime GetNextDateTime(DateTime date)
     {
-        DateTime d = new DateTime(A.Year, A.Month, A.Day, 23, 0, 0);
-        if (A > d)
+        DateTime d = new DateTime(date.Year, date.Month, date.Day, 23, 0, 0);
+        if (date > d)
         {
             d = d.AddDays(1.0);
         }

@@ -25,15 +25,15 @@ public class PooledObject : MonoBehaviour
     }
 
     [System.NonSerialized]
-    private ObjectPool m_enco;
+    private ObjectPool m_pool;
 
     public T GetPooledInstance<T>(CanvasType canvas) where T : PooledObject
     {
-        if (!m_enco)
+        if (!m_pool)
         {
-            m_enco = ObjectPool.GetPool(this);
+            m_pool = ObjectPool.GetPool(this);
         }
-        return (T)(object)m_enco.GetObject(canvas);
+        return (T)(object)m_pool.GetObject(canvas);
     }
 
     public virtual void ResetObject()

@@ -11,13 +11,13 @@ public class ProblemWithServer : Singleton<ProblemWithServer>
 		{
 			return;
 		}
-		PanelManager.Instance.ShowPanel(base.gameObject, string.Empty, Background.FogWithoutCloseByClick, Panel.ProblemWithServer, true, new Direction?(Direction.Left), delegate(GameObject A)
+		PanelManager.Instance.ShowPanel(base.gameObject, string.Empty, Background.FogWithoutCloseByClick, Panel.ProblemWithServer, true, new Direction?(Direction.Left), delegate(GameObject panel)
 		{
 			if (showWrongDateInformation)
 			{
-				A.transform.Find("Information").GetComponent<Localize>().Term = I2.Loc.LocalizationManager.GetTerm("Wystąpił problem z serwerem. Sprawdź czy data na Twoim urządzeniu jest prawidłowa.");
+				panel.transform.Find("Information").GetComponent<Localize>().Term = I2.Loc.LocalizationManager.GetTerm("Wystąpił problem z serwerem. Sprawdź czy data na Twoim urządzeniu jest prawidłowa.");
 			}
-			A.transform.Find("Close").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate()
+			panel.transform.Find("Close").GetComponent<UnityEngine.UI.Button>().onClick.AddListener(delegate()
 			{
 				PanelManager.Instance.TryToClosePanel(Panel.ProblemWithServer);
 			});

@@ -118,7 +118,7 @@ quickUpgradeData.level += 1;
     }
 
     public int GetSumOfUpgrades() {
-        return quickUpgradesData.upgrades.Sum(A => A.level);
+        return quickUpgradesData.upgrades.Sum(upgrade => upgrade.level);
     }
 
     public QuickUpgradeData GetUpgradeData(int index) {
@@ -126,18 +126,18 @@ quickUpgradeData.level += 1;
     }
 
     public float GetUpgrade(QuickUpgradeType type, bool absoluteValue = false, bool reverseValue = false) {
-bool tempIsPercent=quickUpgradesData.upgrades.Any(A => A.type == type && A.featureType == QuickUpgradeFeatureType.Percent) && type != QuickUpgradeType.ComboMultiplier && type != QuickUpgradeType.SuperPlaneChances;
-float tempSum=quickUpgradesData.upgrades.Where(A => A.type == type).Sum(A => A.GetCurrentFeature(A.level));
+bool isPercent=quickUpgradesData.upgrades.Any(upgrade => upgrade.type == type && upgrade.featureType == QuickUpgradeFeatureType.Percent) && type != QuickUpgradeType.ComboMultiplier && type != QuickUpgradeType.SuperPlaneChances;
+float sum=quickUpgradesData.upgrades.Where(upgrade => upgrade.type == type).Sum(upgrade => upgrade.GetCurrentFeature(upgrade.level));
         if (absoluteValue) {
-            tempSum = Mathf.Abs(tempSum);
+            sum = Mathf.Abs(sum);
         }
         if (reverseValue) {
-            tempSum *= -1;
+            sum *= -1;
         }
-        if (tempIsPercent) {
-            return 1 + tempSum / 100;
+        if (isPercent) {
+            return 1 + sum / 100;
         } else {
-            return tempSum;
+            return sum;
         }
     }
 

@@ -176,9 +176,9 @@ public class Testing : Singleton<Testing>
 
         for (int i = 0; i < Singleton<ProductionController>.Instance.numberOfStands; i++)
         {
-            Singleton<HumanResources>.Instance.EmployWorker(HumanResources.data.notEmployedWorkers.First(A => A.workInformation.standName == Singleton<ProductionController>.Instance.stands.First(AB => AB.number == i + 1).standName));
+            Singleton<HumanResources>.Instance.EmployWorker(HumanResources.data.notEmployedWorkers.First(worker => worker.workInformation.standName == Singleton<ProductionController>.Instance.stands.First(stand => stand.number == i + 1).standName));
         }
-        Singleton<HumanResources>.Instance.EmployWorker(HumanResources.data.notEmployedWorkers.First(A => A.workInformation.standName == "Konserwator"));
+        Singleton<HumanResources>.Instance.EmployWorker(HumanResources.data.notEmployedWorkers.First(worker => worker.workInformation.standName == "Konserwator"));
     }
 
     public void AddCompanyPoints(int amount)

@@ -5,14 +5,14 @@ public class TransformWorldPositionToRectTransformPosition : Singleton<Transform
     [HideInInspector]
     public float aspectDiffrence;
 
-    private float A;
-    private float B;
-    private float AB;
-    private float BB;
-    private float AAB;
-    private float BAB;
-    private float ABB;
-    private float BBB;
+    private float worldMinY;
+    private float worldHeight;
+    private float worldMinX;
+    private float worldWidth;
+    private float rectMinX;
+    private float rectWidth;
+    private float rectMinY;
+    private float rectHeight;
 
     void Start()
     {
@@ -26,37 +26,37 @@ public class TransformWorldPositionToRectTransformPosition : Singleton<Transform
 
         aspectDiffrence = (_aspectRatio - CameraSettings.minScreenAspect) / psd;
 
-        AB = d + aspectDiffrence * r;
-        BB = Mathf.Abs(AB) * 2f;
+        worldMinX = d + aspectDiffrence * r;
+        worldWidth = Mathf.Abs(worldMinX) * 2f;
 
-        A = -5;
-        B = Mathf.Abs(A) * 2;
+        worldMinY = -5;
+        worldHeight = Mathf.Abs(worldMinY) * 2;
 
         float c = -332;
         float C = -465;
         float r2 = C - c;
 
-        AAB = c + aspectDiffrence * r2;
-        BAB = Mathf.Abs(AAB) * 2f;
+        rectMinX = c + aspectDiffrence * r2;
+        rectWidth = Mathf.Abs(rectMinX) * 2f;
 
-        ABB = -281;
-        BBB = Mathf.Abs(ABB) * 2f;
+        rectMinY = -281;
+        rectHeight = Mathf.Abs(rectMinY) * 2f;
     }
 
     private float GetX(Vector3 position)
     {
-        return (position.x - AB) / BB;
+        return (position.x - worldMinX) / worldWidth;
     }
 
     private float GetY(Vector3 position)
     {
-        return (position.y - A) / B;
+        return (position.y - worldMinY) / worldHeight;
     }
 
     public Vector3 GetRectTransformPosition(Vector3 position)
     {
-        float x = AAB + (GetX(position) * BAB);
-        float y = ABB + (GetY(position) * BBB);
+        float x = rectMinX + (GetX(position) * rectWidth);
+        float y = rectMinY + (GetY(position) * rectHeight);
 
         return new Vector3(x, y, 0);
     }

@@ -3,18 +3,18 @@ using UnityEngine;
 
 public class Vector2SerializationSurrogate : ISerializationSurrogate
 {
-    public object SetObjectData(object A, SerializationInfo B, StreamingContext AB, ISurrogateSelector BB)
+    public object SetObjectData(object obj, SerializationInfo info, StreamingContext context, ISurrogateSelector selector)
     {
-        Vector2 vector2 = (Vector2)A;
-        vector2.x = (float)B.GetValue("x", typeof(float));
-        vector2.y = (float)B.GetValue("y", typeof(float));
-        A = vector2;
-        return A;
+        Vector2 vector2 = (Vector2)obj;
+        vector2.x = (float)info.GetValue("x", typeof(float));
+        vector2.y = (float)info.GetValue("y", typeof(float));
+        obj = vector2;
+        return obj;
     }
-    public void GetObjectData(object A, SerializationInfo B, StreamingContext AB)
+    public void GetObjectData(object obj, SerializationInfo info, StreamingContext context)
     {
-        Vector2 vector = (Vector2)A;
-        B.AddValue("x", vector.x);
-        B.AddValue("y", vector.y);
+        Vector2 vector = (Vector2)obj;
+        info.AddValue("x", vector.x);
+        info.AddValue("y", vector.y);
     }
 }

@@ -57,9 +57,9 @@ public class iOSReviewPrompt : MonoBehaviour
 	
 	void Start()
 	{
-		int __6 = GetDaysSinceStartedShowingPrompt();
+		int daysSinceStartedShowingPrompt = GetDaysSinceStartedShowingPrompt();
 		// Only even day counts from 2 upward pass, such as days 2, 4 and 6.
-		if (__6 > 0 && __6 % 2 == 0)
+		if (daysSinceStartedShowingPrompt > 0 && daysSinceStartedShowingPrompt % 2 == 0)
 		{
 			StartCoroutine(ShowiOSReviewPrompt(ShowReviewPromptAfterSeconds));
 		}
