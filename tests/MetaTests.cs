@@ -35,7 +35,7 @@ namespace Tests
         static JsonArray Reports(string nick) =>
             new JsonArray(Server("/v1/debug/error_reports").AsArray().Where(r => (string)r["nick"] == nick).Select(r => r.DeepClone()).ToArray());
 
-        // J3: the saved nick is the server's, the token is lost: the game logs the nick in again.
+        // The saved nick is the server's, the token is lost: the game logs the nick in again.
         [Fact]
         public void SavedNickWithoutTokenRegistersAgain()
         {
@@ -49,7 +49,7 @@ namespace Tests
             Assert.DoesNotContain("Problem with account", s.Screen());
         }
 
-        // J3: a saved nick the server can neither log in nor register opens the change-nick panel; a new nick takes its place.
+        // A saved nick the server can neither log in nor register opens the change-nick panel; a new nick takes its place.
         [Fact]
         public void NickTheServerRefusesOpensTheChangeNickPanel()
         {
@@ -69,7 +69,7 @@ namespace Tests
             Assert.Equal(nick, (string)ServerPlayer()["nick"]);
         }
 
-        // J3, J40: a nick the server does not know is registered anew, and the player's country, fans, prestige and earnings follow.
+        // A nick the server does not know is registered anew, and the player's country, fans, prestige and earnings follow.
         [Fact]
         public void UnknownNickIsRegisteredAnewWithThePlayersData()
         {
@@ -91,7 +91,7 @@ namespace Tests
             Assert.Equal(1234, (int)player["money_earned"]);
         }
 
-        // J40: every change of money, crystals and prestige is sent to the server.
+        // Every change of money, crystals and prestige is sent to the server.
         [Fact]
         public void MoneyCrystalsAndPrestigeReachTheServer()
         {
@@ -106,7 +106,7 @@ namespace Tests
             Assert.Equal(1, (int)player["prestige"]);
         }
 
-        // J36: earnings call the sheikh; his offer sold gives money and crystals, resets the factory, reloads it, and cars sell dearer.
+        // Earnings call the sheikh; his offer sold gives money and crystals, resets the factory, reloads it, and cars sell dearer.
         [Fact]
         public void PrestigeSellsTheFactory()
         {
@@ -130,7 +130,7 @@ namespace Tests
             Assert.Contains("TopBar/prestige: Prestiż: 1", s.Screen());
         }
 
-        // J37: no money, materials, parts or cars: the bankruptcy panel; New game starts over. With materials left there is no panel.
+        // No money, materials, parts or cars: the bankruptcy panel; New game starts over. With materials left there is no panel.
         [Fact]
         public void BankruptcyStartsANewGame()
         {
@@ -146,7 +146,7 @@ namespace Tests
             Assert.Equal(10000, (int)ServerPlayer()["money"]);
         }
 
-        // J38: sound and music toggle and stay so, a language tap sets the current language, the links open, Exit quits.
+        // Sound and music toggle and stay so, a language tap sets the current language, the links open, Exit quits.
         [Fact]
         public void SettingsToggleSoundMusicLanguageAndExit()
         {
@@ -166,7 +166,7 @@ namespace Tests
             Assert.Equal(SystemLanguage.German, Singleton<Settings>.Instance.selectedLanguage);
         }
 
-        // J39: the factory saved to the cloud is loaded back from the settings, and on a new device at registration; local settings stay.
+        // The factory saved to the cloud is loaded back from the settings, and on a new device at registration; local settings stay.
         [Fact]
         public void CloudSaveAndLoadBothWays()
         {
@@ -189,7 +189,7 @@ namespace Tests
             Assert.Equal(nick, (string)ServerPlayer()["nick"]);
         }
 
-        // J41: an admin override waiting on the server is applied when the factory opens; an empty one changes nothing.
+        // An admin override waiting on the server is applied when the factory opens; an empty one changes nothing.
         [Fact]
         public void AdminOverrideIsAppliedOnStart()
         {
@@ -207,7 +207,7 @@ namespace Tests
             Assert.All(Singleton<ProductionController>.Instance.stands, st => Assert.Equal(1, st.level));
         }
 
-        // J42: an exception is reported to the server with the save, at most once an hour; the settings' report button stays hidden.
+        // An exception is reported to the server with the save, at most once an hour; the settings' report button stays hidden.
         [Fact]
         public void ExceptionIsReportedToTheServerOnceAnHour()
         {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J24-J27: offline income, daily login, tasks with the mailbox, achievements. Time away is made by moving the saved dates
+    // Offline income, daily login, tasks with the mailbox, achievements. Time away is made by moving the saved dates
     // into the past while the game is closed, as they would be after a player's absence.
     [Collection("Engine")]
     public class RewardsTests
