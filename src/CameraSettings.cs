@@ -54,22 +54,22 @@ public class CameraSettings : Singleton<CameraSettings>
 		{
 			if (Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				float num = 5f;
+				float keyboardStep = 5f;
 				if (Input.GetKey(KeyCode.UpArrow))
 				{
-					gameCamera.transform.localPosition += new Vector3(0f, num * CameraSensivity, 0f);
+					gameCamera.transform.localPosition += new Vector3(0f, keyboardStep * CameraSensivity, 0f);
 				}
 				else if (Input.GetKey(KeyCode.RightArrow))
 				{
-					gameCamera.transform.localPosition += new Vector3(num * CameraSensivity, 0f, 0f);
+					gameCamera.transform.localPosition += new Vector3(keyboardStep * CameraSensivity, 0f, 0f);
 				}
 				else if (Input.GetKey(KeyCode.DownArrow))
 				{
-					gameCamera.transform.localPosition += new Vector3(0f, num * CameraSensivity, 0f) * -1f;
+					gameCamera.transform.localPosition += new Vector3(0f, keyboardStep * CameraSensivity, 0f) * -1f;
 				}
 				else if (Input.GetKey(KeyCode.LeftArrow))
 				{
-					gameCamera.transform.localPosition += new Vector3(num * CameraSensivity, 0f, 0f) * -1f;
+					gameCamera.transform.localPosition += new Vector3(keyboardStep * CameraSensivity, 0f, 0f) * -1f;
 				}
 				StopCamera();
 			}
@@ -78,22 +78,22 @@ public class CameraSettings : Singleton<CameraSettings>
 				Touch touch = Input.touches[0];
 				if (touch.phase == TouchPhase.Moved)
 				{
-					float magnitude = (new Vector3(0f, touch.position.y, 0f) - new Vector3(0f, lastTouchPosition.y, 0f)).magnitude;
-					if (magnitude > zoomStopAmount)
+					float verticalDistance = (new Vector3(0f, touch.position.y, 0f) - new Vector3(0f, lastTouchPosition.y, 0f)).magnitude;
+					if (verticalDistance > zoomStopAmount)
 					{
-						float num2 = Mathf.Sign(touch.position.y - lastTouchPosition.y);
-						if (num2 != 0f)
+						float verticalDirection = Mathf.Sign(touch.position.y - lastTouchPosition.y);
+						if (verticalDirection != 0f)
 						{
-							gameCamera.transform.localPosition += new Vector3(0f, magnitude * CameraSensivity, 0f) * ((num2 > 0f) ? (-1f) : 1f);
+							gameCamera.transform.localPosition += new Vector3(0f, verticalDistance * CameraSensivity, 0f) * ((verticalDirection > 0f) ? (-1f) : 1f);
 						}
 					}
-					float magnitude2 = (new Vector3(touch.position.x, 0f, 0f) - new Vector3(lastTouchPosition.x, 0f, 0f)).magnitude;
-					if (magnitude2 > zoomStopAmount)
+					float horizontalDistance = (new Vector3(touch.position.x, 0f, 0f) - new Vector3(lastTouchPosition.x, 0f, 0f)).magnitude;
+					if (horizontalDistance > zoomStopAmount)
 					{
-						float num3 = Mathf.Sign(touch.position.x - lastTouchPosition.x);
-						if (num3 != 0f)
+						float horizontalDirection = Mathf.Sign(touch.position.x - lastTouchPosition.x);
+						if (horizontalDirection != 0f)
 						{
-							gameCamera.transform.localPosition += new Vector3(magnitude2 * CameraSensivity, 0f, 0f) * ((num3 > 0f) ? (-1f) : 1f);
+							gameCamera.transform.localPosition += new Vector3(horizontalDistance * CameraSensivity, 0f, 0f) * ((horizontalDirection > 0f) ? (-1f) : 1f);
 						}
 					}
 					StopCamera();
@@ -190,20 +190,20 @@ public class CameraSettings : Singleton<CameraSettings>
 
 	private void SetMaxPositionX()
 	{
-		float num = 4.5f;
-		float num2 = 0.9f;
-		float num3 = 5.6f;
-		float num4 = 0.675f;
+		float widestMaxX = 4.5f;
+		float widestStepX = 0.9f;
+		float narrowestMaxX = 5.6f;
+		float narrowestStepX = 0.675f;
 		screenAspect = (float)Screen.width / (float)Screen.height;
-		float num5 = maxScreenAspect - minScreenAspect;
-		float num6 = screenAspect - minScreenAspect;
-		float num7 = 1f - num6 / num5;
-		float num8 = num + num7 * (num3 - num);
-		float num9 = num2 - num7 * (num2 - num4);
+		float aspectRange = maxScreenAspect - minScreenAspect;
+		float aspectAboveMin = screenAspect - minScreenAspect;
+		float narrowness = 1f - aspectAboveMin / aspectRange;
+		float largestMaxX = widestMaxX + narrowness * (narrowestMaxX - widestMaxX);
+		float stepX = widestStepX - narrowness * (widestStepX - narrowestStepX);
 		maxCameraPositionX = new float[maxZoomCount];
 		for (int i = 0; i < maxZoomCount; i++)
 		{
-			maxCameraPositionX[maxZoomCount - i - 1] = num8 - num9 * i;
+			maxCameraPositionX[maxZoomCount - i - 1] = largestMaxX - stepX * i;
 		}
 	}
 
@@ -211,9 +211,9 @@ public class CameraSettings : Singleton<CameraSettings>
 	{
 		if (screenAspect > maxScreenAspect)
 		{
-			float num = -2.01f;
-			float num2 = (screenAspect - maxScreenAspect) / (newMaxScreenAspect - maxScreenAspect);
-			gameCamera.transform.parent.position += new Vector3(num * num2, 0f, 0f);
+			float maxShiftX = -2.01f;
+			float extraAspectRatio = (screenAspect - maxScreenAspect) / (newMaxScreenAspect - maxScreenAspect);
+			gameCamera.transform.parent.position += new Vector3(maxShiftX * extraAspectRatio, 0f, 0f);
 		}
 	}
 
