@@ -69,20 +69,20 @@ public class Tutorial : Singleton<Tutorial>
         TryToShow(TutorialStep.EnteringNick, () => { UpdateButtons(false); });
     }
 
-    public void UpdateButtons(bool val)
+    public void UpdateButtons(bool enable)
     {
-        int tmp = 0;
+        int buttonNumber = 0;
         foreach (Button disabledButton in disabledButtons)
         {
-            tmp++;
-            if (val)
-                EnableButton(disabledButton, tmp <= disabledButtons.Count - disabledButtonImages.Count);
+            buttonNumber++;
+            if (enable)
+                EnableButton(disabledButton, buttonNumber <= disabledButtons.Count - disabledButtonImages.Count);
             else
-                DisableButton(disabledButton, tmp <= disabledButtons.Count - disabledButtonImages.Count);
+                DisableButton(disabledButton, buttonNumber <= disabledButtons.Count - disabledButtonImages.Count);
         }
         foreach (Image disabledButtonImage in disabledButtonImages)
         {
-            disabledButtonImage.color = val ? colorOfActivatedButton : colorOfDeactivatedButton;
+            disabledButtonImage.color = enable ? colorOfActivatedButton : colorOfDeactivatedButton;
         }
     }
 
@@ -109,21 +109,21 @@ public class Tutorial : Singleton<Tutorial>
         if (currentTutorialMessageData.name == TutorialStep.EnteringNick)
             UpdateButtons(false);
 
-        GameObject tmpGb = null;
+        GameObject handAnimation = null;
 
         if (currentTutorialMessageData.additionalAnimationType == AdditionalAnimationType.SpriteRenderer)
         {
-            tmpGb = (GameObject)Instantiate(Resources.Load("Animations/Tutorial hand sprite renderer"), containerForSpriteRendererAnimation.transform);
+            handAnimation = (GameObject)Instantiate(Resources.Load("Animations/Tutorial hand sprite renderer"), containerForSpriteRendererAnimation.transform);
         }
         else if (currentTutorialMessageData.additionalAnimationType == AdditionalAnimationType.Image)
         {
-            tmpGb = (GameObject)Instantiate(Resources.Load("Animations/Tutorial hand image"), transform);
+            handAnimation = (GameObject)Instantiate(Resources.Load("Animations/Tutorial hand image"), transform);
         }
 
-        if (tmpGb != null)
+        if (handAnimation != null)
         {
-            tmpGb.GetComponent<Animator>().Play(currentTutorialMessageData.name + " Tutorial hand");
-            routeOfGameobjectsToDestroy.Add(tmpGb);
+            handAnimation.GetComponent<Animator>().Play(currentTutorialMessageData.name + " Tutorial hand");
+            routeOfGameobjectsToDestroy.Add(handAnimation);
         }
 
         action?.Invoke();
@@ -140,14 +140,14 @@ public class Tutorial : Singleton<Tutorial>
     {
         yield return new WaitForSeconds(assistantDelay);
 
-        GameObject tmpGb = (GameObject)Instantiate(Resources.Load("Animations/Assistant animation"), transform);
-        GameObject textGb = tmpGb.transform.Find("Message").gameObject;
-        textGb.GetComponent<TMPro.TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(currentTutorialMessageData.message);
+        GameObject assistant = (GameObject)Instantiate(Resources.Load("Animations/Assistant animation"), transform);
+        GameObject message = assistant.transform.Find("Message").gameObject;
+        message.GetComponent<TMPro.TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation(currentTutorialMessageData.message);
 
-        textGb.AddComponent<Button>().onClick.AddListener(() => { TryToHide(currentTutorialMessageData.name); });
-        tmpGb.transform.Find("Close").GetComponent<Button>().onClick.AddListener(() => { TryToHide(currentTutorialMessageData.name); });
+        message.AddComponent<Button>().onClick.AddListener(() => { TryToHide(currentTutorialMessageData.name); });
+        assistant.transform.Find("Close").GetComponent<Button>().onClick.AddListener(() => { TryToHide(currentTutorialMessageData.name); });
 
-        routeOfGameobjectsToDestroy.Add(tmpGb);
+        routeOfGameobjectsToDestroy.Add(assistant);
     }
 
     public IEnumerator ShowStandWorkAnimation(StandAppearance standAppearance)
@@ -165,8 +165,8 @@ public class Tutorial : Singleton<Tutorial>
 
     public void ShowParkingFlashAnimation()
     {
-        GameObject gb = (GameObject)Instantiate(Resources.Load("Animations/Parking flash"), containerForSpriteRendererAnimation.transform);
-        routeOfGameobjectsToDestroy.Add(gb);
+        GameObject parkingFlash = (GameObject)Instantiate(Resources.Load("Animations/Parking flash"), containerForSpriteRendererAnimation.transform);
+        routeOfGameobjectsToDestroy.Add(parkingFlash);
     }
 
     public void TryToHide(TutorialStep tutorialStep)
@@ -187,19 +187,19 @@ public class Tutorial : Singleton<Tutorial>
         }
     }
 
-    public void EnableButton(Button but, bool isImage)
+    public void EnableButton(Button button, bool isImage)
     {
-        but.interactable = true;
+        button.interactable = true;
         if (isImage)
-            but.GetComponent<Image>().color = colorOfActivatedButton;
+            button.GetComponent<Image>().color = colorOfActivatedButton;
     }
 
-    public void DisableButton(Button but, bool isImage)
+    public void DisableButton(Button button, bool isImage)
     {
         if (tutorialData.skip)
             return;
-        but.interactable = false;
+        button.interactable = false;
         if (isImage)
-            but.GetComponent<Image>().color = colorOfDeactivatedButton;
+            button.GetComponent<Image>().color = colorOfDeactivatedButton;
     }
 }
