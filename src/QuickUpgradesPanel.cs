@@ -46,45 +46,44 @@ public class QuickUpgradesPanel : Singleton<QuickUpgradesPanel>
 
     public void ShowPanel(bool forward)
     {
-        Singleton<PanelManager>.Instance.ShowPanel(((Component)base.transform).gameObject, "Badania", Background.Large, Panel.QuickUpgrades, forward, Direction.Left, (GameObject g) =>
+        Singleton<PanelManager>.Instance.ShowPanel(base.transform.gameObject, "Badania", Background.Large, Panel.QuickUpgrades, forward, Direction.Left, (GameObject panel) =>
         {
             era = Singleton<QuickUpgrades>.Instance.GetEra();
-            uI = g.GetComponent<QuickUpgradePanelUI>();
+            uI = panel.GetComponent<QuickUpgradePanelUI>();
             StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.QuickUpgrades, uI.scrollRect, true, false));
-            ((UnityEvent)uI.piggybank.onClick).AddListener(Singleton<PiggyBankPanel>.Instance.ShowPanel);
+            uI.piggybank.onClick.AddListener(Singleton<PiggyBankPanel>.Instance.ShowPanel);
             UpdateSumOfUpgrades();
-            int num = 0;
+            int upgradeIndex = 0;
             containersHiddenInEras.Clear();
-            bool flag = era == 6;
-            for (int i = 0; i < 6; i++)
+            bool isLastEraReached = era == QuickUpgrades.maxEra;
+            for (int i = 0; i < QuickUpgrades.maxEra; i++)
             {
-                bool flag2 = i == era && !flag;
-                bool flag3 = i >= era && !flag;
-                GameObject gameObject = Object.Instantiate(uI.eraContainerPrefab, uI.eraContainerPrefab.transform.parent);
-                EraContainerUI component = gameObject.GetComponent<EraContainerUI>();
-                ((TMP_Text)component.era).text = LocalizationManager.GetTextTranslation("Era") + " " + (i + 1);
-                for (int j = 0; j < component.upgrades.Count; j++)
+                bool isNextEra = i == era && !isLastEraReached;
+                bool isLockedEra = i >= era && !isLastEraReached;
+                GameObject eraContainerObject = Object.Instantiate(uI.eraContainerPrefab, uI.eraContainerPrefab.transform.parent);
+                EraContainerUI eraContainer = eraContainerObject.GetComponent<EraContainerUI>();
+                eraContainer.era.text = LocalizationManager.GetTextTranslation("Era") + " " + (i + 1);
+                for (int j = 0; j < eraContainer.upgrades.Count; j++)
                 {
-                    QuickUpgradeData upgradeData = Singleton<QuickUpgrades>.Instance.GetUpgradeData(num);
-                    QuickUpgradeUI quickUpgradeUI = component.upgrades[j];
+                    QuickUpgradeData upgradeData = Singleton<QuickUpgrades>.Instance.GetUpgradeData(upgradeIndex);
+                    QuickUpgradeUI quickUpgradeUI = eraContainer.upgrades[j];
                     SetDataInQuickUpgradeDataContainer(upgradeData, quickUpgradeUI);
-                    num++;
+                    upgradeIndex++;
                 }
-                UpdateButtonsInEraContainer(component, !flag3);
-                if (flag2)
+                UpdateButtonsInEraContainer(eraContainer, !isLockedEra);
+                if (isNextEra)
                 {
-                    lockedEraContainerGameObject = gameObject;
-                    lockedEraText = component.era;
-                    ((Graphic)lockedEraText).color = SharedData.GREEN;
+                    lockedEraContainerGameObject = eraContainerObject;
+                    lockedEraText = eraContainer.era;
+                    lockedEraText.color = SharedData.GREEN;
                     UpdateMissingUpgradesForNextEra();
                 }
-                else if (!flag)
+                else if (!isLastEraReached)
                 {
-                    bool num2 = i > era;
-                    if (num2)
+                    if (i > era)
                     {
-                        gameObject.gameObject.SetActive(false);
-                        containersHiddenInEras.Add(gameObject);
+                        eraContainerObject.gameObject.SetActive(false);
+                        containersHiddenInEras.Add(eraContainerObject);
                     }
                 }
             }
@@ -97,12 +96,12 @@ public class QuickUpgradesPanel : Singleton<QuickUpgradesPanel>
 
     private void SetDataInQuickUpgradeDataContainer(QuickUpgradeData upgradeData, QuickUpgradeUI quickUpgradeUI)
     {
-        ((TMP_Text)quickUpgradeUI.title).text = upgradeData.GetTitle();
+        quickUpgradeUI.title.text = upgradeData.GetTitle();
         quickUpgradeUI.image.sprite = Singleton<QuickUpgrades>.Instance.upgradeSprites.First((UpgradeSprite s) => s.upgrade == upgradeData.type).sprite;
         if (upgradeData.CanBuyLevel())
         {
             long price = upgradeData.GetPrice();
-            ((TMP_Text)quickUpgradeUI.buyText).text = "UPGRADE " + DisplayedAmount.GetDisplayedAmount(price) + " " + Sprites.moneySprite;
+            quickUpgradeUI.buyText.text = "UPGRADE " + DisplayedAmount.GetDisplayedAmount(price) + " " + Sprites.moneySprite;
             quickUpgradeUI.buy.onClick.RemoveAllListeners();
             quickUpgradeUI.buy.onClick.AddListener(() =>
             {
@@ -115,7 +114,7 @@ public class QuickUpgradesPanel : Singleton<QuickUpgradesPanel>
                 {
                     era = newEra;
                     UpdateLockedEraContainer();
-                    if (newEra != 6)
+                    if (newEra != QuickUpgrades.maxEra)
                     {
                         ShowHiddenEraContainer();
                     }
@@ -127,12 +126,12 @@ public class QuickUpgradesPanel : Singleton<QuickUpgradesPanel>
         else
         {
             quickUpgradeUI.buy.interactable = false;
-            ((TMP_Text)quickUpgradeUI.buyText).text = LocalizationManager.GetTextTranslation("MAX");
+            quickUpgradeUI.buyText.text = LocalizationManager.GetTextTranslation("MAX");
             Object.Destroy(quickUpgradeUI.buy.GetComponent<PayButton>());
         }
         quickUpgradeUI.progress.value = upgradeData.GetProgress();
         quickUpgradeUI.progressRightEnd.SetActive(!upgradeData.CanBuyLevel());
-        ((TMP_Text)quickUpgradeUI.progressDescription).text = upgradeData.GetProgressDescription();
+        quickUpgradeUI.progressDescription.text = upgradeData.GetProgressDescription();
     }
 
     private void UpdateButtonsInEraContainer(EraContainerUI eraContainer, bool active)
@@ -150,10 +149,10 @@ public class QuickUpgradesPanel : Singleton<QuickUpgradesPanel>
             return;
         }
 
-        EraContainerUI component = lockedEraContainerGameObject.GetComponent<EraContainerUI>();
-        ((Graphic)component.era).color = SharedData.NAVY_BLUE;
-        ((TMP_Text)component.era).text = LocalizationManager.GetTextTranslation("Era") + " " + Singleton<QuickUpgrades>.Instance.GetEra();
-        UpdateButtonsInEraContainer(component, true);
+        EraContainerUI eraContainer = lockedEraContainerGameObject.GetComponent<EraContainerUI>();
+        eraContainer.era.color = SharedData.NAVY_BLUE;
+        eraContainer.era.text = LocalizationManager.GetTextTranslation("Era") + " " + Singleton<QuickUpgrades>.Instance.GetEra();
+        UpdateButtonsInEraContainer(eraContainer, true);
     }
 
     private void ShowHiddenEraContainer()
@@ -162,7 +161,7 @@ public class QuickUpgradesPanel : Singleton<QuickUpgradesPanel>
         {
             lockedEraContainerGameObject = containersHiddenInEras[0].gameObject;
             lockedEraText = lockedEraContainerGameObject.GetComponent<EraContainerUI>().era;
-            ((Graphic)lockedEraText).color = SharedData.GREEN;
+            lockedEraText.color = SharedData.GREEN;
             containersHiddenInEras[0].gameObject.SetActive(true);
             containersHiddenInEras.RemoveAt(0);
         }
@@ -170,14 +169,14 @@ public class QuickUpgradesPanel : Singleton<QuickUpgradesPanel>
 
     private void UpdateMissingUpgradesForNextEra()
     {
-        if (Singleton<QuickUpgrades>.Instance.GetEra() == 6)
+        if (Singleton<QuickUpgrades>.Instance.GetEra() == QuickUpgrades.maxEra)
         {
             return;
         }
 
         if (lockedEraText != null)
         {
-            ((TMP_Text)lockedEraText).text = LocalizationManager.GetTextTranslation("Kup jeszcze /1/ ulepszeń, aby odblokować kolejne").Replace("/1/", Singleton<QuickUpgrades>.Instance.missingUpgradesForNextEra.ToString());
+            lockedEraText.text = LocalizationManager.GetTextTranslation("Kup jeszcze /1/ ulepszeń, aby odblokować kolejne").Replace("/1/", Singleton<QuickUpgrades>.Instance.missingUpgradesForNextEra.ToString());
         }
     }
 }
