@@ -200,7 +200,7 @@ namespace Production_line.OfflineIncome
 
         public ulong IncomeForOfflineTime(bool shouldTakeWorkerExpensesIntoAccount = true)
         {
-            interval = Mathf.Max(1, Convert.ToInt32(new TimeSpan(0, 0, (int)this.onlineTimeInSeconds).TotalHours / 2.0));
+            interval = Mathf.Max(1, Convert.ToInt32(new TimeSpan(0, 0, this.onlineTimeInSeconds).TotalHours / 2.0));
             workerExpenses = shouldTakeWorkerExpensesIntoAccount ? Convert.ToUInt64(CalculateWorkerExpenses()) : CalculateWorkerExpensesDoNotTakeIntoConsiderationShifts();
             if (!IsOfflineIncomePossible())
             {
@@ -272,25 +272,25 @@ namespace Production_line.OfflineIncome
         public float HowLongOfflineProductionCanWork()
         {
             // Calculate the time of production on given shift.
-            float num = configuration.GetTimeNeededToProduceCar(WorkerShift.Afternoon);
-            float num2 = configuration.GetTimeNeededToProduceCar(WorkerShift.Morning);
-            float num3 = configuration.GetTimeNeededToProduceCar(WorkerShift.Night);
+            float afternoonCarTime = configuration.GetTimeNeededToProduceCar(WorkerShift.Afternoon);
+            float morningCarTime = configuration.GetTimeNeededToProduceCar(WorkerShift.Morning);
+            float nightCarTime = configuration.GetTimeNeededToProduceCar(WorkerShift.Night);
             // Find max time.
             float minTimeOfProduceOneCar = new List<float>
             {
-                num,
-                num2,
-                num3
+                afternoonCarTime,
+                morningCarTime,
+                nightCarTime
             }.Max();
-            int num5 = 0;
+            int producibleCars = 0;
             bool first = false;
             while (configuration.Storehouse.HasEnoughResourcesForCar(configuration.ProducedCar.Type, first))
             {
                 configuration.Storehouse.RemoveResourcesForCar(configuration.ProducedCar.Type, first);
                 first = true;
-                num5++;
+                producibleCars++;
             }
-            return minTimeOfProduceOneCar * (float)num5;
+            return minTimeOfProduceOneCar * (float)producibleCars;
         }
 
         public void CalculateIncomeForOfflineTime(bool shouldTakeWorkerExpensesIntoAccount = true)
@@ -379,8 +379,8 @@ namespace Production_line.OfflineIncome
 
         private static WorkerShift GetShiftCoveringDateTime(DateTime dateTime)
         {
-            TimeSpan timeSpan = dateTime - new DateTime(dateTime.Year, dateTime.Month, dateTime.Day);
-            double totalSeconds = timeSpan.TotalSeconds;
+            TimeSpan timeOfDay = dateTime - new DateTime(dateTime.Year, dateTime.Month, dateTime.Day);
+            double totalSeconds = timeOfDay.TotalSeconds;
             if (totalSeconds >= 21600.0 && totalSeconds < 50400.0)
             {
                 return WorkerShift.Morning;
@@ -403,9 +403,9 @@ namespace Production_line.OfflineIncome
 
         public IDictionary<WorkerShift, TimeSpan> GetShiftsSpanningTimeOffline()
         {
-            TimeSpan timeSpan = new TimeSpan(0, 0, onlineTimeInSeconds);
+            TimeSpan offlineTime = new TimeSpan(0, 0, onlineTimeInSeconds);
             DateTime lastSignOutTime = this.lastSignOutTime;
-            TimeSpan secondsRemaining = timeSpan;
+            TimeSpan secondsRemaining = offlineTime;
             int morningSeconds = 0;
             int afternoonSeconds = 0;
             int nightSeconds = 0;
@@ -429,7 +429,7 @@ namespace Production_line.OfflineIncome
                         throw new ArgumentOutOfRangeException("Received non-existing shift: " + shiftCoveringDateTime + "!");
                 }
             }
-            var dictionary = new Dictionary<WorkerShift, TimeSpan>
+            var shiftTimes = new Dictionary<WorkerShift, TimeSpan>
             {
                 {
                     WorkerShift.Morning,
@@ -444,7 +444,7 @@ namespace Production_line.OfflineIncome
                     TimeSpan.FromSeconds((double)nightSeconds)
                 }
             };
-            return dictionary;
+            return shiftTimes;
         }
 
         public bool IsOfflineIncomePossible()
