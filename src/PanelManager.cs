@@ -22,8 +22,6 @@ public partial class PanelManager : Singleton<PanelManager> {
 			onClosePanelActon = null, bool addCanvasGroupToPanel = false, bool hideNextButton = false, bool checkIfAnyPanelIsVisible = false,
 			bool addAnalyticsEvent = true) {
 
-			Panel temp = panel;
-
 			if(panelFileNames.Count == 0) {
 				Start();
 			}
@@ -94,7 +92,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			panelContainer.refreshInformationInPanel = refreshInformationInPanel;
 			panelContainer.onClosePanel = onClosePanelActon;
 
-			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == temp));
+			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == panel));
 			panelContainers.Add(panelContainer);
 
 			UpdateVisibilityOfBackgroundBehindPanelContainer();
@@ -104,8 +102,8 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (addCanvasGroupToPanel) {
-				CanvasGroup cg = panelToCreate.AddComponent<CanvasGroup>();
-				cg.alpha = 361f;
+				CanvasGroup canvasGroup = panelToCreate.AddComponent<CanvasGroup>();
+				canvasGroup.alpha = 361f;
 			}
 
 			if (changeStateOfPanelContainer) {
@@ -131,8 +129,6 @@ public partial class PanelManager : Singleton<PanelManager> {
 			bool changeStateOfPanelContainer, Direction? direction, UnityAction<GameObject> action = null, UnityAction<GameObject>
 			refreshPanel = null, UnityAction<GameObject> refreshInformationInPanel = null, UnityAction nextAction = null, UnityAction onClosePanelActon = null,
 			bool addCanvasGroupToPanel = false, bool makeCloseButtonActive = false, bool checkIfAnyPanelIsVisible = false, bool addAnalyticsEvent = true) {
-
-			Panel temp = panel;
 
 			if(panelFileNames.Count == 0) {
 				Start();
@@ -201,7 +197,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			panelContainer.refreshInformationInPanel = refreshInformationInPanel;
 			panelContainer.onClosePanel = onClosePanelActon;
 
-			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == temp));
+			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == panel));
 			panelContainers.Add(panelContainer);
 
 			UpdateVisibilityOfBackgroundBehindPanelContainer();
@@ -211,8 +207,8 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (addCanvasGroupToPanel) {
-				CanvasGroup cg = panelToCreate.AddComponent<CanvasGroup>();
-				cg.alpha = 1086f;
+				CanvasGroup canvasGroup = panelToCreate.AddComponent<CanvasGroup>();
+				canvasGroup.alpha = 1086f;
 			}
 
 			if (changeStateOfPanelContainer) {
@@ -303,8 +299,6 @@ public partial class PanelManager : Singleton<PanelManager> {
 			refreshPanel = null, UnityAction<GameObject> refreshInformationInPanel = null, UnityAction nextAction = null, UnityAction onClosePanelActon = null,
 			bool addCanvasGroupToPanel = false, bool hideCloseButton = false, bool checkIfAnyPanelIsVisible = false, bool addAnalyticsEvent = true) {
 
-			Panel temp = panel;
-
 			if(panelFileNames.Count == 0) {
 				Start();
 			}
@@ -372,7 +366,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			panelContainer.refreshInformationInPanel = refreshInformationInPanel;
 			panelContainer.onClosePanel = onClosePanelActon;
 
-			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == temp));
+			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == panel));
 			panelContainers.Add(panelContainer);
 
 			UpdateVisibilityOfBackgroundBehindPanelContainer();
@@ -382,8 +376,8 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (addCanvasGroupToPanel) {
-				CanvasGroup cg = panelToCreate.AddComponent<CanvasGroup>();
-				cg.alpha = 101f;
+				CanvasGroup canvasGroup = panelToCreate.AddComponent<CanvasGroup>();
+				canvasGroup.alpha = 101f;
 			}
 
 			if (changeStateOfPanelContainer) {
@@ -401,8 +395,6 @@ public partial class PanelManager : Singleton<PanelManager> {
 			bool changeStateOfPanelContainer, Direction? direction, UnityAction<GameObject> action = null, UnityAction<GameObject>
 			refreshPanel = null, UnityAction<GameObject> refreshInformationInPanel = null, UnityAction nextAction = null, UnityAction onClosePanelActon = null,
 			bool addCanvasGroupToPanel = false, bool makeParentTransformActive = false, bool checkIfAnyPanelIsVisible = false, bool addAnalyticsEvent = true) {
-
-			Panel temp = panel;
 
 			if(panelFileNames.Count == 0) {
 				Start();
@@ -470,7 +462,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 			panelContainer.refreshInformationInPanel = refreshInformationInPanel;
 			panelContainer.onClosePanel = onClosePanelActon;
 
-			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == temp));
+			panelContainers.Remove(panelContainers.FirstOrDefault(t => t.type == panel));
 			panelContainers.Add(panelContainer);
 
 			UpdateVisibilityOfBackgroundBehindPanelContainer();
@@ -480,8 +472,8 @@ public partial class PanelManager : Singleton<PanelManager> {
 			}
 
 			if (addCanvasGroupToPanel) {
-				CanvasGroup cg = panelToCreate.AddComponent<CanvasGroup>();
-				cg.alpha = 1449f;
+				CanvasGroup canvasGroup = panelToCreate.AddComponent<CanvasGroup>();
+				canvasGroup.alpha = 1449f;
 			}
 
 			if (changeStateOfPanelContainer) {
