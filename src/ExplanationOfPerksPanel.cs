@@ -9,33 +9,31 @@ public class ExplanationOfPerksPanel : Singleton<ExplanationOfPerksPanel>
  private void LocalizePerkDescriptions(GameObject panel)
  {
   StartCoroutine(Singleton<PanelManager>.Instance.SetScrollRect(Panel.ExplanationOfPerks, panel.transform.Find("Mask").GetComponent<ScrollRect>(), false, false));
-  foreach (Transform transform in panel.transform.Find("Mask/Content"))
+  foreach (Transform perk in panel.transform.Find("Mask/Content"))
   {
-   TextMeshProUGUI component = transform.transform.Find("Information").GetComponent<TextMeshProUGUI>();
-   string[] array = component.text.Split(new char[1] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-   string empty = string.Empty;
-   string[] array2 = array;
-   foreach (string text in array2)
+   TextMeshProUGUI information = perk.transform.Find("Information").GetComponent<TextMeshProUGUI>();
+   string[] lines = information.text.Split(new char[1] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+   string localizedText = string.Empty;
+   foreach (string line in lines)
    {
-    int result = 0;
-    bool flag = false;
-    string[] array3 = text.Split(' ');
-    foreach (string s in array3)
+    int number = 0;
+    bool isNumber = false;
+    foreach (string word in line.Split(' '))
     {
-     flag = int.TryParse(s, out result);
-     if (flag)
+     isNumber = int.TryParse(word, out number);
+     if (isNumber)
      {
       break;
      }
     }
-    string text2 = text.Replace(result.ToString(), "/1/");
-    empty = empty + "- " + LocalizationManager.GetTextTranslation(text2).Replace("/1/", result.ToString()) + "\n";
+    string lineTemplate = line.Replace(number.ToString(), "/1/");
+    localizedText = localizedText + "- " + LocalizationManager.GetTextTranslation(lineTemplate).Replace("/1/", number.ToString()) + "\n";
    }
-   for (int j = array.Length; j < 4; j++)
+   for (int j = lines.Length; j < 4; j++)
    {
-    empty += "\n";
+    localizedText += "\n";
    }
-   component.text = empty;
+   information.text = localizedText;
   }
  }
 
