@@ -83,19 +83,19 @@ public class ParkingAppearance : MonoBehaviour
 
     public void UpdateUpgradingTimeLeft()
     { 
-        float num = parking.upgradingTimeInSeconds - parking.upgradingTimePassed;
+        float timeLeft = parking.upgradingTimeInSeconds - parking.upgradingTimePassed;
         if (timeLeftText != null) 
-            timeLeftText.text = DisplayedLeftTime.WithoutSquareBrackets(num);
+            timeLeftText.text = DisplayedLeftTime.WithoutSquareBrackets(timeLeft);
     }
 
 	public void UpdateAppearance()
 	{
 		if (updateAppearance)
 		{
-			int num = GetParkingAppearanceLevel(parking.level + 1);
-            if (appearanceLevel != num)
+			int newAppearanceLevel = GetParkingAppearanceLevel(parking.level + 1);
+            if (appearanceLevel != newAppearanceLevel)
 			{
-				appearanceLevel = num;
+				appearanceLevel = newAppearanceLevel;
                 if (graphicsContainer.transform.childCount == 1) 
                     Destroy(graphicsContainer.transform.GetChild(0).gameObject);
                 Instantiate((GameObject)Resources.Load("Sprites/Parking/Containers/" + appearanceLevel.ToString()), graphicsContainer.transform);
@@ -131,14 +131,14 @@ public class ParkingAppearance : MonoBehaviour
 	private void InstantiateTimer()
 	{
 		timerContainer = (GameObject)Instantiate(Resources.Load("Build or upgrade timer"), timer.transform);
-		TextMeshProUGUI component = timerContainer.transform.Find("Frame/In progress").GetComponent<TextMeshProUGUI>();
-		component.text = LocalizationManager.GetTextTranslation("Trwa modernizacja:");
+		TextMeshProUGUI inProgressText = timerContainer.transform.Find("Frame/In progress").GetComponent<TextMeshProUGUI>();
+		inProgressText.text = LocalizationManager.GetTextTranslation("Trwa modernizacja:");
 		timeLeftText = timerContainer.transform.Find("Frame/Time").GetComponent<Text>();
-		Button component2 = timerContainer.transform.Find("Skip currency button").GetComponent<Button>();
-		component2.onClick.AddListener(OnSkipButtonClicked);
-		skipButtonText = component2.transform.Find("Skip").GetComponent<TextMeshProUGUI>();
+		Button skipButton = timerContainer.transform.Find("Skip currency button").GetComponent<Button>();
+		skipButton.onClick.AddListener(OnSkipButtonClicked);
+		skipButtonText = skipButton.transform.Find("Skip").GetComponent<TextMeshProUGUI>();
 		parking.skipCrystalsMaxPrice = Singleton<UpgradeTimeAndPrice>.Instance.AmountOfCrystalsToSkipUpgradeOfParkingOrStorehouse(parking.level);
-		parking.payButton = component2.gameObject.AddComponent<PayButton>();
+		parking.payButton = skipButton.gameObject.AddComponent<PayButton>();
 		SetSkipCrystalsButtonText(0f);
 		StartCoroutine(parking.payButton.UpdateSetInteractable(PayButtonType.Crystals, updateInterval));
 		timerContainer.transform.Find("Reduce by 45% button").GetComponent<Button>().onClick.AddListener(OnReduceTimeButtonClicked);
