@@ -11,31 +11,31 @@ public class AppearanceOfText : Singleton<AppearanceOfText>
     [HideInInspector] public TMP_FontAsset exoRegularFontAsset;
 
 
-    public void Color(List<Text> LT)
+    public void Color(List<Text> texts)
     {
-        foreach (var t in LT)
+        foreach (var text in texts)
         {
-            t.color = SharedData.ORANGE;
-            t.GetComponent<Shadow>().enabled = true;
+            text.color = SharedData.ORANGE;
+            text.GetComponent<Shadow>().enabled = true;
         }
     }
-    public void ResizeAndColor(List<Text> LT, List<TextMeshProUGUI> LTMP)
+    public void ResizeAndColor(List<Text> texts, List<TextMeshProUGUI> textMeshPros)
     {
-        float value = 7.5f;
+        float addedHeight = 7.5f;
 
-        foreach (var t in LT)
+        foreach (var text in texts)
         {
-            t.color = SharedData.ORANGE;
-            t.GetComponent<RectTransform>().sizeDelta += new Vector2(0, value);
-            t.GetComponent<Shadow>().enabled = true;
-            t.font = exoBoldFont;
+            text.color = SharedData.ORANGE;
+            text.GetComponent<RectTransform>().sizeDelta += new Vector2(0, addedHeight);
+            text.GetComponent<Shadow>().enabled = true;
+            text.font = exoBoldFont;
         }
 
-        foreach (var tmp in LTMP)
+        foreach (var textMeshPro in textMeshPros)
         {
-            tmp.color = SharedData.ORANGE;
-            tmp.GetComponent<RectTransform>().sizeDelta += new Vector2(0, value);
-            tmp.font = exoBoldFontAsset;
+            textMeshPro.color = SharedData.ORANGE;
+            textMeshPro.GetComponent<RectTransform>().sizeDelta += new Vector2(0, addedHeight);
+            textMeshPro.font = exoBoldFontAsset;
         }
     }
 
@@ -50,16 +50,16 @@ public class AppearanceOfText : Singleton<AppearanceOfText>
 
 
 
-    public IEnumerator DisableAutoSize(TextMeshProUGUI TMP)
+    public IEnumerator DisableAutoSize(TextMeshProUGUI textMeshPro)
     {
         yield return null;
 
-        TMP.enableAutoSizing = false;
+        textMeshPro.enableAutoSizing = false;
 
-        float t = TMP.fontSize;
-        TMP.fontSize = (int)System.Math.Truncate(t) - 2;
+        float fontSize = textMeshPro.fontSize;
+        textMeshPro.fontSize = (int)System.Math.Truncate(fontSize) - 2;
 
-        TMP.enableWordWrapping = false;
-        TMP.alignment = TextAlignmentOptions.MidlineLeft;
+        textMeshPro.enableWordWrapping = false;
+        textMeshPro.alignment = TextAlignmentOptions.MidlineLeft;
     }
 }
