@@ -123,10 +123,10 @@ public class SaveGame : Singleton<SaveGame>
     private static SurrogateSelector GetSurrogateSelector()
     {
         SurrogateSelector selector = new SurrogateSelector(); 
-        Vector3SerializationSurrogate v3ss = new Vector3SerializationSurrogate();
-        Vector2SerializationSurrogate v2ss = new Vector2SerializationSurrogate();
-        selector.AddSurrogate(typeof(Vector3), new StreamingContext(StreamingContextStates.All), v3ss);
-        selector.AddSurrogate(typeof(Vector2), new StreamingContext(StreamingContextStates.All), v2ss);
+        Vector3SerializationSurrogate vector3Surrogate = new Vector3SerializationSurrogate();
+        Vector2SerializationSurrogate vector2Surrogate = new Vector2SerializationSurrogate();
+        selector.AddSurrogate(typeof(Vector3), new StreamingContext(StreamingContextStates.All), vector3Surrogate);
+        selector.AddSurrogate(typeof(Vector2), new StreamingContext(StreamingContextStates.All), vector2Surrogate);
         return selector;
     }
 
@@ -153,7 +153,7 @@ public class SaveGame : Singleton<SaveGame>
 
     public SaveGameData GetSaveGameDataFromPlayerPrefs()
     {
-        var tempData = new SaveGameData {dictionary = new Dictionary<string, object>()};
+        var saveGameData = new SaveGameData {dictionary = new Dictionary<string, object>()};
 
         var fieldNames = SaveKeyName.GetAllFields();
         var saveKeyName = new SaveKeyName();
@@ -161,10 +161,10 @@ public class SaveGame : Singleton<SaveGame>
         foreach (var fieldInfo in fieldNames)
         {
             var fieldName = System.Convert.ToString(fieldInfo.GetValue(saveKeyName));
-            TryToAddDictionaryItem(tempData, fieldName);
+            TryToAddDictionaryItem(saveGameData, fieldName);
         }
 
-        return tempData;
+        return saveGameData;
     }
 
     private void TryToAddDictionaryItem(SaveGameData saveGameData, string key)
@@ -315,8 +315,8 @@ public class SaveGame : Singleton<SaveGame>
             dateTime = Player.DateTimeUtcNow();
         }
 
-        var temp = dateTime - Instance.onStartDateTimeUtcNow;
-        return Instance.timePlayedOnStart + temp;
+        var timeSinceStart = dateTime - Instance.onStartDateTimeUtcNow;
+        return Instance.timePlayedOnStart + timeSinceStart;
     }
 
     private void Commit()
@@ -353,8 +353,8 @@ public class SaveGame : Singleton<SaveGame>
         }
 
         var now = Player.DateTimeUtcNow();
-        var sinceTimeLabel = Convert.ToDouble((now - lastCommitDateTimeUtcNow).Duration().TotalSeconds);
-        float waitingTime = TIME_FOR_COMMIT - ((float)sinceTimeLabel);
+        var secondsSinceLastCommit = Convert.ToDouble((now - lastCommitDateTimeUtcNow).Duration().TotalSeconds);
+        float waitingTime = TIME_FOR_COMMIT - ((float)secondsSinceLastCommit);
 
         waitingTime = Math.Max(waitingTime, TIME_FOR_COMMIT_MIN);
 
