@@ -127,9 +127,9 @@ public class Bonuses : Singleton<Bonuses>
 	public long GetIncome(int minutes)
 	{
 		CarInformation mostExpensiveCar = Singleton<Production>.Instance.GetMostExpensiveCars(1)[0];
-		float num = 3600f;
-		long num2 = Convert.ToInt64(minutes * num / mostExpensiveCar.GetCarConstructionTime());
-		return mostExpensiveCar.MinPrice() * num2 * (BonusToEarningsIsOn() ? 2 : 1);
+		float secondsInHour = 3600f;
+		long carsBuilt = Convert.ToInt64(minutes * secondsInHour / mostExpensiveCar.GetCarConstructionTime());
+		return mostExpensiveCar.MinPrice() * carsBuilt * (BonusToEarningsIsOn() ? 2 : 1);
 	}
 
 	public float GetPlayersTapingPower()
@@ -179,7 +179,7 @@ public class Bonuses : Singleton<Bonuses>
 
 	private int GetBonusIndex(string searchedString)
 	{
-		return bonuses.IndexOf(bonuses.First((Bonus b) => b.title == searchedString + " - do prestiżu"));
+		return bonuses.IndexOf(bonuses.First((Bonus bonus) => bonus.title == searchedString + " - do prestiżu"));
 	}
 
 	private float GetBonusesImprovement(int index)
@@ -219,10 +219,10 @@ public class Bonuses : Singleton<Bonuses>
 					{ buyReward6, 1 }
 				};
 			}
-			int value;
-			if (buyBonusesMap.TryGetValue(title, out value))
+			int bonusKind;
+			if (buyBonusesMap.TryGetValue(title, out bonusKind))
 			{
-				switch (value)
+				switch (bonusKind)
 				{
 				case 0:
 					return bonusToBuy.endDate < DateTime.UtcNow;
@@ -252,25 +252,25 @@ public class Bonuses : Singleton<Bonuses>
 					{ buyReward6, 2 }
 				};
 			}
-			int value;
-			if (getUnityActionMap.TryGetValue(title, out value))
+			int actionKind;
+			if (getUnityActionMap.TryGetValue(title, out actionKind))
 			{
-				switch (value)
+				switch (actionKind)
 				{
 				case 0:
 					return delegate
 					{
-						double feature7 = 2.0;
+						double hours = 2.0;
 						if (Singleton<Testing>.Instance != null && Singleton<Testing>.Instance.shorterTime)
 						{
-							feature7 /= platformMultiplier;
+							hours /= platformMultiplier;
 						}
-						AddBonusToEarningsTime(feature7);
+						AddBonusToEarningsTime(hours);
 						if (bonus.endDate < DateTime.UtcNow)
 						{
 							bonus.endDate = DateTime.UtcNow;
 						}
-						bonus.endDate = bonus.endDate.AddHours(feature7);
+						bonus.endDate = bonus.endDate.AddHours(hours);
 						EventsManagerMethods.OnBonusWasBought(bonusToEarnings);
 						EventsManagerMethods.OnAdWasWatched("Zakładka bonusy - Bonus do zarobków");
 						Singleton<BonusesPanel>.Instance.OnBonusToEarningsAdWasShown();
@@ -279,13 +279,13 @@ public class Bonuses : Singleton<Bonuses>
 				case 1:
 					return delegate
 					{
-						double feature8 = bonus.feature;
+						double hours = bonus.feature;
 						if (Singleton<Testing>.Instance != null && Singleton<Testing>.Instance.shorterTime)
 						{
-							feature8 /= platformMultiplier;
+							hours /= platformMultiplier;
 						}
-						AddBonusToEarningsTime(feature8);
-						bonus.endDate = DateTime.UtcNow.AddHours(feature8);
+						AddBonusToEarningsTime(hours);
+						bonus.endDate = DateTime.UtcNow.AddHours(hours);
 						SaveBonus(bonus);
 					};
 				case 2:
