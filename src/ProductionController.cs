@@ -23,7 +23,7 @@ public class ProductionController : Singleton<ProductionController>
         data = Singleton<Player>.Instance.productionControllerData;
 
         data.allStandsWereBuilt = data.stands.Count > 0 &&
-            !data.stands.Any(a => a.Value.state == StandState.Available || a.Value.state == StandState.Hidden);
+            !data.stands.Any(savedStand => savedStand.Value.state == StandState.Available || savedStand.Value.state == StandState.Hidden);
 
         if (data.allStandsWereBuilt) ShowQualityControlStand();
 
@@ -73,9 +73,9 @@ public class ProductionController : Singleton<ProductionController>
 
         if (stands.Count == numberOfStands)
         {
-            stands = stands.OrderBy(a => a.number).ToList();
+            stands = stands.OrderBy(listedStand => listedStand.number).ToList();
 
-            foreach (var stand2 in stands) stand2.SetMaterialsRequiredToBuildSubassembly();
+            foreach (var listedStand in stands) listedStand.SetMaterialsRequiredToBuildSubassembly();
         }
     }
 
@@ -123,9 +123,9 @@ public class ProductionController : Singleton<ProductionController>
 
     public int GetStandNumber(string standName)
     {
-        if (!stands.Any(a => a.standName == standName)) return 0;
+        if (!stands.Any(stand => stand.standName == standName)) return 0;
 
-        return stands.First(a => a.standName == standName).number;
+        return stands.First(stand => stand.standName == standName).number;
     }
 
     public StandState GetDefaultStandState(int standNumber)
