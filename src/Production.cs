@@ -93,15 +93,15 @@ public class Production : Singleton<Production>
             SetCarStatus(carInformation);
             carInformation.TryToSetCarPrice();
             
-            CarInformation carInform = productionData.cars.FirstOrDefault(b => b.id == id);
+            CarInformation savedCar = productionData.cars.FirstOrDefault(saved => saved.id == id);
 
-            if (carInform != null)
+            if (savedCar != null)
             {
-                carInformation.carValueLevel = carInform.carValueLevel;
-                carInformation.projectDevelopmentLevel = carInform.projectDevelopmentLevel;
-                carInformation.carConstructionTimeLevel = carInform.carConstructionTimeLevel;
+                carInformation.carValueLevel = savedCar.carValueLevel;
+                carInformation.projectDevelopmentLevel = savedCar.projectDevelopmentLevel;
+                carInformation.carConstructionTimeLevel = savedCar.carConstructionTimeLevel;
 
-                productionData.cars.Remove(carInform);
+                productionData.cars.Remove(savedCar);
             }
             
             productionData.cars.Add(carInformation);
@@ -112,9 +112,9 @@ public class Production : Singleton<Production>
         productionData.currentlyManufacturedCarId = Player.Instance.productionData.currentlyManufacturedCarId;
         currentlyManufacturedCar = cars[productionData.currentlyManufacturedCarId];
         
-        foreach (KeyValuePair<int, DateTime> kvp in endOfDevelopment)
+        foreach (KeyValuePair<int, DateTime> development in endOfDevelopment)
         {
-            ContinueDevelopment(kvp.Key, kvp.Value);
+            ContinueDevelopment(development.Key, development.Value);
         }
         
         
@@ -197,18 +197,17 @@ public class Production : Singleton<Production>
     
     public CarInformation GetCarInformation(int carId)
     {
-        return cars.FirstOrDefault(b => b.id == carId);
+        return cars.FirstOrDefault(car => car.id == carId);
     }
 
     public long GetCarMaxPrice(int carId)
     {
-        return cars.First(b => b.id == carId).MaxPrice();
+        return cars.First(car => car.id == carId).MaxPrice();
     }
 
-    public string GetHumanizedCarType(CarInformation c)
+    public string GetHumanizedCarType(CarInformation carInformation)
     {
-        string name = Regex.Replace(c.carType.ToString(), "(?!^)([A-Z])", " $1");
-        return name;
+        return Regex.Replace(carInformation.carType.ToString(), "(?!^)([A-Z])", " $1");
     }
     
     #endregion
