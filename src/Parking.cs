@@ -66,16 +66,16 @@ public class Parking : Singleton<Parking>
     
     public List<int> GetListOfMaxCapacitiesOnEraChange()
     {
-        List<int> list = new List<int>() {0};
+        List<int> capacities = new List<int>() {0};
 
         int[] levels = {13, 31, maxLevel};
 
         foreach (int level in levels)
         {
-            list.Add(GetCapacity(level));
+            capacities.Add(GetCapacity(level));
         }
 
-        return list;
+        return capacities;
     }
     
     private void Start()
@@ -91,23 +91,23 @@ public class Parking : Singleton<Parking>
 
         for (var i = 0; i < data.parkingCars.Count; i++)
         {
-            var pcd = data.parkingCars[i];
-            if (pcd.WasEnteringParking())
+            var savedCar = data.parkingCars[i];
+            if (savedCar.WasEnteringParking())
             {
-                pcd.state = ParkingCarState.Init;
-                CreateParkingCar(pcd);
+                savedCar.state = ParkingCarState.Init;
+                CreateParkingCar(savedCar);
             }
-            else if (pcd.WasParked())
+            else if (savedCar.WasParked())
             {
-                CreateSavedParkingCar(pcd);
+                CreateSavedParkingCar(savedCar);
             }
             else
             {
                 // car was moving away when player exited the game
-                if (!pcd.isMovingAway)
+                if (!savedCar.isMovingAway)
                 {
                     Singleton<PaymentAnimation>.Instance.DoNotShowNextAnimation();
-                    Player.AddMoney(pcd.price);
+                    Player.AddMoney(savedCar.price);
                 }
 
                 data.parkingCars.RemoveAt(i);
@@ -126,9 +126,9 @@ public class Parking : Singleton<Parking>
     {
         for (int i = 0; i < data.parkingCars.Count; i++)
         {
-            if (!parkedCars.Any(a => a.id == data.parkingCars[i].id))
+            if (!parkedCars.Any(parkedCar => parkedCar.id == data.parkingCars[i].id))
             {
-                var car = parkingCars.First(a => a.data.id == data.parkingCars[i].id);
+                var car = parkingCars.First(parkingCar => parkingCar.data.id == data.parkingCars[i].id);
                 parkingCars.Remove(car);
                 Destroy(car.gameObject);
                 data.parkingCars.RemoveAt(i);
@@ -139,7 +139,7 @@ public class Parking : Singleton<Parking>
     
     private void AddCarsThatWereBuildAndNotSoldWhenPlayerWasOffline(List<CarContainer> parkedCars)
     {
-        var newParkedCars = parkedCars.Where(b => b.id == null).ToList();
+        var newParkedCars = parkedCars.Where(parkedCar => parkedCar.id == null).ToList();
 
         foreach (var newParkedCar in newParkedCars)
         {
@@ -337,12 +337,12 @@ public class Parking : Singleton<Parking>
 
     private void SetCarPosition(ParkingCar parkingCar)
     {
-        foreach (var c in Singleton<ParkingDriver>.Instance.parkingSpots)
+        foreach (var parkingSpot in Singleton<ParkingDriver>.Instance.parkingSpots)
         {
-            if (c.id == parkingCar.data.parkingSpotId)
+            if (parkingSpot.id == parkingCar.data.parkingSpotId)
             {
-                parkingCar.parkingSpot = parkingCar.sourceWaypoint = c;
-                parkingCar.transform.position = c.transform.position;
+                parkingCar.parkingSpot = parkingCar.sourceWaypoint = parkingSpot;
+                parkingCar.transform.position = parkingSpot.transform.position;
                 break;
             }
         }
@@ -350,7 +350,7 @@ public class Parking : Singleton<Parking>
 
     private int GetParkingCarsNumber()
     {
-        return parkingCars.Count - (parkingCars.FindAll(a => a.isMovingAway)).Count;
+        return parkingCars.Count - (parkingCars.FindAll(car => car.isMovingAway)).Count;
     }
 
     private int GetCapacity(int level)
@@ -385,7 +385,7 @@ public class Parking : Singleton<Parking>
 
     public ParkingCar GetRandomCar()
     {
-        List<ParkingCar> cars = parkingCars.FindAll(a => a.state == ParkingCarState.Parked);
+        List<ParkingCar> cars = parkingCars.FindAll(car => car.state == ParkingCarState.Parked);
 
         if (cars.Count == 0)
         {
@@ -397,7 +397,7 @@ public class Parking : Singleton<Parking>
     
     public ParkingCar GetRandomCar(ParkingCar carToExclude)
     {
-        List<ParkingCar> cars = parkingCars.FindAll(a => a.state == ParkingCarState.Parked && a != carToExclude);
+        List<ParkingCar> cars = parkingCars.FindAll(car => car.state == ParkingCarState.Parked && car != carToExclude);
 
         if (cars.Count == 0)
         {
@@ -417,15 +417,15 @@ public class Parking : Singleton<Parking>
             carsNumber++;
         }
 
-        carsNumber = Math.Min(carsNumber, parkingCars.FindAll(a => !Singleton<CarSeller>.Instance.IsCurrentlySellingCar(a)).Count);
+        carsNumber = Math.Min(carsNumber, parkingCars.FindAll(car => !Singleton<CarSeller>.Instance.IsCurrentlySellingCar(car)).Count);
         
         while (parkingCarsToLever.Count < carsNumber)
         {
-            int random = Random.Range(0, parkingCars.Count);
+            int randomIndex = Random.Range(0, parkingCars.Count);
 
-            if (!parkingCarsToLever.Contains(parkingCars[random]) && !Singleton<CarSeller>.Instance.IsCurrentlySellingCar(parkingCars[random]))
+            if (!parkingCarsToLever.Contains(parkingCars[randomIndex]) && !Singleton<CarSeller>.Instance.IsCurrentlySellingCar(parkingCars[randomIndex]))
             {
-                parkingCarsToLever.Add(parkingCars[random]);
+                parkingCarsToLever.Add(parkingCars[randomIndex]);
             }
         }
 
@@ -459,8 +459,8 @@ public class Parking : Singleton<Parking>
 
     private List<ParkingCar> FindCarsToMoveAway()
     {
-        return parkingCars.FindAll(a => a.state == ParkingCarState.WaitingToLeave)
-            .OrderByDescending(a => a.GetParkingSpotNumber()).ToList();
+        return parkingCars.FindAll(car => car.state == ParkingCarState.WaitingToLeave)
+            .OrderByDescending(car => car.GetParkingSpotNumber()).ToList();
     }
 
     private long GetCarPrice(CarInformation carInformation, int idealPoints)
