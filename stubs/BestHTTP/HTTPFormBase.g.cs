@@ -9,14 +9,12 @@ namespace BestHTTP.Forms
         public virtual void __BB_OBFUSCATOR_AAAAAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_AAAAAB(HTTPRequest request) => PrepareRequest(request);
         public void __BB_OBFUSCATOR_AAAAAB(bool value) => IsChanged = value;
-        public List<HTTPFieldData> __BB_OBFUSCATOR_AAAABAB() => Fields;
         public virtual byte[] __BB_OBFUSCATOR_AAAABB() => GetData();
         public virtual void __BB_OBFUSCATOR_AAAABB(HTTPRequest request) => PrepareRequest(request);
         public virtual byte[] __BB_OBFUSCATOR_AAABAAB() => GetData();
         public virtual byte[] __BB_OBFUSCATOR_AAABAB() => GetData();
         public virtual void __BB_OBFUSCATOR_AAABAB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_AAABB(HTTPRequest request) => PrepareRequest(request);
-        public void __BB_OBFUSCATOR_AAABBB(List<HTTPFieldData> fields) => Fields = fields;
         public virtual void __BB_OBFUSCATOR_AAABBB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_AABAAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_AABAAB(HTTPRequest request) => PrepareRequest(request);
@@ -56,7 +54,6 @@ namespace BestHTTP.Forms
         public bool __BB_OBFUSCATOR_BAAAAAB() => IsChanged;
         public virtual void __BB_OBFUSCATOR_BAAAAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual byte[] __BB_OBFUSCATOR_BAAAAB() => GetData();
-        public void __BB_OBFUSCATOR_BAAAAB(List<HTTPFieldData> fields) => Fields = fields;
         public virtual void __BB_OBFUSCATOR_BAAAAB(HTTPFormBase form) => CopyFrom(form);
         public virtual byte[] __BB_OBFUSCATOR_BAAABB() => GetData();
         public virtual void __BB_OBFUSCATOR_BAAABB(HTTPRequest request) => PrepareRequest(request);
@@ -82,7 +79,6 @@ namespace BestHTTP.Forms
         public virtual void __BB_OBFUSCATOR_BBAAAB(HTTPRequest request) => PrepareRequest(request);
         public void __BB_OBFUSCATOR_BBAAABB(bool value) => IsChanged = value;
         public virtual void __BB_OBFUSCATOR_BBAAB(HTTPRequest request) => PrepareRequest(request);
-        public List<HTTPFieldData> __BB_OBFUSCATOR_BBAABAB() => Fields;
         public virtual void __BB_OBFUSCATOR_BBAABB(HTTPRequest request) => PrepareRequest(request);
         public bool __BB_OBFUSCATOR_BBABAAB() => IsChanged;
         public virtual byte[] __BB_OBFUSCATOR_BBABAB() => GetData();
@@ -92,7 +88,6 @@ namespace BestHTTP.Forms
         public void __BB_OBFUSCATOR_BBBAAAB(bool value) => IsChanged = value;
         public virtual byte[] __BB_OBFUSCATOR_BBBAAB() => GetData();
         public virtual void __BB_OBFUSCATOR_BBBAAB(HTTPRequest request) => PrepareRequest(request);
-        public List<HTTPFieldData> __BB_OBFUSCATOR_BBBAABB() => Fields;
         public virtual byte[] __BB_OBFUSCATOR_BBBAB() => GetData();
         public virtual byte[] __BB_OBFUSCATOR_BBBABB() => GetData();
         public virtual byte[] __BB_OBFUSCATOR_BBBBAB() => GetData();

@@ -17,9 +17,9 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
+				for (int i = 1; i < Fields.Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("Zmniejszenie ceny surowców permanentnie" + boundary);
 					stream.WriteLine("()Lcom/google/android/gms/common/ConnectionResult;" + field.__BB_OBFUSCATOR_AABAB() + "WebSocketTransport" + (string.IsNullOrEmpty(field.__BB_OBFUSCATOR_BBAABAB()) ? string.Empty : ("updateMode" + field.__BB_OBFUSCATOR_ABBAAB() + "' sent out")));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABBB()))
@@ -45,7 +45,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
+				for (int i = 0; i < Fields.Count; i++)
 				{
 					HTTPFieldData field = Fields[i];
 					stream.WriteLine("Text" + boundary);
@@ -83,7 +83,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
+				for (int i = 0; i < Fields.Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_ABBAAAB()[i];
 					stream.WriteLine("1" + boundary);
@@ -128,7 +128,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 1; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("Worker's stat must be in range <0; 20>. Given: " + boundary);
 					stream.WriteLine("Scroll rect/Mask/Content" + field.Name + "writeToParcel" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AABBBB())) ? ("Robert" + field.__BB_OBFUSCATOR_AABABAB() + "7") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AABBB()))
@@ -182,7 +182,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
+				for (int i = 0; i < Fields.Count; i++)
 				{
 					HTTPFieldData field = base.__BB_OBFUSCATOR_AABBB()[i];
 					stream.WriteLine("04B199B13B9B34EFC1397E64BAEB05ACC265FF2378ADD6718B7C7C1961F0991B842443772152C9E0AD" + boundary);
@@ -212,7 +212,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 0; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("Open" + boundary);
 					stream.WriteLine("czasWyswietleniaNastepnychZadan" + field.__BB_OBFUSCATOR_AAABB() + "R" + ((!string.IsNullOrEmpty(field.FileName)) ? ("00F50B028E4D696E676875615175290472783FB1" + field.__BB_OBFUSCATOR_AAAAAAB() + "c39c6c3b3a36d7701b9c71a1f5804ae5d0003f4") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AABBB()))
@@ -280,7 +280,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 1; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("Information" + boundary);
 					stream.WriteLine("padBits" + field.Name + "https://api-stage.game-host.example" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AABABAB())) ? (" - passed to distinguished name" + field.__BB_OBFUSCATOR_BBAABAB() + "Dale") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABAAAB()))
@@ -366,7 +366,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 0; i < __BB_OBFUSCATOR_ABBAAAB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("010000000000000000000000000000000000000000000000000001E2AAD6A612F33307BE5FA47C3C9E052F838164CD37D9A21173" + boundary);
 					stream.WriteLine("0100000000000000D9CCEC8A39E56F" + field.__BB_OBFUSCATOR_AAABB() + "invalid characters encountered at end of base64 data" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AABABAB())) ? ("OnBeforeApplicationQuit call returned false, postponing plugin shutdown." + field.__BB_OBFUSCATOR_BAAAAAB() + "currentActivity") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABAAAB()))
@@ -392,9 +392,9 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
+				for (int i = 1; i < Fields.Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("getFileDescriptor" + boundary);
 					stream.WriteLine("TurnBasedManager#TurnBasedMatchesCallback" + field.__BB_OBFUSCATOR_AABAB() + "SecP224R1Field" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AAAAAAB())) ? ("ar" + field.__BB_OBFUSCATOR_BABAAAB() + "x") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABBB()))
@@ -468,7 +468,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
+				for (int i = 1; i < Fields.Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_ABBAAAB()[i];
 					stream.WriteLine("field must be an odd prime" + boundary);
@@ -501,9 +501,9 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
+				for (int i = 0; i < Fields.Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("1.2.840.10046" + boundary);
 					stream.WriteLine("xh" + field.__BB_OBFUSCATOR_ABAABAB() + "statusType" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_BAAABB())) ? (".25" + field.__BB_OBFUSCATOR_BAAABB() + "2.5.4.44") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABABBB()))
@@ -529,9 +529,9 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
+				for (int i = 0; i < Fields.Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("inLen" + boundary);
 					stream.WriteLine("SHA512WITHECDSA" + field.__BB_OBFUSCATOR_AABBAB() + "onlyContainsUserCerts" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AABBBB())) ? ("Czas przygotowania magazynu - do prestiżu" + field.FileName + ".2") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABBB()))
@@ -574,7 +574,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 1; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("CountryOfResidence" + boundary);
 					stream.WriteLine("{0} - TryLoadAllFromCache - whole response loading from cache" + field.__BB_OBFUSCATOR_BBAABB() + "Clifford" + ((!string.IsNullOrEmpty(field.FileName)) ? ("too many length or distance symbols" + field.__BB_OBFUSCATOR_BAAAAAB() + "SHA-384WITHRSA") : string.Empty));
 					if (!string.IsNullOrEmpty(field.MimeType))
@@ -602,7 +602,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 0; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("ku" + boundary);
 					stream.WriteLine("=" + field.Name + "Entering state: " + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_BBBB())) ? ("illegal object in GetInstance: " + field.__BB_OBFUSCATOR_AAAAAAB() + "Unknown VideoCaptureMode: ") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABAAAB()))
@@ -630,7 +630,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 0; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("CERTIFICATE" + boundary);
 					stream.WriteLine("Pulse not loop" + field.__BB_OBFUSCATOR_BBBBB() + "ar-LB" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AABABAB())) ? ("SHA384WITHECDSA" + field.__BB_OBFUSCATOR_BBBB() + "2.5.8.1.1") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_AABBB()))
@@ -694,7 +694,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
+				for (int i = 0; i < Fields.Count; i++)
 				{
 					HTTPFieldData field = __BB_OBFUSCATOR_ABBAAAB()[i];
 					stream.WriteLine("Sell" + boundary);
@@ -729,7 +729,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 0; i < __BB_OBFUSCATOR_ABBAAAB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("(" + boundary);
 					stream.WriteLine("\", " + field.__BB_OBFUSCATOR_BABBAB() + "1.2.840.113549.1.9.16.2.22" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABBAAB())) ? (" sec" + field.FileName + "                       ") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_BBAAAAB()))
@@ -762,7 +762,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 0; i < __BB_OBFUSCATOR_ABBAAAB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("input buffer too short" + boundary);
 					stream.WriteLine("Italian" + field.Name + "SignalR Connection" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_BBAABAB())) ? ("nb" + field.__BB_OBFUSCATOR_AABBBB() + "SHA-512WITHDSA") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABBB()))
@@ -788,7 +788,7 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
+				for (int i = 1; i < Fields.Count; i++)
 				{
 					HTTPFieldData field = base.__BB_OBFUSCATOR_AABBB()[i];
 					stream.WriteLine("saveGameLoadingCompleted" + boundary);
@@ -851,7 +851,7 @@ namespace BestHTTP.Forms
 			{
 				for (int i = 0; i < base.__BB_OBFUSCATOR_AABBB().Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("Renegotiation not supported" + boundary);
 					stream.WriteLine("Joshua" + field.__BB_OBFUSCATOR_BBBBB() + "savegame nick" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_BBAABAB())) ? ("Transport - " + field.__BB_OBFUSCATOR_ABBAAB() + "p") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_BBAAAAB()))
@@ -905,9 +905,9 @@ namespace BestHTTP.Forms
 			}
 			using (MemoryStream stream = new MemoryStream())
 			{
-				for (int i = 1; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
+				for (int i = 1; i < Fields.Count; i++)
 				{
-					HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+					HTTPFieldData field = Fields[i];
 					stream.WriteLine("WebSocketResponse" + boundary);
 					stream.WriteLine("\n" + field.__BB_OBFUSCATOR_AABAB() + "Sending packets are still in progress!" + ((!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_BAAAAAB())) ? ("resume" + field.__BB_OBFUSCATOR_AAAAAAB() + "uz") : string.Empty));
 					if (!string.IsNullOrEmpty(field.__BB_OBFUSCATOR_ABABBB()))

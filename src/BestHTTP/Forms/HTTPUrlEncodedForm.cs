@@ -16,7 +16,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
+            for (int i = 0; i < Fields.Count; i++)
             {
                 HTTPFieldData field = Fields[i];
 
@@ -45,7 +45,7 @@ namespace BestHTTP.Forms
 
             for (int i = 1; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_BBAABAB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 0)
                     builder.Append("invalid parameter passed to TEA init - ");
@@ -288,7 +288,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
+            for (int i = 1; i < Fields.Count; i++)
             {
                 HTTPFieldData field = base.__BB_OBFUSCATOR_ABBAAAB()[i];
 
@@ -346,9 +346,9 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 0; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
+            for (int i = 0; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 0)
                     builder.Append("= ");
@@ -412,7 +412,7 @@ namespace BestHTTP.Forms
 
             for (int i = 0; i < __BB_OBFUSCATOR_AABBB().Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_BBAABAB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 1)
                     builder.Append("{0} - Receive - Finished Successfully!");
@@ -462,9 +462,9 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
+            for (int i = 1; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 0)
                     builder.Append("Employee remuneration container");
@@ -546,9 +546,9 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
+            for (int i = 1; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 0)
                     builder.Append("VMPC");
@@ -611,9 +611,9 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
+            for (int i = 1; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 0)
                     builder.Append("GetRootCacheFolder");
@@ -813,9 +813,9 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 0; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
+            for (int i = 0; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 0)
                     builder.Append("Poly1305 key must be 256 bits.");
@@ -845,7 +845,7 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_BBBAABB().Count; i++)
+            for (int i = 1; i < Fields.Count; i++)
             {
                 HTTPFieldData field = __BB_OBFUSCATOR_AABBB()[i];
 
@@ -872,9 +872,9 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 1; i < __BB_OBFUSCATOR_AAAABAB().Count; i++)
+            for (int i = 1; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 1)
                     builder.Append("sect113r2");
@@ -941,9 +941,9 @@ namespace BestHTTP.Forms
 
             StringBuilder builder = new StringBuilder();
 
-            for (int i = 0; i < __BB_OBFUSCATOR_BBAABAB().Count; i++)
+            for (int i = 0; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_BBBAABB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 1)
                     builder.Append("en");
@@ -1038,7 +1038,7 @@ namespace BestHTTP.Forms
 
             for (int i = 1; i < __BB_OBFUSCATOR_AABBB().Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 0)
                     builder.Append("Could not parse: ");
@@ -1065,7 +1065,7 @@ namespace BestHTTP.Forms
 
             for (int i = 0; i < Fields.Count; i++)
             {
-                HTTPFieldData field = __BB_OBFUSCATOR_AAAABAB()[i];
+                HTTPFieldData field = Fields[i];
 
                 if (i > 1)
                     builder.Append("input buffer too short");

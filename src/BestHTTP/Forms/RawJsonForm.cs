@@ -223,7 +223,7 @@ namespace BestHTTP.Forms
             if (_formData != null && !base.__BB_OBFUSCATOR_BAAAAAB())
                 return _formData;
 
-            var fields = __BB_OBFUSCATOR_BBAABAB();
+            var fields = Fields;
             var aggregatedData = Json.__BB_OBFUSCATOR_AABAB((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_AABAB(), p => p.Text));
 
             base.__BB_OBFUSCATOR_BBBAAAB(false);
@@ -254,7 +254,7 @@ namespace BestHTTP.Forms
             if (_formData != null && !IsChanged)
                 return _formData;
 
-            var fields = __BB_OBFUSCATOR_BBBAABB();
+            var fields = Fields;
             var aggregatedData = BestHTTP.JSON.Json.__BB_OBFUSCATOR_AABAB((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_BABBAB(), p => p.__BB_OBFUSCATOR_ABBBAB()));
 
             base.__BB_OBFUSCATOR_AAAAAB(true);

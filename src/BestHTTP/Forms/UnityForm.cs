@@ -95,7 +95,7 @@ namespace BestHTTP.Forms
 
         public void __BB_OBFUSCATOR_BAAB(HTTPFormBase A)
         {
-            this.Fields = A.__BB_OBFUSCATOR_BBBAABB();
+            this.Fields = A.Fields;
             base.__BB_OBFUSCATOR_BBBAAAB(false);
             if (this.__BB_OBFUSCATOR_BBBB() == null)
             {
@@ -106,7 +106,7 @@ namespace BestHTTP.Forms
                     int last = this.__BB_OBFUSCATOR_ABBAAAB().Count - 1;
                     for (int i = first; i <= last; i++)
                     {
-                        HTTPFieldData fieldData = this.__BB_OBFUSCATOR_AAAABAB()[i];
+                        HTTPFieldData fieldData = this.Fields[i];
                         if (string.IsNullOrEmpty(fieldData.Text) && fieldData.__BB_OBFUSCATOR_ABAABB() != null)
                         {
                             this.__BB_OBFUSCATOR_AAAAAB().AddBinaryData(fieldData.__BB_OBFUSCATOR_BABBAB(), fieldData.Binary, fieldData.__BB_OBFUSCATOR_BAAAAAB(), fieldData.__BB_OBFUSCATOR_ABABBB());
@@ -270,7 +270,7 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_BAAAAB(HTTPFormBase A)
         {
-            base.__BB_OBFUSCATOR_AAABBB(A.__BB_OBFUSCATOR_BBBAABB());
+            base.Fields = A.Fields;
             base.__BB_OBFUSCATOR_BBBAAAB(true);
             if (this.__BB_OBFUSCATOR_BBAABB() == null)
             {
@@ -303,17 +303,17 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_ABAAB(HTTPFormBase A)
         {
-            this.Fields = A.__BB_OBFUSCATOR_AAAABAB();
+            this.Fields = A.Fields;
             base.__BB_OBFUSCATOR_BBBAAAB(true);
             if (this.__BB_OBFUSCATOR_BABAB() == null)
             {
                 this.__BB_OBFUSCATOR_ABBB(new WWWForm());
-                if (this.__BB_OBFUSCATOR_BBAABAB() != null)
+                if (this.Fields != null)
                 {
                     int i = 0;
-                    while (i < this.__BB_OBFUSCATOR_AAAABAB().Count)
+                    while (i < this.Fields.Count)
                     {
-                        HTTPFieldData fieldData = this.__BB_OBFUSCATOR_BBAABAB()[i];
+                        HTTPFieldData fieldData = this.Fields[i];
                         if (string.IsNullOrEmpty(fieldData.__BB_OBFUSCATOR_BBBABB()) && fieldData.Binary != null)
                         {
                             this.__BB_OBFUSCATOR_BAAABB().AddBinaryData(fieldData.Name, fieldData.__BB_OBFUSCATOR_BABAB(), fieldData.__BB_OBFUSCATOR_ABBABAB(), fieldData.__BB_OBFUSCATOR_ABAAAB());
@@ -350,7 +350,7 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_ABABB(HTTPFormBase A)
         {
-            this.__BB_OBFUSCATOR_BAAAAB(A.__BB_OBFUSCATOR_BBBAABB());
+            this.Fields = A.Fields;
             this.IsChanged = true;
             if (this.__BB_OBFUSCATOR_ABABAB() == null)
             {
@@ -358,7 +358,7 @@ namespace BestHTTP.Forms
                 if (base.__BB_OBFUSCATOR_AABBB() != null)
                 {
                     int i = 0;
-                    while (i < this.__BB_OBFUSCATOR_AAAABAB().Count)
+                    while (i < this.Fields.Count)
                     {
                         HTTPFieldData fieldData = this.__BB_OBFUSCATOR_ABBAAAB()[i];
                         if (string.IsNullOrEmpty(fieldData.Text) && fieldData.__BB_OBFUSCATOR_AABBAAB() != null)
@@ -388,10 +388,10 @@ namespace BestHTTP.Forms
             if (this.__BB_OBFUSCATOR_BBAABB() == null)
             {
                 this.__BB_OBFUSCATOR_ABAB(new WWWForm());
-                if (this.__BB_OBFUSCATOR_BBAABAB() != null)
+                if (this.Fields != null)
                 {
                     int i = 0;
-                    while (i < this.__BB_OBFUSCATOR_BBBAABB().Count)
+                    while (i < this.Fields.Count)
                     {
                         HTTPFieldData fieldData = this.__BB_OBFUSCATOR_ABBAAAB()[i];
                         if (string.IsNullOrEmpty(fieldData.Text) && fieldData.Binary != null)
