@@ -8,7 +8,6 @@ namespace BestHTTP.Forms
         public virtual byte[] __BB_OBFUSCATOR_AAAAAAB() => GetData();
         public virtual void __BB_OBFUSCATOR_AAAAAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_AAAAAB(HTTPRequest request) => PrepareRequest(request);
-        public void __BB_OBFUSCATOR_AAAAAB(bool value) => IsChanged = value;
         public virtual byte[] __BB_OBFUSCATOR_AAAABB() => GetData();
         public virtual void __BB_OBFUSCATOR_AAAABB(HTTPRequest request) => PrepareRequest(request);
         public virtual byte[] __BB_OBFUSCATOR_AAABAAB() => GetData();
@@ -31,7 +30,6 @@ namespace BestHTTP.Forms
         public virtual void __BB_OBFUSCATOR_ABAAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual byte[] __BB_OBFUSCATOR_ABAAB() => GetData();
         public virtual void __BB_OBFUSCATOR_ABAAB(HTTPFormBase form) => CopyFrom(form);
-        public void __BB_OBFUSCATOR_ABAAB(bool value) => IsChanged = value;
         public virtual byte[] __BB_OBFUSCATOR_ABAABB() => GetData();
         public virtual void __BB_OBFUSCATOR_ABAABB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_ABABAAB(HTTPRequest request) => PrepareRequest(request);
@@ -49,9 +47,7 @@ namespace BestHTTP.Forms
         public virtual byte[] __BB_OBFUSCATOR_ABBABB() => GetData();
         public virtual byte[] __BB_OBFUSCATOR_ABBBAB() => GetData();
         public virtual void __BB_OBFUSCATOR_ABBBB(HTTPRequest request) => PrepareRequest(request);
-        public bool __BB_OBFUSCATOR_ABBBBB() => IsChanged;
         public virtual void __BB_OBFUSCATOR_ABBBBB(HTTPRequest request) => PrepareRequest(request);
-        public bool __BB_OBFUSCATOR_BAAAAAB() => IsChanged;
         public virtual void __BB_OBFUSCATOR_BAAAAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual byte[] __BB_OBFUSCATOR_BAAAAB() => GetData();
         public virtual void __BB_OBFUSCATOR_BAAAAB(HTTPFormBase form) => CopyFrom(form);
@@ -65,7 +61,6 @@ namespace BestHTTP.Forms
         public virtual void __BB_OBFUSCATOR_BAABB(HTTPRequest request) => PrepareRequest(request);
         public virtual byte[] __BB_OBFUSCATOR_BAABBB() => GetData();
         public virtual void __BB_OBFUSCATOR_BAABBB(HTTPRequest request) => PrepareRequest(request);
-        public void __BB_OBFUSCATOR_BAABBB(bool value) => IsChanged = value;
         public virtual byte[] __BB_OBFUSCATOR_BABAAAB() => GetData();
         public virtual byte[] __BB_OBFUSCATOR_BABAAB() => GetData();
         public virtual void __BB_OBFUSCATOR_BABAAB(HTTPRequest request) => PrepareRequest(request);
@@ -77,15 +72,12 @@ namespace BestHTTP.Forms
         public virtual void __BB_OBFUSCATOR_BABBBB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_BBAAAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_BBAAAB(HTTPRequest request) => PrepareRequest(request);
-        public void __BB_OBFUSCATOR_BBAAABB(bool value) => IsChanged = value;
         public virtual void __BB_OBFUSCATOR_BBAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual void __BB_OBFUSCATOR_BBAABB(HTTPRequest request) => PrepareRequest(request);
-        public bool __BB_OBFUSCATOR_BBABAAB() => IsChanged;
         public virtual byte[] __BB_OBFUSCATOR_BBABAB() => GetData();
         public virtual void __BB_OBFUSCATOR_BBABAB(HTTPRequest request) => PrepareRequest(request);
         public virtual byte[] __BB_OBFUSCATOR_BBABB() => GetData();
         public virtual void __BB_OBFUSCATOR_BBBAAAB(HTTPRequest request) => PrepareRequest(request);
-        public void __BB_OBFUSCATOR_BBBAAAB(bool value) => IsChanged = value;
         public virtual byte[] __BB_OBFUSCATOR_BBBAAB() => GetData();
         public virtual void __BB_OBFUSCATOR_BBBAAB(HTTPRequest request) => PrepareRequest(request);
         public virtual byte[] __BB_OBFUSCATOR_BBBAB() => GetData();

@@ -32,7 +32,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("2" + boundary + "Daily login/Panel container");
-				__BB_OBFUSCATOR_ABAAB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -60,7 +60,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("action" + boundary + "Received connected set callback with unchanged connected set!");
-				__BB_OBFUSCATOR_BBAAABB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -98,7 +98,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("ar" + boundary + "zh-SG");
-				__BB_OBFUSCATOR_BAABBB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -141,7 +141,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("en" + boundary + "VMPC-MAC requires 1 to 768 bytes of IV");
-				__BB_OBFUSCATOR_ABAAB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -169,7 +169,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("wylaczonyDzwiek" + boundary + "1.3.14.3.2.7");
-				base.__BB_OBFUSCATOR_AAAAAB(false);
+				base.IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -197,7 +197,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("04A1455B334DF099DF30FC28A169A467E9E47075A90F7E650EB6B7A45C7E089FED7FBA344282CAFBD6F7E319F7C0B0BD59E2CA4BDB556D61A5" + boundary + "Mac ");
-				__BB_OBFUSCATOR_ABAAB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -225,7 +225,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("SHA224WITHRSAANDMGF1" + boundary + "Spanish/Chile");
-				__BB_OBFUSCATOR_BBAAABB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -293,7 +293,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("parameters" + boundary + "+2%");
-				__BB_OBFUSCATOR_BAABBB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -379,7 +379,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("SHA512WITHRSA" + boundary + " in ");
-				__BB_OBFUSCATOR_ABAAB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -407,7 +407,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("Gratuluje, właśnie założyłeś spółkę!" + boundary + "CookieJar");
-				__BB_OBFUSCATOR_BBBAAAB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -440,7 +440,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("Zwiększ zarobek o: /1/" + boundary + "uk");
-				__BB_OBFUSCATOR_ABAAB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -544,7 +544,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("SHA256WITHRSA" + boundary + "reconnect_error");
-				base.__BB_OBFUSCATOR_AAAAAB(false);
+				base.IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -587,7 +587,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("{0}:{1}:{2}:{3}:{4}:{5}" + boundary + "E95E4A5F737059DC60DFC7AD95B3D8139515620F");
-				__BB_OBFUSCATOR_BBBAAAB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -615,7 +615,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("    " + boundary + "true");
-				__BB_OBFUSCATOR_ABAAB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -643,7 +643,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine(".4" + boundary + "release");
-				base.__BB_OBFUSCATOR_AAAAAB(true);
+				base.IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -681,7 +681,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("ANA Music: getCurrentPosition(" + boundary + "ffffffffffffffffffffffff99def836146bc9b1b4d22831");
-				base.__BB_OBFUSCATOR_AAAAAB(true);
+				base.IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -709,7 +709,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine(",\"S\":" + boundary + "SHA384WITHRSA/PSS");
-				__BB_OBFUSCATOR_BBBAAAB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -742,7 +742,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("error" + boundary + "wzrostWartosciPojazdow");
-				base.__BB_OBFUSCATOR_AAAAAB(true);
+				base.IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -775,7 +775,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("ky" + boundary + "Bosnian");
-				__BB_OBFUSCATOR_BBAAABB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -836,7 +836,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("[i2category]" + boundary + "01FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF");
-				__BB_OBFUSCATOR_ABAAB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -864,7 +864,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("SendReliable called from dummy implementation" + boundary + "sl");
-				__BB_OBFUSCATOR_ABAAB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -892,7 +892,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 0, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("gzip" + boundary + "fr");
-				__BB_OBFUSCATOR_BBAAABB(true);
+				IsChanged = true;
 				return cachedData = stream.ToArray();
 			}
 		}
@@ -920,7 +920,7 @@ namespace BestHTTP.Forms
 					stream.Write(HTTPRequest.EOL, 1, HTTPRequest.EOL.Length);
 				}
 				stream.WriteLine("Gujarati" + boundary + "96341f1138933bc2f503fd44");
-				__BB_OBFUSCATOR_BAABBB(false);
+				IsChanged = false;
 				return cachedData = stream.ToArray();
 			}
 		}

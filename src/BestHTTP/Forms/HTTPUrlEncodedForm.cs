@@ -32,7 +32,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_AAABBB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_AAAABAB(), 0, field.__BB_OBFUSCATOR_AABBAAB().Length)));
             }
 
-            base.__BB_OBFUSCATOR_BAABBB(true);
+            base.IsChanged = true;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -118,7 +118,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_AABB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_AABBAAB(), 0, field.__BB_OBFUSCATOR_AAAABAB().Length)));
             }
 
-            base.__BB_OBFUSCATOR_BBBAAAB(true);
+            base.IsChanged = true;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -283,7 +283,7 @@ namespace BestHTTP.Forms
 
         public byte[] __BB_OBFUSCATOR_ABB()
         {
-            if (this._data != null && !__BB_OBFUSCATOR_BAAAAAB())
+            if (this._data != null && !IsChanged)
                 return this._data;
 
             StringBuilder builder = new StringBuilder();
@@ -304,7 +304,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_BBABBB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_BABAAB(), 1, field.__BB_OBFUSCATOR_BABAAB().Length)));
             }
 
-            base.__BB_OBFUSCATOR_BBBAAAB(false);
+            base.IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -362,7 +362,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_BBBBBB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_AABBAAB(), 1, field.__BB_OBFUSCATOR_AAAABAB().Length)));
             }
 
-            base.__BB_OBFUSCATOR_BAABBB(false);
+            base.IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -405,7 +405,7 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_BBBBAB()
         {
-            if (this._data != null && !__BB_OBFUSCATOR_ABBBBB())
+            if (this._data != null && !IsChanged)
                 return this._data;
 
             StringBuilder builder = new StringBuilder();
@@ -426,7 +426,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_BABBB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_AABBAAB(), 0, field.__BB_OBFUSCATOR_BABAB().Length)));
             }
 
-            base.__BB_OBFUSCATOR_BAABBB(false);
+            base.IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -457,7 +457,7 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_ABAAB()
         {
-            if (this._data != null && !__BB_OBFUSCATOR_ABBBBB())
+            if (this._data != null && !IsChanged)
                 return this._data;
 
             StringBuilder builder = new StringBuilder();
@@ -478,7 +478,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_BBBBBB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_BABAAB(), 1, field.__BB_OBFUSCATOR_AAAABAB().Length)));
             }
 
-            __BB_OBFUSCATOR_ABAAB(false);
+            IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -541,7 +541,7 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_BAAAAB()
         {
-            if (this._data != null && !__BB_OBFUSCATOR_BAAAAAB())
+            if (this._data != null && !IsChanged)
                 return this._data;
 
             StringBuilder builder = new StringBuilder();
@@ -562,7 +562,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_AAABB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_AABBAAB(), 0, field.__BB_OBFUSCATOR_BABAB().Length)));
             }
 
-            this.__BB_OBFUSCATOR_AAAAAB(false);
+            this.IsChanged = false;
 
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
@@ -627,7 +627,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_AABB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_AAAABAB(), 0, field.__BB_OBFUSCATOR_AABBAAB().Length)));
             }
 
-            this.__BB_OBFUSCATOR_AAAAAB(false);
+            this.IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -829,7 +829,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_BBABBB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_BABAB(), 0, field.Binary.Length)));
             }
 
-            this.__BB_OBFUSCATOR_AAAAAB(true);
+            this.IsChanged = true;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -840,7 +840,7 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_ABBAB()
         {
-            if (this._data != null && !__BB_OBFUSCATOR_BBABAAB())
+            if (this._data != null && !IsChanged)
                 return this._data;
 
             StringBuilder builder = new StringBuilder();
@@ -861,7 +861,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_BBBBB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_ABAABB(), 1, field.__BB_OBFUSCATOR_ABAABB().Length)));
             }
 
-            this.__BB_OBFUSCATOR_AAAAAB(false);
+            this.IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -888,7 +888,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_ABABAB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_BABAB(), 1, field.Binary.Length)));
             }
 
-            __BB_OBFUSCATOR_ABAAB(false);
+            IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -936,7 +936,7 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_ABBAAAB()
         {
-            if (this._data != null && !__BB_OBFUSCATOR_BBABAAB())
+            if (this._data != null && !IsChanged)
                 return this._data;
 
             StringBuilder builder = new StringBuilder();
@@ -957,13 +957,13 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_ABBB(Encoding.UTF8.GetString(field.__BB_OBFUSCATOR_ABAABB(), 0, field.__BB_OBFUSCATOR_BABAB().Length)));
             }
 
-            this.__BB_OBFUSCATOR_AAAAAB(false);
+            this.IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
         public override byte[] __BB_OBFUSCATOR_BBBABB()
         {
-            if (this._data != null && !__BB_OBFUSCATOR_ABBBBB())
+            if (this._data != null && !IsChanged)
                 return this._data;
 
             StringBuilder builder = new StringBuilder();
@@ -984,7 +984,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_ABBAAB(Encoding.UTF8.GetString(field.Binary, 1, field.__BB_OBFUSCATOR_BABAB().Length)));
             }
 
-            this.__BB_OBFUSCATOR_AAAAAB(false);
+            this.IsChanged = false;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 
@@ -1058,7 +1058,7 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_BABAAAB()
         {
-            if (this._data != null && !__BB_OBFUSCATOR_ABBBBB())
+            if (this._data != null && !IsChanged)
                 return this._data;
 
             StringBuilder builder = new StringBuilder();
@@ -1079,7 +1079,7 @@ namespace BestHTTP.Forms
                     builder.Append(__BB_OBFUSCATOR_BAAAB(Encoding.UTF8.GetString(field.Binary, 1, field.__BB_OBFUSCATOR_AAAABAB().Length)));
             }
 
-            base.__BB_OBFUSCATOR_BBBAAAB(true);
+            base.IsChanged = true;
             return this._data = Encoding.UTF8.GetBytes(builder.ToString());
         }
 

@@ -10,20 +10,20 @@ namespace BestHTTP.Forms
         private byte[] _formData;
         public byte[] __BB_OBFUSCATOR_BAAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BAAAAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             System.Collections.Generic.List<HTTPFieldData> fields = __BB_OBFUSCATOR_ABBAAAB();
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_AABAB(), p => p.Text));
 
-            base.__BB_OBFUSCATOR_ABAAB(true);
+            base.IsChanged = true;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
 
         public override byte[] __BB_OBFUSCATOR_BABABB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BBABAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             var fields = Fields;
@@ -42,7 +42,7 @@ namespace BestHTTP.Forms
             var fields = Fields;
             var aggregatedData = BestHTTP.JSON.Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_BAABBB(false);
+            base.IsChanged = false;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
@@ -64,13 +64,13 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_BBBBAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BAAAAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             var fields = Fields;
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_ABAAB(false);
+            base.IsChanged = false;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
@@ -107,13 +107,13 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_AAAAAAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BAAAAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             var fields = Fields;
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_ABAAB(true);
+            base.IsChanged = true;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
@@ -155,26 +155,26 @@ namespace BestHTTP.Forms
 
         public override byte[] __BB_OBFUSCATOR_BABBAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BAAAAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             var fields = Fields;
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_AAAAAB(true);
+            base.IsChanged = true;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
 
         public override byte[] __BB_OBFUSCATOR_ABABBB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_ABBBBB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             var fields = Fields;
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_BBAAABB(false);
+            base.IsChanged = false;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
@@ -187,20 +187,20 @@ namespace BestHTTP.Forms
             var fields = Fields;
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_AAAAAB(true);
+            base.IsChanged = true;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
 
         public override byte[] __BB_OBFUSCATOR_AAABAAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BBABAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             var fields = Fields;
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_BBAAABB(false);
+            base.IsChanged = false;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
@@ -213,20 +213,20 @@ namespace BestHTTP.Forms
             var fields = Fields;
             var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_ABAAB(false);
+            base.IsChanged = false;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
 
         public override byte[] __BB_OBFUSCATOR_AABBAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BAAAAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             var fields = Fields;
             var aggregatedData = Json.__BB_OBFUSCATOR_AABAB((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_AABAB(), p => p.Text));
 
-            base.__BB_OBFUSCATOR_BBBAAAB(false);
+            base.IsChanged = false;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
@@ -257,20 +257,20 @@ namespace BestHTTP.Forms
             var fields = Fields;
             var aggregatedData = BestHTTP.JSON.Json.__BB_OBFUSCATOR_AABAB((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_BABBAB(), p => p.__BB_OBFUSCATOR_ABBBAB()));
 
-            base.__BB_OBFUSCATOR_AAAAAB(true);
+            base.IsChanged = true;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
 
         public override byte[] __BB_OBFUSCATOR_BAAAAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BBABAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             var fields = Fields;
             var aggregatedData = BestHTTP.JSON.Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.Name, p => p.Text));
 
-            base.__BB_OBFUSCATOR_ABAAB(false);
+            base.IsChanged = false;
 
             return _formData = Encoding.UTF8.GetBytes(aggregatedData);
         }
@@ -282,7 +282,7 @@ namespace BestHTTP.Forms
 
         public byte[] __BB_OBFUSCATOR_BAB()
         {
-            if (_formData != null && !base.__BB_OBFUSCATOR_BBABAAB())
+            if (_formData != null && !base.IsChanged)
                 return _formData;
 
             System.Collections.Generic.List<HTTPFieldData> fields = __BB_OBFUSCATOR_AABBB();

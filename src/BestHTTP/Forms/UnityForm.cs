@@ -96,7 +96,7 @@ namespace BestHTTP.Forms
         public void __BB_OBFUSCATOR_BAAB(HTTPFormBase A)
         {
             this.Fields = A.Fields;
-            base.__BB_OBFUSCATOR_BBBAAAB(false);
+            base.IsChanged = false;
             if (this.__BB_OBFUSCATOR_BBBB() == null)
             {
                 this.__BB_OBFUSCATOR_ABBB(new WWWForm());
@@ -271,7 +271,7 @@ namespace BestHTTP.Forms
         public override void __BB_OBFUSCATOR_BAAAAB(HTTPFormBase A)
         {
             base.Fields = A.Fields;
-            base.__BB_OBFUSCATOR_BBBAAAB(true);
+            base.IsChanged = true;
             if (this.__BB_OBFUSCATOR_BBAABB() == null)
             {
                 this.__BB_OBFUSCATOR_BABBAB(new WWWForm());
@@ -304,7 +304,7 @@ namespace BestHTTP.Forms
         public override void __BB_OBFUSCATOR_ABAAB(HTTPFormBase A)
         {
             this.Fields = A.Fields;
-            base.__BB_OBFUSCATOR_BBBAAAB(true);
+            base.IsChanged = true;
             if (this.__BB_OBFUSCATOR_BABAB() == null)
             {
                 this.__BB_OBFUSCATOR_ABBB(new WWWForm());
@@ -384,7 +384,7 @@ namespace BestHTTP.Forms
         public override void __BB_OBFUSCATOR_BAABAB(HTTPFormBase A)
         {
             this.Fields = A.Fields;
-            this.__BB_OBFUSCATOR_ABAAB(true);
+            this.IsChanged = true;
             if (this.__BB_OBFUSCATOR_BBAABB() == null)
             {
                 this.__BB_OBFUSCATOR_ABAB(new WWWForm());
