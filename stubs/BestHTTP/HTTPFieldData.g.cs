@@ -17,11 +17,9 @@ namespace BestHTTP.Forms
         public string __BB_OBFUSCATOR_AABBB() => Name;
         public string __BB_OBFUSCATOR_AABBBB() => Name;
         public string __BB_OBFUSCATOR_ABAAAB() => Name;
-        public Encoding __BB_OBFUSCATOR_ABAAB() => Encoding;
         public string __BB_OBFUSCATOR_ABAABAB() => Name;
         public byte[] __BB_OBFUSCATOR_ABAABB() => Payload;
         public string __BB_OBFUSCATOR_ABABBB() => Name;
-        public Encoding __BB_OBFUSCATOR_ABBAAAB() => Encoding;
         public string __BB_OBFUSCATOR_ABBAAB() => Name;
         public string __BB_OBFUSCATOR_ABBABAB() => Name;
         public string __BB_OBFUSCATOR_ABBABB() => Name;
@@ -41,8 +39,6 @@ namespace BestHTTP.Forms
         public string __BB_OBFUSCATOR_BBAABAB() => Name;
         public string __BB_OBFUSCATOR_BBAABB() => Name;
         public byte[] __BB_OBFUSCATOR_BBABAAB() => Payload;
-        public Encoding __BB_OBFUSCATOR_BBABB() => Encoding;
-        public Encoding __BB_OBFUSCATOR_BBBAB() => Encoding;
         public string __BB_OBFUSCATOR_BBBABB() => Name;
         public string __BB_OBFUSCATOR_BBBB() => Name;
         public string __BB_OBFUSCATOR_BBBBAAB() => Name;

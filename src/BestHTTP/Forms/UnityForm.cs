@@ -113,7 +113,7 @@ namespace BestHTTP.Forms
                         }
                         else
                         {
-                            this.__BB_OBFUSCATOR_AAAAAB().AddField(fieldData.Name, fieldData.__BB_OBFUSCATOR_ABBBAB(), fieldData.__BB_OBFUSCATOR_BBABB());
+                            this.__BB_OBFUSCATOR_AAAAAB().AddField(fieldData.Name, fieldData.__BB_OBFUSCATOR_ABBBAB(), fieldData.Encoding);
                         }
                     }
                 }
@@ -287,7 +287,7 @@ namespace BestHTTP.Forms
                         }
                         else
                         {
-                            this.__BB_OBFUSCATOR_ABABAB().AddField(fieldData.__BB_OBFUSCATOR_AABBAB(), fieldData.__BB_OBFUSCATOR_ABBBAB(), fieldData.__BB_OBFUSCATOR_ABAAB());
+                            this.__BB_OBFUSCATOR_ABABAB().AddField(fieldData.__BB_OBFUSCATOR_AABBAB(), fieldData.__BB_OBFUSCATOR_ABBBAB(), fieldData.Encoding);
                         }
                         i++;
                     }
@@ -320,7 +320,7 @@ namespace BestHTTP.Forms
                         }
                         else
                         {
-                            this.__BB_OBFUSCATOR_BBBBAB().AddField(fieldData.__BB_OBFUSCATOR_BABBAB(), fieldData.__BB_OBFUSCATOR_ABBABB(), fieldData.__BB_OBFUSCATOR_BBABB());
+                            this.__BB_OBFUSCATOR_BBBBAB().AddField(fieldData.__BB_OBFUSCATOR_BABBAB(), fieldData.__BB_OBFUSCATOR_ABBABB(), fieldData.Encoding);
                         }
                         i++;
                     }
@@ -367,7 +367,7 @@ namespace BestHTTP.Forms
                         }
                         else
                         {
-                            this.__BB_OBFUSCATOR_ABABAB().AddField(fieldData.__BB_OBFUSCATOR_AABAB(), fieldData.__BB_OBFUSCATOR_BABABAB(), fieldData.__BB_OBFUSCATOR_ABBAAAB());
+                            this.__BB_OBFUSCATOR_ABABAB().AddField(fieldData.__BB_OBFUSCATOR_AABAB(), fieldData.__BB_OBFUSCATOR_BABABAB(), fieldData.Encoding);
                         }
                         i++;
                     }
@@ -400,7 +400,7 @@ namespace BestHTTP.Forms
                         }
                         else
                         {
-                            this.__BB_OBFUSCATOR_BBBB().AddField(fieldData.__BB_OBFUSCATOR_AABAB(), fieldData.__BB_OBFUSCATOR_BAAAB(), fieldData.__BB_OBFUSCATOR_BBBAB());
+                            this.__BB_OBFUSCATOR_BBBB().AddField(fieldData.__BB_OBFUSCATOR_AABAB(), fieldData.__BB_OBFUSCATOR_BAAAB(), fieldData.Encoding);
                         }
                         i++;
                     }
