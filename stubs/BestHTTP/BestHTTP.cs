@@ -125,11 +125,6 @@ namespace BestHTTP.JSON
                 default: return null;
             }
         }
-
-        public static string __BB_OBFUSCATOR_AABAB(object obj)
-        {
-            return Encode(obj);
-        }
     }
 }
 

@@ -224,7 +224,7 @@ namespace BestHTTP.Forms
                 return _formData;
 
             var fields = Fields;
-            var aggregatedData = Json.__BB_OBFUSCATOR_AABAB((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_AABAB(), p => p.Text));
+            var aggregatedData = Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_AABAB(), p => p.Text));
 
             base.IsChanged = false;
 
@@ -255,7 +255,7 @@ namespace BestHTTP.Forms
                 return _formData;
 
             var fields = Fields;
-            var aggregatedData = BestHTTP.JSON.Json.__BB_OBFUSCATOR_AABAB((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_BABBAB(), p => p.__BB_OBFUSCATOR_ABBBAB()));
+            var aggregatedData = BestHTTP.JSON.Json.Encode((from field in fields select (field as HTTPFieldData)).ToDictionary(p => p.__BB_OBFUSCATOR_BABBAB(), p => p.__BB_OBFUSCATOR_ABBBAB()));
 
             base.IsChanged = true;
 
