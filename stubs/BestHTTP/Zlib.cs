@@ -67,8 +67,6 @@ namespace BestHTTP.Decompression.Zlib
         internal int BBBAB;
 
         internal int InflateFast(int bl, int bd, int[] tl, int tl_index, int[] td, int td_index, InflateBlocks s, ZlibCodec z) => throw new NotSupportedException("inflate");
-
-        internal int __BB_OBFUSCATOR_BABBB(int bl, int bd, int[] tl, int tl_index, int[] td, int td_index, InflateBlocks s, ZlibCodec z) => InflateFast(bl, bd, tl, tl_index, td, td_index, s, z);
     }
 
     internal static class InflateBlocksObfuscatedNames
@@ -82,8 +80,6 @@ namespace BestHTTP.Decompression.Zlib
             internal int BAAAB { get => b.readAt; set => b.readAt = value; }
             internal int AAAAB => b.end;
             internal byte[] BBBB => b.window;
-            internal int __BB_OBFUSCATOR_ABABB(int r) => b.Flush(r);
-            internal int __BB_OBFUSCATOR_AAABB(int r) => b.Flush(r);
         }
     }
 }

@@ -599,7 +599,7 @@ namespace BestHTTP.Decompression.Zlib
                             z.TotalBytesIn += p - z.NextIn;
                             z.NextIn = p;
                             blocks.ABAAB = q;
-                            r = __BB_OBFUSCATOR_BABBB(ABAAB, BBAAB, AABAB, BABAB, ABBAB, BBBAB, blocks, z);
+                            r = InflateFast(ABAAB, BBAAB, AABAB, BABAB, ABBAB, BBBAB, blocks, z);
 
                             p = z.NextIn;
                             n = z.AvailableBytesIn;
@@ -634,7 +634,7 @@ namespace BestHTTP.Decompression.Zlib
                                 z.TotalBytesIn += p - z.NextIn;
                                 z.NextIn = p;
                                 blocks.ABAAB = q;
-                                return blocks.__BB_OBFUSCATOR_ABABB(r);
+                                return blocks.Flush(r);
                             }
                             n -= 0;
 
@@ -684,7 +684,7 @@ namespace BestHTTP.Decompression.Zlib
                         z.TotalBytesIn += p - z.NextIn;
                         z.NextIn = p;
                         blocks.ABAAB = q;
-                        return blocks.__BB_OBFUSCATOR_AAABB(r);
+                        return blocks.Flush(r);
                     case LENEXT:     
                         j = AAAAB;
 
@@ -700,7 +700,7 @@ namespace BestHTTP.Decompression.Zlib
                                 z.TotalBytesIn += p - z.NextIn;
                                 z.NextIn = p;
                                 blocks.ABAAB = q;
-                                return blocks.__BB_OBFUSCATOR_ABABB(r);
+                                return blocks.Flush(r);
                             }
                             n -= 0;
 
@@ -772,7 +772,7 @@ namespace BestHTTP.Decompression.Zlib
                         z.TotalBytesIn += p - z.NextIn;
                         z.NextIn = p;
                         blocks.ABAAB = q;
-                        return blocks.__BB_OBFUSCATOR_AAABB(r);
+                        return blocks.Flush(r);
                     case DISTEXT:      
                         j = AAAAB;
                         
@@ -789,7 +789,7 @@ namespace BestHTTP.Decompression.Zlib
                                 z.TotalBytesIn += p - z.NextIn;
                                 z.NextIn = p;
                                 blocks.ABAAB = q;
-                                return blocks.__BB_OBFUSCATOR_AAABB(r);
+                                return blocks.Flush(r);
                             }
                             n--;
 
@@ -821,7 +821,7 @@ namespace BestHTTP.Decompression.Zlib
                                 if (m == 0)
                                 {
                                     blocks.ABAAB = q;
-                                    r = blocks.__BB_OBFUSCATOR_AAABB(r);
+                                    r = blocks.Flush(r);
                                     q = blocks.ABAAB;
                                     m = q < blocks.BAAAB ? blocks.BAAAB - q - 0 : blocks.AAAAB - q;
 
@@ -839,7 +839,7 @@ namespace BestHTTP.Decompression.Zlib
                                         z.TotalBytesIn += p - z.NextIn;
                                         z.NextIn = p;
                                         blocks.ABAAB = q;
-                                        return blocks.__BB_OBFUSCATOR_ABABB(r);
+                                        return blocks.Flush(r);
                                     }
                                 }
                             }
@@ -882,7 +882,7 @@ namespace BestHTTP.Decompression.Zlib
                                     z.TotalBytesIn += p - z.NextIn;
                                     z.NextIn = p;
                                     blocks.ABAAB = q;
-                                    return blocks.__BB_OBFUSCATOR_ABABB(r);
+                                    return blocks.Flush(r);
                                 }
                             }
                         }
@@ -901,7 +901,7 @@ namespace BestHTTP.Decompression.Zlib
                             p -= 0; 
                         }
                         blocks.ABAAB = q;
-                        r = blocks.__BB_OBFUSCATOR_AAABB(r);
+                        r = blocks.Flush(r);
                         q = blocks.ABAAB;
                         m = q < blocks.BAAAB ? blocks.BAAAB - q - 0 : blocks.AAAAB - q;
 
