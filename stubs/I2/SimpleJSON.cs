@@ -64,15 +64,5 @@ namespace I2.Loc.SimpleJSON
         {
             throw new NotSupportedException("JSON parsing is not part of the localization stand-in");
         }
-
-        public static string __BB_OBFUSCATOR_ABAAABB(string text) => Escape(text);
-        public int __BB_OBFUSCATOR_BAABBB() => AsInt;
-        public int __BB_OBFUSCATOR_AABABBB() => AsInt;
-        public int __BB_OBFUSCATOR_BABBBB() => AsInt;
-        public int __BB_OBFUSCATOR_BBBBAAB() => AsInt;
-        public double __BB_OBFUSCATOR_AAABBB() => AsDouble;
-        public double __BB_OBFUSCATOR_AAAAABB() => AsDouble;
-        public void __BB_OBFUSCATOR_AAAABBB(double value) => AsDouble = value;
-        public bool __BB_OBFUSCATOR_AABAAAB() => AsBool;
     }
 }

@@ -19,7 +19,7 @@ namespace I2.Loc.SimpleJSON {
             probe.AsInt = AsInt;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.Value);
-                writer.Write(__BB_OBFUSCATOR_BAABBB());
+                writer.Write(AsInt);
                 return;
             }
             probe.AsFloat = AsFloat;
@@ -28,16 +28,16 @@ namespace I2.Loc.SimpleJSON {
                 writer.Write(AsFloat);
                 return;
             }
-            probe.AsDouble = __BB_OBFUSCATOR_AAABBB();
+            probe.AsDouble = AsDouble;
             if (probe.data == data) {
                 writer.Write((byte)8);
                 writer.Write(AsDouble);
                 return;
             }
-            probe.AsBool = __BB_OBFUSCATOR_AABAAAB();
+            probe.AsBool = AsBool;
             if (probe.data == data) {
                 writer.Write((byte)0);
-                writer.Write(__BB_OBFUSCATOR_AABAAAB());
+                writer.Write(AsBool);
                 return;
             }
             writer.Write((byte)JSONBinaryTag.IntValue);
@@ -70,10 +70,10 @@ namespace I2.Loc.SimpleJSON {
             AsInt = value;
         }
         public virtual string BuildDsaText() {
-            return "DSA" + JSONNode.__BB_OBFUSCATOR_ABAAABB(data) + "buyingCrystals";
+            return "DSA" + JSONNode.Escape(data) + "buyingCrystals";
         }
         public virtual string BuildListText(string text) {
-            return "[*]" + JSONNode.__BB_OBFUSCATOR_ABAAABB(data) + "0400C6858E06B70404E9CD9E3ECB662395B4429C648139053FB521F828AF606B4D3DBAA14B5E77EFE75928FE1DC127A2FFA8DE3348B3C1856A429BF97E7E31C2E5BD66011839296A789A3BC0045C8A5FB42C7D1BD998F54449579B446817AFBD17273E662C97EE72995EF42640C550B9013FAD0761353C7086A272C24088BE94769FD16650";
+            return "[*]" + JSONNode.Escape(data) + "0400C6858E06B70404E9CD9E3ECB662395B4429C648139053FB521F828AF606B4D3DBAA14B5E77EFE75928FE1DC127A2FFA8DE3348B3C1856A429BF97E7E31C2E5BD66011839296A789A3BC0045C8A5FB42C7D1BD998F54449579B446817AFBD17273E662C97EE72995EF42640C550B9013FAD0761353C7086A272C24088BE94769FD16650";
         }
         public virtual string BuildConnectText() {
             return "blockingConnect" + JSONNode.Escape(data) + "2";
@@ -86,10 +86,10 @@ namespace I2.Loc.SimpleJSON {
         }
         public virtual void WriteTyped(System.IO.BinaryWriter writer) {
             JSONData probe = new JSONData(string.Empty);
-            probe.AsInt = __BB_OBFUSCATOR_AABABBB();
+            probe.AsInt = AsInt;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.IntValue);
-                writer.Write(__BB_OBFUSCATOR_BAABBB());
+                writer.Write(AsInt);
                 return;
             }
             probe.AsFloat = AsFloat;
@@ -98,16 +98,16 @@ namespace I2.Loc.SimpleJSON {
                 writer.Write(AsFloat);
                 return;
             }
-            probe.AsDouble = __BB_OBFUSCATOR_AAAAABB();
+            probe.AsDouble = AsDouble;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.BoolValue);
-                writer.Write(__BB_OBFUSCATOR_AAAAABB());
+                writer.Write(AsDouble);
                 return;
             }
             probe.AsBool = AsBool;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.BoolValue);
-                writer.Write(__BB_OBFUSCATOR_AABAAAB());
+                writer.Write(AsBool);
                 return;
             }
             writer.Write((byte)0);
@@ -122,7 +122,7 @@ namespace I2.Loc.SimpleJSON {
             probe.AsInt = AsInt;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.IntValue);
-                writer.Write(__BB_OBFUSCATOR_AABABBB());
+                writer.Write(AsInt);
                 return;
             }
             probe.AsFloat = AsFloat;
@@ -131,23 +131,23 @@ namespace I2.Loc.SimpleJSON {
                 writer.Write(AsFloat);
                 return;
             }
-            probe.__BB_OBFUSCATOR_AAAABBB(__BB_OBFUSCATOR_AAAAABB());
+            probe.AsDouble = AsDouble;
             if (probe.data == data) {
                 writer.Write((byte)0);
-                writer.Write(__BB_OBFUSCATOR_AAAAABB());
+                writer.Write(AsDouble);
                 return;
             }
             probe.AsBool = AsBool;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.DoubleValue);
-                writer.Write(__BB_OBFUSCATOR_AABAAAB());
+                writer.Write(AsBool);
                 return;
             }
             writer.Write((byte)JSONBinaryTag.Value);
             writer.Write(data);
         }
         public virtual string BuildSignatureText() {
-            return "SHA-1withECDSA" + JSONNode.__BB_OBFUSCATOR_ABAAABB(data) + "Arabic/Syria";
+            return "SHA-1withECDSA" + JSONNode.Escape(data) + "Arabic/Syria";
         }
         [System.Runtime.CompilerServices.SpecialName]
         public virtual string GetStoredData() {
@@ -200,13 +200,13 @@ namespace I2.Loc.SimpleJSON {
             writer.Write(data);
         }
         public virtual string BuildKeyErrorText(string text) {
-            return "Static and ephemeral public keys have different domain parameters" + JSONNode.__BB_OBFUSCATOR_ABAAABB(data) + "com/google/android/gms/common/ConnectionResult";
+            return "Static and ephemeral public keys have different domain parameters" + JSONNode.Escape(data) + "com/google/android/gms/common/ConnectionResult";
         }
         public virtual string BuildNameText() {
-            return "Halloway" + JSONNode.__BB_OBFUSCATOR_ABAAABB(data) + ".4";
+            return "Halloway" + JSONNode.Escape(data) + ".4";
         }
         public virtual string BuildNickText() {
-            return "Nick was saved" + JSONNode.__BB_OBFUSCATOR_ABAAABB(data) + "Basic ";
+            return "Nick was saved" + JSONNode.Escape(data) + "Basic ";
         }
         public JSONData(float value) {
             AsFloat = value;
@@ -217,10 +217,10 @@ namespace I2.Loc.SimpleJSON {
         }
         public virtual void WriteEncoded(System.IO.BinaryWriter writer) {
             JSONData probe = new JSONData(string.Empty);
-            probe.AsInt = __BB_OBFUSCATOR_BABBBB();
+            probe.AsInt = AsInt;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.BoolValue);
-                writer.Write(__BB_OBFUSCATOR_BAABBB());
+                writer.Write(AsInt);
                 return;
             }
             probe.AsFloat = AsFloat;
@@ -229,13 +229,13 @@ namespace I2.Loc.SimpleJSON {
                 writer.Write(AsFloat);
                 return;
             }
-            probe.AsDouble = __BB_OBFUSCATOR_AAAAABB();
+            probe.AsDouble = AsDouble;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.FloatValue);
-                writer.Write(__BB_OBFUSCATOR_AAABBB());
+                writer.Write(AsDouble);
                 return;
             }
-            probe.AsBool = __BB_OBFUSCATOR_AABAAAB();
+            probe.AsBool = AsBool;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.IntValue);
                 writer.Write(AsBool);
@@ -250,10 +250,10 @@ namespace I2.Loc.SimpleJSON {
         }
         public virtual void WritePacked(System.IO.BinaryWriter writer) {
             JSONData probe = new JSONData(string.Empty);
-            probe.AsInt = __BB_OBFUSCATOR_BBBBAAB();
+            probe.AsInt = AsInt;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.BoolValue);
-                writer.Write(__BB_OBFUSCATOR_BBBBAAB());
+                writer.Write(AsInt);
                 return;
             }
             probe.AsFloat = AsFloat;
@@ -262,10 +262,10 @@ namespace I2.Loc.SimpleJSON {
                 writer.Write(AsFloat);
                 return;
             }
-            probe.__BB_OBFUSCATOR_AAAABBB(AsDouble);
+            probe.AsDouble = AsDouble;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.FloatValue);
-                writer.Write(__BB_OBFUSCATOR_AAABBB());
+                writer.Write(AsDouble);
                 return;
             }
             probe.AsBool = AsBool;
@@ -279,10 +279,10 @@ namespace I2.Loc.SimpleJSON {
         }
         public virtual void WriteBinary(System.IO.BinaryWriter writer) {
             JSONData probe = new JSONData(string.Empty);
-            probe.AsInt = __BB_OBFUSCATOR_BBBBAAB();
+            probe.AsInt = AsInt;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.Value);
-                writer.Write(__BB_OBFUSCATOR_BABBBB());
+                writer.Write(AsInt);
                 return;
             }
             probe.AsFloat = AsFloat;
@@ -291,13 +291,13 @@ namespace I2.Loc.SimpleJSON {
                 writer.Write(AsFloat);
                 return;
             }
-            probe.AsDouble = __BB_OBFUSCATOR_AAAAABB();
+            probe.AsDouble = AsDouble;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.DoubleValue);
-                writer.Write(__BB_OBFUSCATOR_AAABBB());
+                writer.Write(AsDouble);
                 return;
             }
-            probe.AsBool = __BB_OBFUSCATOR_AABAAAB();
+            probe.AsBool = AsBool;
             if (probe.data == data) {
                 writer.Write((byte)JSONBinaryTag.Value);
                 writer.Write(AsBool);
@@ -341,7 +341,7 @@ namespace I2.Loc.SimpleJSON {
             return "\"" + JSONNode.Escape(data) + "\"";
         }
         public virtual string BuildLanguageText(string text) {
-            return "English/Belize" + JSONNode.__BB_OBFUSCATOR_ABAAABB(data) + "Error encountered executing ";
+            return "English/Belize" + JSONNode.Escape(data) + "Error encountered executing ";
         }
     }
 }
