@@ -124,11 +124,11 @@ public class Bonuses : Singleton<Bonuses>
 		return timeWhenBonusToEarningsWillFinish >= DateTime.UtcNow;
 	}
 
-	public long GetIncome(int minutes)
+	public long GetIncome(int hours)
 	{
 		CarInformation mostExpensiveCar = Singleton<Production>.Instance.GetMostExpensiveCars(1)[0];
 		float secondsInHour = 3600f;
-		long carsBuilt = Convert.ToInt64(minutes * secondsInHour / mostExpensiveCar.GetCarConstructionTime());
+		long carsBuilt = Convert.ToInt64(hours * secondsInHour / mostExpensiveCar.GetCarConstructionTime());
 		return mostExpensiveCar.MinPrice() * carsBuilt * (BonusToEarningsIsOn() ? 2 : 1);
 	}
 

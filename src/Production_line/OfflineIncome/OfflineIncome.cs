@@ -276,7 +276,7 @@ namespace Production_line.OfflineIncome
             float morningCarTime = configuration.GetTimeNeededToProduceCar(WorkerShift.Morning);
             float nightCarTime = configuration.GetTimeNeededToProduceCar(WorkerShift.Night);
             // Find max time.
-            float minTimeOfProduceOneCar = new List<float>
+            float maxTimeOfProduceOneCar = new List<float>
             {
                 afternoonCarTime,
                 morningCarTime,
@@ -290,7 +290,7 @@ namespace Production_line.OfflineIncome
                 first = true;
                 producibleCars++;
             }
-            return minTimeOfProduceOneCar * (float)producibleCars;
+            return maxTimeOfProduceOneCar * (float)producibleCars;
         }
 
         public void CalculateIncomeForOfflineTime(bool shouldTakeWorkerExpensesIntoAccount = true)
