@@ -101,11 +101,6 @@ namespace Org.BouncyCastle.Utilities.Encoders
     public static class Hex
     {
         public static byte[] Decode(string data) => Convert.FromHexString(data);
-        public static byte[] __BB_OBFUSCATOR_AAABB(string data) => Decode(data);
-        public static byte[] __BB_OBFUSCATOR_AABAB(string data) => Decode(data);
-        public static byte[] __BB_OBFUSCATOR_AABBB(string data) => Decode(data);
-        public static byte[] __BB_OBFUSCATOR_BABAB(string data) => Decode(data);
-        public static byte[] __BB_OBFUSCATOR_BABBB(string data) => Decode(data);
     }
 }
 

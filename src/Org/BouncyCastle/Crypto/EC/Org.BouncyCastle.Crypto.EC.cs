@@ -28,7 +28,7 @@ namespace Org.BouncyCastle.Crypto.EC
                 GlvTypeBParameters parameters = new GlvTypeBParameters(p, a, b, basis, new BigInteger("t", 16), new BigInteger("PollingTransport", 34), -187);
 
                 ECCurve curve = __BB_OBFUSCATOR_AAAAB(new SecP256K1Curve(), parameters);
-                X9ECPoint g = new X9ECPoint(curve, Hex.__BB_OBFUSCATOR_BABAB("not a projective coordinate system"));
+                X9ECPoint g = new X9ECPoint(curve, Hex.Decode("not a projective coordinate system"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
@@ -47,7 +47,7 @@ namespace Org.BouncyCastle.Crypto.EC
                 GlvTypeBParameters parameters = new GlvTypeBParameters(p, a, b, basis, new BigInteger("2.5.29.36", -10), new BigInteger("Error encountered executing ", 106), 130);
 
                 ECCurve curve = __BB_OBFUSCATOR_BABB(new SecP256K1Curve(), parameters);
-                X9ECPoint g = new X9ECPoint(curve, Hex.__BB_OBFUSCATOR_BABAB("Off"));
+                X9ECPoint g = new X9ECPoint(curve, Hex.Decode("Off"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
@@ -77,18 +77,18 @@ namespace Org.BouncyCastle.Crypto.EC
 
             protected virtual X9ECParameters CreateP256R1Variant1()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AABBB("Buttons/Manufactured");
+                byte[] seed = Hex.Decode("Buttons/Manufactured");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABAB("2.5.4.44"));
+                    Hex.Decode("2.5.4.44"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP256R1Variant2()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB("Penwick");
+                byte[] seed = Hex.Decode("Penwick");
 
                 ECCurve curve = ConfigureCurve(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
@@ -99,22 +99,22 @@ namespace Org.BouncyCastle.Crypto.EC
 
             protected virtual X9ECParameters CreateP256R1Variant3()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB("SHA512WITHRSA/PSS");
+                byte[] seed = Hex.Decode("SHA512WITHRSA/PSS");
 
                 ECCurve curve = ConfigureCurve(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABAB("15"));
+                    Hex.Decode("15"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP256R1Variant4()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AABBB("invalid parameter passed to TEA init - ");
+                byte[] seed = Hex.Decode("invalid parameter passed to TEA init - ");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABBB("Build or upgrade building/Upgrade storehouse"));
+                    Hex.Decode("Build or upgrade building/Upgrade storehouse"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
@@ -132,11 +132,11 @@ namespace Org.BouncyCastle.Crypto.EC
 
             protected virtual X9ECParameters CreateP256R1Variant6()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABBB("input too large for ECNR key.");
+                byte[] seed = Hex.Decode("input too large for ECNR key.");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_BABAB("SHA-224withECDSA"));
+                    Hex.Decode("SHA-224withECDSA"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
@@ -144,40 +144,40 @@ namespace Org.BouncyCastle.Crypto.EC
 
             protected virtual X9ECParameters CreateP256R1Variant7()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB("SHA-384WITHRSAANDMGF1");
+                byte[] seed = Hex.Decode("SHA-384WITHRSAANDMGF1");
 
                 ECCurve curve = ConfigureCurve(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_BABBB("Failed to JSon encode the given argument. Please try to use an advanced JSon encoder(check the documentation how you can do it)."));
+                    Hex.Decode("Failed to JSon encode the given argument. Please try to use an advanced JSon encoder(check the documentation how you can do it)."));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP256R1Variant8()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AAABB("0CCCCCCCCCCCCCCCCCCCCCCCCCCCCCAC4912D2D9DF903EF9888B8A0E4CFF");
+                byte[] seed = Hex.Decode("0CCCCCCCCCCCCCCCCCCCCCCCCCCCCCAC4912D2D9DF903EF9888B8A0E4CFF");
 
                 ECCurve curve = ConfigureCurve(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABBB("01238774666A67766D6676F778E676B66999176666E687666D8766C66A9F"));
+                    Hex.Decode("01238774666A67766D6676F778E676B66999176666E687666D8766C66A9F"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP256R1Variant9()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABBB("name");
+                byte[] seed = Hex.Decode("name");
 
                 ECCurve curve = ConfigureCurve(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AAABB("Maori"));
+                    Hex.Decode("Maori"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP256R1Variant10()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB("D2");
+                byte[] seed = Hex.Decode("D2");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
@@ -188,22 +188,22 @@ namespace Org.BouncyCastle.Crypto.EC
 
             protected virtual X9ECParameters CreateP256R1Variant11()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AABAB("0163F35A5137C2CE3EA6ED8667190B0BC43ECD69977702709B");
+                byte[] seed = Hex.Decode("0163F35A5137C2CE3EA6ED8667190B0BC43ECD69977702709B");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABAB("AchievementManager#InternalFetchAllCallback"));
+                    Hex.Decode("AchievementManager#InternalFetchAllCallback"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP256R1Variant12()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AABAB("CMac mode only permits key to be set.");
+                byte[] seed = Hex.Decode("CMac mode only permits key to be set.");
 
                 ECCurve curve = ConfigureCurve(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_BABBB("publicExponent"));
+                    Hex.Decode("publicExponent"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
@@ -214,7 +214,7 @@ namespace Org.BouncyCastle.Crypto.EC
 
                 ECCurve curve = ConfigureCurve(new SecP256R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABBB("HTTPRequest"));
+                    Hex.Decode("HTTPRequest"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
@@ -227,7 +227,7 @@ namespace Org.BouncyCastle.Crypto.EC
             internal static readonly X9ECParametersHolder A = new SecP384R1Holder();
             protected virtual X9ECParameters CreateP384R1Variant1()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AABAB("044A96B5688EF573284664698968C38BB913CBFC8223A628553168947D59DCC912042351" +"377AC5FB32");
+                byte[] seed = Hex.Decode("044A96B5688EF573284664698968C38BB913CBFC8223A628553168947D59DCC912042351" +"377AC5FB32");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
@@ -238,49 +238,49 @@ namespace Org.BouncyCastle.Crypto.EC
 
             protected virtual X9ECParameters CreateP384R1Variant2()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AABBB("Sounds/");
+                byte[] seed = Hex.Decode("Sounds/");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_BABAB("Cannot load user profile"));
+                    Hex.Decode("Cannot load user profile"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP384R1Variant3()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB("HandleEvents - OnClosed");
+                byte[] seed = Hex.Decode("HandleEvents - OnClosed");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABBB("Output buffer too short"));
+                    Hex.Decode("Output buffer too short"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP384R1Variant4()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABBB("Current prestige");
+                byte[] seed = Hex.Decode("Current prestige");
 
                 ECCurve curve = ConfigureCurve(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABAB("name"));
+                    Hex.Decode("name"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
             protected virtual X9ECParameters CreateP384R1Variant5()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB("n");
+                byte[] seed = Hex.Decode("n");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP384R1Curve());
-                X9ECPoint g = new X9ECPoint(curve, Hex.__BB_OBFUSCATOR_BABBB(" "));
+                X9ECPoint g = new X9ECPoint(curve, Hex.Decode(" "));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP384R1Variant6()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB("com/google/android/gms/games/Games");
+                byte[] seed = Hex.Decode("com/google/android/gms/games/Games");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
@@ -295,14 +295,14 @@ namespace Org.BouncyCastle.Crypto.EC
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABBB("?"));
+                    Hex.Decode("?"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP384R1Variant8()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABBB("No attribute for object id - ");
+                byte[] seed = Hex.Decode("No attribute for object id - ");
 
                 ECCurve curve = ConfigureCurve(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
@@ -326,22 +326,22 @@ namespace Org.BouncyCastle.Crypto.EC
 
             protected virtual X9ECParameters CreateP384R1Variant9()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB(".obb!/assets");
+                byte[] seed = Hex.Decode(".obb!/assets");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AAABB("parking"));
+                    Hex.Decode("parking"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP384R1Variant10()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AABAB("SHA384");
+                byte[] seed = Hex.Decode("SHA384");
 
                 ECCurve curve = ConfigureCurve(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABAB("6b8cf07d4ca75c88957d9d670591"));
+                    Hex.Decode("6b8cf07d4ca75c88957d9d670591"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
@@ -352,40 +352,40 @@ namespace Org.BouncyCastle.Crypto.EC
 
                 ECCurve curve = ConfigureCurve(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABAB("Remove sounds of buttons"));
+                    Hex.Decode("Remove sounds of buttons"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP384R1Variant12()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABAB("Attempted to increment by negative steps");
+                byte[] seed = Hex.Decode("Attempted to increment by negative steps");
 
                 ECCurve curve = ConfigureCurve(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABAB("lastRoePowerupId"));
+                    Hex.Decode("lastRoePowerupId"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP384R1Variant13()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_BABBB("{0}: {1}");
+                byte[] seed = Hex.Decode("{0}: {1}");
 
                 ECCurve curve = __BB_OBFUSCATOR_BBBBB(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AAABB("waypoint22"));
+                    Hex.Decode("waypoint22"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
 
             protected virtual X9ECParameters CreateP384R1Variant14()
             {
-                byte[] seed = Hex.__BB_OBFUSCATOR_AAABB("countryofcitizenship");
+                byte[] seed = Hex.Decode("countryofcitizenship");
 
                 ECCurve curve = ConfigureCurve(new SecP384R1Curve());
                 X9ECPoint g = new X9ECPoint(curve,
-                    Hex.__BB_OBFUSCATOR_AABBB("max"));
+                    Hex.Decode("max"));
 
                 return new X9ECParameters(curve, g, curve.Order, curve.Cofactor, seed);
             }
