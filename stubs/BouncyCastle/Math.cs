@@ -35,7 +35,6 @@ namespace Org.BouncyCastle.Math
             v = new System.Numerics.BigInteger(bytes, true, true);
         }
         public int BitLength => (int)v.GetBitLength();
-        public int __BB_OBFUSCATOR_ABBBBAAB() => BitLength;
         public int SignValue => v.Sign;
         public int CompareTo(BigInteger other) => v.CompareTo(other.v);
         public BigInteger ModPow(BigInteger e, BigInteger m)

@@ -73,7 +73,7 @@ namespace Org.BouncyCastle.Math.EC.Multiplier
 
 		protected virtual ECPoint __BB_OBFUSCATOR_AAAAB(ECPoint p, BigInteger k)
 		{
-			int num = System.Math.Max(2, System.Math.Min(74, __BB_OBFUSCATOR_ABB(k.__BB_OBFUSCATOR_ABBBBAAB())));
+			int num = System.Math.Max(2, System.Math.Min(74, __BB_OBFUSCATOR_ABB(k.BitLength)));
 			WNafPreCompInfo wNafPreCompInfo = WNafUtilities.Precompute(p, num, true);
 			ECPoint[] array = wNafPreCompInfo.__BB_OBFUSCATOR_ABABB();
 			ECPoint[] array2 = wNafPreCompInfo.__BB_OBFUSCATOR_ABBAAB();
@@ -170,7 +170,7 @@ namespace Org.BouncyCastle.Math.EC.Multiplier
 
 		protected virtual ECPoint __BB_OBFUSCATOR_BABAB(ECPoint p, BigInteger k)
 		{
-			int num = System.Math.Max(2, System.Math.Min(5, __BB_OBFUSCATOR_BABB(k.__BB_OBFUSCATOR_ABBBBAAB())));
+			int num = System.Math.Max(2, System.Math.Min(5, __BB_OBFUSCATOR_BABB(k.BitLength)));
 			WNafPreCompInfo wNafPreCompInfo = WNafUtilities.Precompute(p, num, false);
 			ECPoint[] array = wNafPreCompInfo.__BB_OBFUSCATOR_BABABB();
 			ECPoint[] array2 = wNafPreCompInfo.__BB_OBFUSCATOR_BBBB();
@@ -262,7 +262,7 @@ namespace Org.BouncyCastle.Math.EC.Multiplier
 
 		protected virtual ECPoint __BB_OBFUSCATOR_AABB(ECPoint p, BigInteger k)
 		{
-			int num = System.Math.Max(5, System.Math.Min(63, __BB_OBFUSCATOR_ABB(k.__BB_OBFUSCATOR_ABBBBAAB())));
+			int num = System.Math.Max(5, System.Math.Min(63, __BB_OBFUSCATOR_ABB(k.BitLength)));
 			WNafPreCompInfo wNafPreCompInfo = WNafUtilities.Precompute(p, num, false);
 			ECPoint[] array = wNafPreCompInfo.__BB_OBFUSCATOR_BBBAAB();
 			ECPoint[] array2 = wNafPreCompInfo.__BB_OBFUSCATOR_BBAABB();
@@ -542,7 +542,7 @@ namespace Org.BouncyCastle.Math.EC.Multiplier
 
 		protected virtual ECPoint __BB_OBFUSCATOR_BAAB(ECPoint p, BigInteger k)
 		{
-			int num = System.Math.Max(3, System.Math.Min(-12, __BB_OBFUSCATOR_AABBB(k.__BB_OBFUSCATOR_ABBBBAAB())));
+			int num = System.Math.Max(3, System.Math.Min(-12, __BB_OBFUSCATOR_AABBB(k.BitLength)));
 			WNafPreCompInfo wNafPreCompInfo = WNafUtilities.Precompute(p, num, true);
 			ECPoint[] array = wNafPreCompInfo.__BB_OBFUSCATOR_ABABB();
 			ECPoint[] array2 = wNafPreCompInfo.__BB_OBFUSCATOR_BBBB();
