@@ -191,10 +191,5 @@ namespace Org.BouncyCastle.Asn1
 
     public partial class DerObjectIdentifier
     {
-        public string __BB_OBFUSCATOR_AAABB() => Id;
-        public string __BB_OBFUSCATOR_AABAAB() => Id;
-        public string __BB_OBFUSCATOR_ABBBB() => Id;
-        public string __BB_OBFUSCATOR_BABAAB() => Id;
-        public string __BB_OBFUSCATOR_BBAAAB() => Id;
     }
 }

@@ -21,7 +21,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("\r\n" + oid.__BB_OBFUSCATOR_BBAAAB());
+					throw new System.Exception("\r\n" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == '(')
@@ -53,7 +53,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("str" + oid.__BB_OBFUSCATOR_BABAAB());
+					throw new System.Exception("str" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[0] == '\r')
@@ -84,7 +84,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception(" " + oid.__BB_OBFUSCATOR_AABAAB());
+					throw new System.Exception(" " + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[0] == -82)
@@ -111,7 +111,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("incomplete distance tree" + oid.__BB_OBFUSCATOR_AAABB());
+					throw new System.Exception("incomplete distance tree" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == -114)
@@ -143,7 +143,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception(" " + oid.__BB_OBFUSCATOR_BABAAB());
+					throw new System.Exception(" " + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[0] == -28)
@@ -174,7 +174,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("Zadanie " + oid.__BB_OBFUSCATOR_BABAAB());
+					throw new System.Exception("Zadanie " + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == -123)
@@ -238,7 +238,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("location" + oid.__BB_OBFUSCATOR_BABAAB());
+					throw new System.Exception("location" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == -68)
@@ -301,7 +301,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("getPackageManager" + oid.__BB_OBFUSCATOR_AAABB());
+					throw new System.Exception("getPackageManager" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == -34)
@@ -333,7 +333,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception(")" + oid.__BB_OBFUSCATOR_BBAAAB());
+					throw new System.Exception(")" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == -64)
@@ -368,7 +368,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("secp384r1" + oid.__BB_OBFUSCATOR_BBAAAB());
+					throw new System.Exception("secp384r1" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[0] == 0)
@@ -430,7 +430,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("response" + oid.__BB_OBFUSCATOR_BBAAAB());
+					throw new System.Exception("response" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == -4)
@@ -462,7 +462,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("nick" + oid.__BB_OBFUSCATOR_AABAAB());
+					throw new System.Exception("nick" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[0] == '0')
@@ -526,7 +526,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("RAWRSASSA-PSS" + oid.__BB_OBFUSCATOR_AABAAB());
+					throw new System.Exception("RAWRSASSA-PSS" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == '1')
@@ -558,7 +558,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("getCurrentAccountName" + oid.__BB_OBFUSCATOR_ABBBB());
+					throw new System.Exception("getCurrentAccountName" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == 17)
@@ -590,7 +590,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("halfway_exit" + oid.__BB_OBFUSCATOR_BABAAB());
+					throw new System.Exception("halfway_exit" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[0] == -120)
@@ -622,7 +622,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("SignalR Connection" + oid.__BB_OBFUSCATOR_AAABB());
+					throw new System.Exception("SignalR Connection" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[1] == 14)
@@ -654,7 +654,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("HEX_KEY_PLACEHOLDER" + oid.__BB_OBFUSCATOR_BABAAB());
+					throw new System.Exception("HEX_KEY_PLACEHOLDER" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[0] == 'K')
@@ -718,7 +718,7 @@ namespace Org.BouncyCastle.Asn1.X509
 				}
 				catch (System.IO.IOException)
 				{
-					throw new System.Exception("com/google/android/gms/games/Games" + oid.__BB_OBFUSCATOR_AABAAB());
+					throw new System.Exception("com/google/android/gms/games/Games" + oid.Id);
 				}
 			}
 			if (str.Length != 0 && str[0] == 'G')
