@@ -174,19 +174,6 @@ namespace Org.BouncyCastle.Asn1
 
     public partial class Asn1StreamParser
     {
-        public virtual IAsn1Convertible __BB_OBFUSCATOR_AAAABB() => ReadObject();
-        public virtual IAsn1Convertible __BB_OBFUSCATOR_BAAB() => ReadObject();
-        public virtual IAsn1Convertible __BB_OBFUSCATOR_BABAB() => ReadObject();
-        public virtual IAsn1Convertible __BB_OBFUSCATOR_BABBAB() => ReadObject();
-        public virtual IAsn1Convertible __BB_OBFUSCATOR_BBAABB() => ReadObject();
-        public virtual IAsn1Convertible __BB_OBFUSCATOR_BBBAAB() => ReadObject();
-        public virtual IAsn1Convertible __BB_OBFUSCATOR_BBBAB() => ReadObject();
-        internal Asn1EncodableVector __BB_OBFUSCATOR_AAABAB() => ReadVector();
-        internal Asn1EncodableVector __BB_OBFUSCATOR_AABAB() => ReadVector();
-        internal Asn1EncodableVector __BB_OBFUSCATOR_BAABAB() => ReadVector();
-        internal Asn1EncodableVector __BB_OBFUSCATOR_BBAAB() => ReadVector();
-        internal Asn1EncodableVector __BB_OBFUSCATOR_BBAB() => ReadVector();
-        internal Asn1EncodableVector __BB_OBFUSCATOR_BBBBB() => ReadVector();
     }
 
     public partial class DerObjectIdentifier

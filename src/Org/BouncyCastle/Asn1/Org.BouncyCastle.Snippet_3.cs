@@ -16,17 +16,17 @@ namespace Org.BouncyCastle.Asn1
         private readonly Asn1StreamParser _parser;
         public IAsn1Convertible ReadObjectVariant1()
         {
-            return _parser.__BB_OBFUSCATOR_BBBAB();
+            return _parser.ReadObject();
         }
 
         public IAsn1Convertible ReadObjectVariant2()
         {
-            return _parser.__BB_OBFUSCATOR_BAAB();
+            return _parser.ReadObject();
         }
 
         public IAsn1Convertible ReadObjectVariant3()
         {
-            return _parser.__BB_OBFUSCATOR_BBBAAB();
+            return _parser.ReadObject();
         }
 
         public IAsn1Convertible ReadObjectVariant4()
@@ -36,32 +36,32 @@ namespace Org.BouncyCastle.Asn1
 
         public IAsn1Convertible ReadObjectVariant5()
         {
-            return _parser.__BB_OBFUSCATOR_BBBAB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant1()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BBAAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public IAsn1Convertible ReadObjectVariant6()
         {
-            return _parser.__BB_OBFUSCATOR_BAAB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant2()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_AAABAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public IAsn1Convertible ReadObjectVariant7()
         {
-            return _parser.__BB_OBFUSCATOR_BBBAAB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant3()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BBBBB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public Asn1Object ToAsn1ObjectVariant4()
@@ -93,42 +93,42 @@ namespace Org.BouncyCastle.Asn1
 
         public IAsn1Convertible ReadObjectVariant8()
         {
-            return _parser.__BB_OBFUSCATOR_AAAABB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant6()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BBAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public Asn1Object ToAsn1ObjectVariant7()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BBAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public IAsn1Convertible ReadObjectVariant9()
         {
-            return _parser.__BB_OBFUSCATOR_BBBAAB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant8()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BAABAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public Asn1Object ToAsn1ObjectVariant9()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BAABAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public Asn1Object ToAsn1ObjectVariant10()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BBAAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public Asn1Object ToAsn1ObjectVariant11()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BAABAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         /// <summary>
@@ -142,17 +142,17 @@ namespace Org.BouncyCastle.Asn1
 
         public IAsn1Convertible ReadObjectVariant10()
         {
-            return _parser.__BB_OBFUSCATOR_BABAB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant12()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BBAB());
+            return new DerSequence(_parser.ReadVector());
         }
 
         public Asn1Object ToAsn1ObjectVariant13()
         {
-            return new DerSequence(_parser.__BB_OBFUSCATOR_BAABAB());
+            return new DerSequence(_parser.ReadVector());
         }
     }
 }

@@ -11,7 +11,7 @@ namespace Org.BouncyCastle.Asn1
 
         public IAsn1Convertible ReadObjectVariant1()
         {
-            return _parser.__BB_OBFUSCATOR_BABAB();
+            return _parser.ReadObject();
         }
 
         public IAsn1Convertible ReadObjectVariant2()
@@ -21,37 +21,37 @@ namespace Org.BouncyCastle.Asn1
 
         public IAsn1Convertible ReadObjectVariant3()
         {
-            return _parser.__BB_OBFUSCATOR_BABBAB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant1()
         {
-            return new DerSet(_parser.__BB_OBFUSCATOR_BBAAB(), true);
+            return new DerSet(_parser.ReadVector(), true);
         }
 
         public IAsn1Convertible ReadObjectVariant4()
         {
-            return _parser.__BB_OBFUSCATOR_AAAABB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant2()
         {
-            return new DerSet(_parser.__BB_OBFUSCATOR_AAABAB(), false);
+            return new DerSet(_parser.ReadVector(), false);
         }
 
         public Asn1Object ToAsn1ObjectVariant3()
         {
-            return new DerSet(_parser.__BB_OBFUSCATOR_BBBBB(), false);
+            return new DerSet(_parser.ReadVector(), false);
         }
 
         public Asn1Object ToAsn1ObjectVariant4()
         {
-            return new DerSet(_parser.__BB_OBFUSCATOR_AABAB(), false);
+            return new DerSet(_parser.ReadVector(), false);
         }
 
         public IAsn1Convertible ReadObjectVariant5()
         {
-            return _parser.__BB_OBFUSCATOR_BBAABB();
+            return _parser.ReadObject();
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace Org.BouncyCastle.Asn1
 
         public IAsn1Convertible ReadObjectVariant6()
         {
-            return _parser.__BB_OBFUSCATOR_BBBAB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1Object()
@@ -82,22 +82,22 @@ namespace Org.BouncyCastle.Asn1
 
         public IAsn1Convertible ReadObjectVariant8()
         {
-            return _parser.__BB_OBFUSCATOR_BBBAB();
+            return _parser.ReadObject();
         }
 
         public Asn1Object ToAsn1ObjectVariant5()
         {
-            return new DerSet(_parser.__BB_OBFUSCATOR_BAABAB(), false);
+            return new DerSet(_parser.ReadVector(), false);
         }
 
         public IAsn1Convertible ReadObjectVariant9()
         {
-            return _parser.__BB_OBFUSCATOR_BABAB();
+            return _parser.ReadObject();
         }
 
         public IAsn1Convertible ReadObjectVariant10()
         {
-            return _parser.__BB_OBFUSCATOR_BABAB();
+            return _parser.ReadObject();
         }
 
         /// <summary>
