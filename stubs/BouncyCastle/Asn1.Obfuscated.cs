@@ -165,11 +165,6 @@ namespace Org.BouncyCastle.Asn1
 
     internal partial class DefiniteLengthInputStream
     {
-        internal byte[] __BB_OBFUSCATOR_AAAAB() => ToArray();
-        internal byte[] __BB_OBFUSCATOR_AABAB() => ToArray();
-        internal byte[] __BB_OBFUSCATOR_ABABB() => ToArray();
-        internal byte[] __BB_OBFUSCATOR_BBBAAB() => ToArray();
-        internal byte[] __BB_OBFUSCATOR_BBBB() => ToArray();
     }
 
     public partial class Asn1StreamParser

@@ -23,12 +23,12 @@ namespace Org.BouncyCastle.Asn1
     {
 		internal override DerSequence __BB_OBFUSCATOR_BBAAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSequence(l.__BB_OBFUSCATOR_BBBAAB());
+			return new LazyDerSequence(l.ToArray());
 		}
 
 		internal override DerSet __BB_OBFUSCATOR_ABAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_ABABB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSequence __BB_OBFUSCATOR_ABAAB(DefiniteLengthInputStream l)
@@ -38,7 +38,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal override DerSet __BB_OBFUSCATOR_ABBB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_AABAB());
+			return new LazyDerSet(l.ToArray());
 		}
 
     /// <summary>
@@ -53,22 +53,22 @@ namespace Org.BouncyCastle.Asn1
 
 		internal override DerSet __BB_OBFUSCATOR_BABAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_AAAAB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSet __BB_OBFUSCATOR_BBBAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_BBBAAB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSequence __BB_OBFUSCATOR_BBB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSequence(l.__BB_OBFUSCATOR_AABAB());
+			return new LazyDerSequence(l.ToArray());
 		}
 
 		internal override DerSequence __BB_OBFUSCATOR_BAAAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSequence(l.__BB_OBFUSCATOR_ABABB());
+			return new LazyDerSequence(l.ToArray());
 		}
 
 		/// <summary>
@@ -82,27 +82,27 @@ namespace Org.BouncyCastle.Asn1
 
 		internal override DerSet __BB_OBFUSCATOR_BAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_BBBB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSet __BB_OBFUSCATOR_AAAAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_BBBB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSet __BB_OBFUSCATOR_BAABB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_BBBB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSequence __BB_OBFUSCATOR_ABBAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSequence(l.__BB_OBFUSCATOR_BBBB());
+			return new LazyDerSequence(l.ToArray());
 		}
 
 		internal override DerSequence __BB_OBFUSCATOR_BBAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSequence(l.__BB_OBFUSCATOR_BBBAAB());
+			return new LazyDerSequence(l.ToArray());
 		}
 
 		internal override DerSequence __BB_OBFUSCATOR_AAB(DefiniteLengthInputStream l)
@@ -117,7 +117,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal override DerSet __BB_OBFUSCATOR_AABAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_AABAB());
+			return new LazyDerSet(l.ToArray());
 		}
 
         /// <summary>
@@ -141,32 +141,32 @@ namespace Org.BouncyCastle.Asn1
 
 		internal override DerSet __BB_OBFUSCATOR_AAAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_BBBAAB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSet __BB_OBFUSCATOR_ABB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_ABABB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSet __BB_OBFUSCATOR_BABB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_BBBAAB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSequence __BB_OBFUSCATOR_BAAB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSequence(l.__BB_OBFUSCATOR_BBBAAB());
+			return new LazyDerSequence(l.ToArray());
 		}
 
 		internal override DerSet __BB_OBFUSCATOR_AABB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSet(l.__BB_OBFUSCATOR_AAAAB());
+			return new LazyDerSet(l.ToArray());
 		}
 
 		internal override DerSequence __BB_OBFUSCATOR_AAABB(DefiniteLengthInputStream l)
 		{
-			return new LazyDerSequence(l.__BB_OBFUSCATOR_BBBB());
+			return new LazyDerSequence(l.ToArray());
 		}
     }
 }
