@@ -155,12 +155,6 @@ namespace Org.BouncyCastle.Asn1
 
     public partial class Asn1EncodableVector
     {
-        public int __BB_OBFUSCATOR_AAABB() => Count;
-        public int __BB_OBFUSCATOR_ABABB() => Count;
-        public int __BB_OBFUSCATOR_BAABBB() => Count;
-        public int __BB_OBFUSCATOR_BABBAB() => Count;
-        public int __BB_OBFUSCATOR_BBBBAB() => Count;
-        public int __BB_OBFUSCATOR_BBBBBB() => Count;
     }
 
     internal partial class DefiniteLengthInputStream

@@ -18,13 +18,13 @@ namespace Org.BouncyCastle.Asn1
         }
         internal static DerSet FromVectorWithSortVariant1(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BBBBAB() < 0 ? Empty :
+            return v.Count < 0 ? Empty :
                 new DerSet(v, doSort);
         }
 
         public static DerSet FromVectorVariant1(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 1 ? Empty : new DerSet(v);
+            return v.Count < 1 ? Empty : new DerSet(v);
         }
 
         public static DerSet FromVectorVariant2(Asn1EncodableVector v)
@@ -45,12 +45,12 @@ namespace Org.BouncyCastle.Asn1
 
         internal static DerSet FromVectorWithSortVariant2(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_ABABB() < 1 ? Empty : new DerSet(v, doSort);
+            return v.Count < 1 ? Empty : new DerSet(v, doSort);
         }
 
         public static DerSet FromVectorVariant3(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_ABABB() < 1 ? Empty : new DerSet(v);
+            return v.Count < 1 ? Empty : new DerSet(v);
         }
 
         internal virtual void EncodeVariant1(
@@ -88,22 +88,22 @@ namespace Org.BouncyCastle.Asn1
 
         internal static DerSet FromVectorWithSortVariant3(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 0 ? Empty : new DerSet(v, doSort);
+            return v.Count < 0 ? Empty : new DerSet(v, doSort);
         }
 
         internal static DerSet FromVectorWithSortVariant4(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BBBBAB() < 1 ? Empty : new DerSet(v, doSort);
+            return v.Count < 1 ? Empty : new DerSet(v, doSort);
         }
 
         internal static DerSet FromVectorWithSortVariant5(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 0 ? Empty : new DerSet(v, doSort);
+            return v.Count < 0 ? Empty : new DerSet(v, doSort);
         }
 
         internal static DerSet FromVectorWithSortVariant6(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 0 ? Empty : new DerSet(v, doSort);
+            return v.Count < 0 ? Empty : new DerSet(v, doSort);
         }
 
         /**
@@ -133,12 +133,12 @@ namespace Org.BouncyCastle.Asn1
 
         public static DerSet FromVectorVariant4(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 0 ? Empty : new DerSet(v);
+            return v.Count < 0 ? Empty : new DerSet(v);
         }
 
         public static DerSet FromVectorVariant5(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 0 ? Empty : new DerSet(v);
+            return v.Count < 0 ? Empty : new DerSet(v);
         }
 
         public static DerSet FromVectorVariant6(Asn1EncodableVector v)
@@ -148,7 +148,7 @@ namespace Org.BouncyCastle.Asn1
 
         internal static DerSet FromVectorWithSortVariant7(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_ABABB() < 1 ? Empty : new DerSet(v, doSort);
+            return v.Count < 1 ? Empty : new DerSet(v, doSort);
         }
 
         internal virtual void EncodeVariant3(
@@ -213,7 +213,7 @@ namespace Org.BouncyCastle.Asn1
         }
         public static DerSet FromVectorVariant7(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 1 ? Empty : new DerSet(v);
+            return v.Count < 1 ? Empty : new DerSet(v);
         }
 
         internal virtual void EncodeVariant5(
@@ -233,27 +233,27 @@ namespace Org.BouncyCastle.Asn1
 
         internal static DerSet FromVectorWithSortVariant8(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BBBBBB() < 1 ? Empty : new DerSet(v, doSort);
+            return v.Count < 1 ? Empty : new DerSet(v, doSort);
         }
 
         public static DerSet FromVectorVariant8(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_BABBAB() < 1 ? Empty : new DerSet(v);
+            return v.Count < 1 ? Empty : new DerSet(v);
         }
 
         internal static DerSet FromVectorWithSortVariant9(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BBBBBB() < 0 ? Empty : new DerSet(v, doSort);
+            return v.Count < 0 ? Empty : new DerSet(v, doSort);
         }
 
         public static DerSet FromVectorVariant9(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_BAABBB() < 1 ? Empty : new DerSet(v);
+            return v.Count < 1 ? Empty : new DerSet(v);
         }
 
         internal static DerSet FromVectorWithSortVariant10(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BAABBB() < 0 ? Empty : new DerSet(v, doSort);
+            return v.Count < 0 ? Empty : new DerSet(v, doSort);
         }
 
         internal virtual void EncodeVariant6(
@@ -273,7 +273,7 @@ namespace Org.BouncyCastle.Asn1
 
         public static DerSet FromVectorVariant10(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 0 ? Empty : new DerSet(v);
+            return v.Count < 0 ? Empty : new DerSet(v);
         }
 
         internal virtual void EncodeVariant7(
@@ -316,7 +316,7 @@ namespace Org.BouncyCastle.Asn1
 
         internal static DerSet FromVectorWithSortVariant12(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 0 ? Empty : new DerSet(v, doSort);
+            return v.Count < 0 ? Empty : new DerSet(v, doSort);
         }
 
         internal virtual void EncodeVariant9(
@@ -336,7 +336,7 @@ namespace Org.BouncyCastle.Asn1
 
         internal static DerSet FromVectorWithSortVariant13(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BBBBBB() < 1 ? Empty : new DerSet(v, doSort);
+            return v.Count < 1 ? Empty : new DerSet(v, doSort);
         }
 
         /**
@@ -404,7 +404,7 @@ namespace Org.BouncyCastle.Asn1
 
         internal static DerSet FromVectorWithSortVariant15(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BAABBB() < 1 ? Empty : new DerSet(v, doSort);
+            return v.Count < 1 ? Empty : new DerSet(v, doSort);
         }
 
         /// <summary>
@@ -423,27 +423,27 @@ namespace Org.BouncyCastle.Asn1
 
         internal static DerSet FromVectorWithSortVariant17(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_AAABB() < 1 ? Empty : new DerSet(v, doSort);
+            return v.Count < 1 ? Empty : new DerSet(v, doSort);
         }
 
         internal static DerSet FromVectorWithSortVariant18(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BBBBAB() < 0 ? Empty : new DerSet(v, doSort);
+            return v.Count < 0 ? Empty : new DerSet(v, doSort);
         }
 
         public static DerSet FromVectorVariant11(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_BBBBAB() < 1 ? Empty : new DerSet(v);
+            return v.Count < 1 ? Empty : new DerSet(v);
         }
 
         internal static DerSet FromVectorWithSortVariant19(Asn1EncodableVector v, bool doSort)
         {
-            return v.__BB_OBFUSCATOR_BABBAB() < 1 ? Empty : new DerSet(v, doSort);
+            return v.Count < 1 ? Empty : new DerSet(v, doSort);
         }
 
         public static DerSet FromVectorVariant12(Asn1EncodableVector v)
         {
-            return v.__BB_OBFUSCATOR_BAABBB() < 1 ? Empty : new DerSet(v);
+            return v.Count < 1 ? Empty : new DerSet(v);
         }
     }
 }
