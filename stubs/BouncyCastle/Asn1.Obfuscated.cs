@@ -133,24 +133,6 @@ namespace Org.BouncyCastle.Asn1
 
     public partial class DerOutputStream
     {
-        internal void __BB_OBFUSCATOR_AAABBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_ABAAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_ABABAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_ABBBBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_BABBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_BBAAAAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_BBAAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_BBABAAB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_BBBBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_BBBBBB(int tag, byte[] bytes) => WriteEncoded(tag, bytes);
-        internal void __BB_OBFUSCATOR_AAAAB(Asn1Encodable obj) => WriteObject(obj);
-        internal void __BB_OBFUSCATOR_AABBAAB(Asn1Encodable obj) => WriteObject(obj);
-        internal void __BB_OBFUSCATOR_AABBB(Asn1Encodable obj) => WriteObject(obj);
-        internal void __BB_OBFUSCATOR_ABBAAB(Asn1Encodable obj) => WriteObject(obj);
-        internal void __BB_OBFUSCATOR_BAAABB(Asn1Encodable obj) => WriteObject(obj);
-        internal void __BB_OBFUSCATOR_BAABAAB(Asn1Encodable obj) => WriteObject(obj);
-        internal void __BB_OBFUSCATOR_BAABAB(Asn1Encodable obj) => WriteObject(obj);
-        internal void __BB_OBFUSCATOR_BBBAB(Asn1Encodable obj) => WriteObject(obj);
     }
 
     public partial class Asn1EncodableVector

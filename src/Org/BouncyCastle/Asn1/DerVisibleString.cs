@@ -104,7 +104,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal virtual void EncodeAlt3(DerOutputStream derOut)
 		{
-			derOut.__BB_OBFUSCATOR_BBAAAAB(-25, GetOctetsAlt6());
+			derOut.WriteEncoded(-25, GetOctetsAlt6());
 		}
 
 		/// <summary>
@@ -118,7 +118,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal virtual void EncodeAlt4(DerOutputStream derOut)
 		{
-			derOut.__BB_OBFUSCATOR_ABBBBB(-70, GetOctets());
+			derOut.WriteEncoded(-70, GetOctets());
 		}
 
 		public byte[] GetOctetsAlt4()
@@ -360,7 +360,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal virtual void EncodeAlt5(DerOutputStream derOut)
 		{
-			derOut.__BB_OBFUSCATOR_BBBBBB(73, GetOctetsAlt8());
+			derOut.WriteEncoded(73, GetOctetsAlt8());
 		}
 
 		public static DerVisibleString GetInstanceTaggedAlt3(Asn1TaggedObject obj, bool explicitly)
@@ -370,7 +370,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal virtual void EncodeAlt6(DerOutputStream derOut)
 		{
-			derOut.__BB_OBFUSCATOR_BABBB(-28, GetOctetsAlt9());
+			derOut.WriteEncoded(-28, GetOctetsAlt9());
 		}
 
 		public static DerVisibleString GetInstanceAlt5(object obj)
@@ -395,7 +395,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal virtual void EncodeAlt7(DerOutputStream derOut)
 		{
-			derOut.__BB_OBFUSCATOR_ABABAB(14, GetOctetsAlt5());
+			derOut.WriteEncoded(14, GetOctetsAlt5());
 		}
 
 		public virtual string GetStringAlt3()
@@ -450,7 +450,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal virtual void EncodeAlt8(DerOutputStream derOut)
 		{
-			derOut.__BB_OBFUSCATOR_ABABAB(40, GetOctetsAlt1());
+			derOut.WriteEncoded(40, GetOctetsAlt1());
 		}
 
 		protected virtual int HashCodeAlt5()
@@ -460,7 +460,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal virtual void EncodeAlt9(DerOutputStream derOut)
 		{
-			derOut.__BB_OBFUSCATOR_ABABAB(-46, GetOctetsAlt1());
+			derOut.WriteEncoded(-46, GetOctetsAlt1());
 		}
 
 		public static DerVisibleString GetInstanceTaggedAlt4(Asn1TaggedObject obj, bool explicitly)
@@ -495,7 +495,7 @@ namespace Org.BouncyCastle.Asn1
 
 		internal virtual void EncodeAlt10(DerOutputStream derOut)
 		{
-			derOut.__BB_OBFUSCATOR_BBBBB(98, GetOctetsAlt2());
+			derOut.WriteEncoded(98, GetOctetsAlt2());
 		}
 
 		public static DerVisibleString GetInstanceTaggedAlt5(Asn1TaggedObject obj, bool explicitly)

@@ -44,7 +44,7 @@ namespace Org.BouncyCastle.Asn1
                     // While undecoded, the stored bytes are written exactly as they arrived, so an
                     // unread sequence is written back byte for byte without re-encoding its
                     // elements.
-                    derOut.__BB_OBFUSCATOR_ABAAB(123, this.encoded);
+                    derOut.WriteEncoded(123, this.encoded);
                 }
             }
         }
@@ -184,7 +184,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_BABBB(-45, this.encoded);
+                    derOut.WriteEncoded(-45, this.encoded);
                 }
             }
         }
@@ -248,7 +248,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_ABAAB(19, this.encoded);
+                    derOut.WriteEncoded(19, this.encoded);
                 }
             }
         }
@@ -319,7 +319,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_AAABBB(-51, this.encoded);
+                    derOut.WriteEncoded(-51, this.encoded);
                 }
             }
         }
@@ -344,7 +344,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_ABAAB(39, this.encoded);
+                    derOut.WriteEncoded(39, this.encoded);
                 }
             }
         }
@@ -413,7 +413,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_ABAAB(17, this.encoded);
+                    derOut.WriteEncoded(17, this.encoded);
                 }
             }
         }
@@ -456,7 +456,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_BBABAAB(-81, this.encoded);
+                    derOut.WriteEncoded(-81, this.encoded);
                 }
             }
         }
@@ -599,7 +599,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_BABBB(-35, this.encoded);
+                    derOut.WriteEncoded(-35, this.encoded);
                 }
             }
         }
@@ -651,7 +651,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_AAABBB(-46, this.encoded);
+                    derOut.WriteEncoded(-46, this.encoded);
                 }
             }
         }

@@ -30,7 +30,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_AAABBB(109, this.encoded);
+                    derOut.WriteEncoded(109, this.encoded);
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_AAABBB(18, this.encoded);
+                    derOut.WriteEncoded(18, this.encoded);
                 }
             }
         }
@@ -82,7 +82,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_AAABBB(-33, this.encoded);
+                    derOut.WriteEncoded(-33, this.encoded);
                 }
             }
         }
@@ -197,7 +197,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_BBAAAAB(-44, this.encoded);
+                    derOut.WriteEncoded(-44, this.encoded);
                 }
             }
         }
@@ -217,7 +217,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_BBAAAAB(-68, this.encoded);
+                    derOut.WriteEncoded(-68, this.encoded);
                 }
             }
         }
@@ -231,7 +231,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_ABBBBB(-115, this.encoded);
+                    derOut.WriteEncoded(-115, this.encoded);
                 }
             }
         }
@@ -299,7 +299,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_BBABAAB(-107, this.encoded);
+                    derOut.WriteEncoded(-107, this.encoded);
                 }
             }
         }
@@ -372,7 +372,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_BBBBB(-24, this.encoded);
+                    derOut.WriteEncoded(-24, this.encoded);
                 }
             }
         }
@@ -386,7 +386,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_AAABBB(16, this.encoded);
+                    derOut.WriteEncoded(16, this.encoded);
                 }
             }
         }
@@ -498,7 +498,7 @@ namespace Org.BouncyCastle.Asn1
                 }
                 else
                 {
-                    derOut.__BB_OBFUSCATOR_ABAAB(-45, this.encoded);
+                    derOut.WriteEncoded(-45, this.encoded);
                 }
             }
         }

@@ -52,7 +52,7 @@ namespace Org.BouncyCastle.Asn1
 
         public virtual void AddObjectVariant1(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_AAAAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual Stream GetRawOutputStreamVariant5()
@@ -62,7 +62,7 @@ namespace Org.BouncyCastle.Asn1
 
         public virtual void AddObjectVariant2(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_BAABAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void CloseVariant3()
@@ -72,7 +72,7 @@ namespace Org.BouncyCastle.Asn1
 
         public virtual void AddObjectVariant3(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_ABBAAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void CloseVariant4()
@@ -82,27 +82,27 @@ namespace Org.BouncyCastle.Asn1
 
         public virtual void AddObjectVariant4(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_BBBAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void AddObjectVariant5(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_AABBAAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void AddObjectVariant6(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_BAABAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void AddObjectVariant7(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_BAABAAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void AddObjectVariant8(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_AAAAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual Stream GetRawOutputStreamVariant6()
@@ -142,7 +142,7 @@ namespace Org.BouncyCastle.Asn1
 
         public virtual void AddObjectVariant9(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_AABBAAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void CloseVariant6()
@@ -162,12 +162,12 @@ namespace Org.BouncyCastle.Asn1
 
         public virtual void AddObjectVariant10(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_ABBAAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void AddObjectVariant11(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_BAABAB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Org.BouncyCastle.Asn1
 
         public virtual void AddObjectVariant12(Asn1Encodable obj)
         {
-            new DerOutputStream(bOut).__BB_OBFUSCATOR_AABBB(obj);
+            new DerOutputStream(bOut).WriteObject(obj);
         }
 
         public virtual void AddObjectVariant13(Asn1Encodable obj)

@@ -61,11 +61,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_BAABAB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_BBABAAB(-47, bytes);
+            derOut.WriteEncoded(-47, bytes);
         }
         /**
          * create an empty set
@@ -79,11 +79,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_BAAABB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_BBAAB(93, bytes);
+            derOut.WriteEncoded(93, bytes);
         }
 
         internal static DerSet FromVectorWithSortVariant3(Asn1EncodableVector v, bool doSort)
@@ -159,11 +159,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_AABBB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_ABAAB(44, bytes);
+            derOut.WriteEncoded(44, bytes);
         }
 
         /// <summary>
@@ -205,11 +205,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_BAAABB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_ABBBBB(-12, bytes);
+            derOut.WriteEncoded(-12, bytes);
         }
         public static DerSet FromVectorVariant7(Asn1EncodableVector v)
         {
@@ -224,11 +224,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_BAABAB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_BBABAAB(-36, bytes);
+            derOut.WriteEncoded(-36, bytes);
         }
 
         internal static DerSet FromVectorWithSortVariant8(Asn1EncodableVector v, bool doSort)
@@ -264,11 +264,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_BAAABB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_BABBB(-38, bytes);
+            derOut.WriteEncoded(-38, bytes);
         }
 
         public static DerSet FromVectorVariant10(Asn1EncodableVector v)
@@ -284,11 +284,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_BAAABB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_ABBBBB(1, bytes);
+            derOut.WriteEncoded(1, bytes);
         }
         internal virtual void EncodeVariant8(
             DerOutputStream
@@ -306,7 +306,7 @@ namespace Org.BouncyCastle.Asn1
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
 
-            derOut.__BB_OBFUSCATOR_BBABAAB(89, bytes);
+            derOut.WriteEncoded(89, bytes);
         }
 
         internal static DerSet FromVectorWithSortVariant11(Asn1EncodableVector v, bool doSort)
@@ -327,11 +327,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_ABBAAB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_BBAAB(-38, bytes);
+            derOut.WriteEncoded(-38, bytes);
         }
 
         internal static DerSet FromVectorWithSortVariant13(Asn1EncodableVector v, bool doSort)
@@ -364,11 +364,11 @@ namespace Org.BouncyCastle.Asn1
             DerOutputStream dOut = new DerOutputStream(bOut);
             foreach (Asn1Encodable obj in this)
             {
-                dOut.__BB_OBFUSCATOR_AABBB(obj);
+                dOut.WriteObject(obj);
             }
             Platform.Dispose(dOut);
             byte[] bytes = bOut.ToArray();
-            derOut.__BB_OBFUSCATOR_ABBBBB(-21, bytes);
+            derOut.WriteEncoded(-21, bytes);
         }
 
 
