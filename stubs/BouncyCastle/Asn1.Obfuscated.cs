@@ -27,11 +27,6 @@ namespace Org.BouncyCastle.Asn1
         internal virtual DerSet __BB_OBFUSCATOR_BABB(DefiniteLengthInputStream l) => CreateDerSet(l);
         internal virtual DerSet __BB_OBFUSCATOR_BBBAB(DefiniteLengthInputStream l) => CreateDerSet(l);
         internal virtual DerSet __BB_OBFUSCATOR_BBBB(DefiniteLengthInputStream l) => CreateDerSet(l);
-        public Asn1Object __BB_OBFUSCATOR_AABAB() => ReadObject();
-        public Asn1Object __BB_OBFUSCATOR_ABAAAB() => ReadObject();
-        public Asn1Object __BB_OBFUSCATOR_ABBABB() => ReadObject();
-        public Asn1Object __BB_OBFUSCATOR_BABAAB() => ReadObject();
-        public Asn1Object __BB_OBFUSCATOR_BABBBB() => ReadObject();
     }
 
     public partial class DerSequence

@@ -88,7 +88,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_ABAAAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -137,7 +137,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_AABAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -202,7 +202,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_BABBBB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -224,7 +224,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_AABAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -271,7 +271,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_AABAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -362,7 +362,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_ABAAAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -378,7 +378,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_AABAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -480,7 +480,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_BABBBB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -581,7 +581,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_BABAAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -617,7 +617,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_AABAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -709,7 +709,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_ABBABB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }

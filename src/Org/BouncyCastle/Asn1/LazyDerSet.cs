@@ -109,7 +109,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_BABBBB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -136,7 +136,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_ABBABB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -158,7 +158,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_ABAAAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -179,7 +179,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_ABBABB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -243,7 +243,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_BABAAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -281,7 +281,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_BABBBB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -346,7 +346,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_ABBABB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -403,7 +403,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_AABAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
@@ -460,7 +460,7 @@ namespace Org.BouncyCastle.Asn1
                 {
                     Asn1InputStream input = new LazyAsn1InputStream(encoded);
                     Asn1Object obj;
-                    while ((obj = input.__BB_OBFUSCATOR_AABAB()) != null)
+                    while ((obj = input.ReadObject()) != null)
                     {
                         AddObject(obj);
                     }
