@@ -42,12 +42,6 @@ namespace Org.BouncyCastle.Asn1
         public virtual IEnumerator __BB_OBFUSCATOR_BAAB() => GetEnumerator();
         public virtual int __BB_OBFUSCATOR_BBAAB() => Count;
         public virtual int __BB_OBFUSCATOR_BBB() => Count;
-        internal virtual void __BB_OBFUSCATOR_AABB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_ABAAB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_ABAB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_BAAB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_BBAB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_BBB(DerOutputStream derOut) => Encode(derOut);
     }
 
     public abstract partial class Asn1Set
@@ -81,12 +75,6 @@ namespace Org.BouncyCastle.Asn1
         public virtual int __BB_OBFUSCATOR_BBABAB() => Count;
         public virtual int __BB_OBFUSCATOR_BBABB() => Count;
         public virtual int __BB_OBFUSCATOR_BBBAAB() => Count;
-        internal virtual void __BB_OBFUSCATOR_AABB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_ABBBAB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_BAAB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_BABBB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_BBAB(DerOutputStream derOut) => Encode(derOut);
-        internal virtual void __BB_OBFUSCATOR_BBABAB(DerOutputStream derOut) => Encode(derOut);
     }
 
     public partial class DerIA5String

@@ -37,7 +37,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_BBB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -180,7 +180,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_ABAAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -244,7 +244,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_AABB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -340,7 +340,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_BAAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -409,7 +409,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_AABB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -452,7 +452,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_ABAAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -595,7 +595,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_ABAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -647,7 +647,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_BBAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {

@@ -26,7 +26,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_BBABAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -52,7 +52,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_BAAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -78,7 +78,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_BABBB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -193,7 +193,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_ABBBAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -295,7 +295,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_BBABAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -368,7 +368,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_AABB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
@@ -382,7 +382,7 @@ namespace Org.BouncyCastle.Asn1
             {
                 if (this.encoded == null)
                 {
-                    base.__BB_OBFUSCATOR_BBAB(derOut);
+                    base.Encode(derOut);
                 }
                 else
                 {
