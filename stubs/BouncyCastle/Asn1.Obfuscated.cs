@@ -113,24 +113,4 @@ namespace Org.BouncyCastle.Asn1
         public virtual string __BB_OBFUSCATOR_BBBB() => GetString();
         public virtual string __BB_OBFUSCATOR_BBBBB() => GetString();
     }
-
-    public partial class DerOutputStream
-    {
-    }
-
-    public partial class Asn1EncodableVector
-    {
-    }
-
-    internal partial class DefiniteLengthInputStream
-    {
-    }
-
-    public partial class Asn1StreamParser
-    {
-    }
-
-    public partial class DerObjectIdentifier
-    {
-    }
 }
