@@ -140,10 +140,5 @@ namespace BestHTTP
         {
             throw new NotSupportedException();
         }
-
-        public void __BB_OBFUSCATOR_BAABABAB(string name, string value)
-        {
-            SetHeader(name, value);
-        }
     }
 }

@@ -67,12 +67,12 @@ namespace BestHTTP.Forms
 
 		public override void __BB_OBFUSCATOR_AAABAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("x", ", " + boundary + "1.2.840.113549.1.9.16.2.26");
+			request.SetHeader("x", ", " + boundary + "1.2.840.113549.1.9.16.2.26");
 		}
 
 		public override void __BB_OBFUSCATOR_ABABBB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("Cox", "Money" + boundary + "hash");
+			request.SetHeader("Cox", "Money" + boundary + "hash");
 		}
 
 		public override byte[] __BB_OBFUSCATOR_ABBBAB()
@@ -232,27 +232,27 @@ namespace BestHTTP.Forms
 
 		public override void __BB_OBFUSCATOR_BBAAAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("042AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAD245A20AE19A1B8A086B4E01EDD2C7748D14C923D4D7E6D7C61B229E9C5A27ECED3D9", "Scroll rect/Mask/Content" + boundary + "07B6882CAAEFA84F9554FF8428BD88E246D2782AE2");
+			request.SetHeader("042AAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAAD245A20AE19A1B8A086B4E01EDD2C7748D14C923D4D7E6D7C61B229E9C5A27ECED3D9", "Scroll rect/Mask/Content" + boundary + "07B6882CAAEFA84F9554FF8428BD88E246D2782AE2");
 		}
 
 		public void __BB_OBFUSCATOR_AAAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("onlyContainsAttributeCerts", "1.2.643.2.2.19" + boundary + "7FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFE5F83B2D4EA20400EC4557D5ED3E3E7CA5B4B5C83B8E01E5FCF");
+			request.SetHeader("onlyContainsAttributeCerts", "1.2.643.2.2.19" + boundary + "7FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFE5F83B2D4EA20400EC4557D5ED3E3E7CA5B4B5C83B8E01E5FCF");
 		}
 
 		public override void __BB_OBFUSCATOR_ABBAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("EventManager#FetchAllCallback", "Poly1305 key must be 256 bits." + boundary + "C302F41D932A36CDA7A3463093D18DB78FCE476DE1A86297");
+			request.SetHeader("EventManager#FetchAllCallback", "Poly1305 key must be 256 bits." + boundary + "C302F41D932A36CDA7A3463093D18DB78FCE476DE1A86297");
 		}
 
 		public override void __BB_OBFUSCATOR_ABABAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("RIPEMD-128", "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFEFFFFEE37" + boundary + " not initialised");
+			request.SetHeader("RIPEMD-128", "FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFEFFFFEE37" + boundary + " not initialised");
 		}
 
 		public override void __BB_OBFUSCATOR_BABAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("auth-int", "OnRequestFinished - Aborted without request. EventSource's State: " + boundary + "earnedMoney");
+			request.SetHeader("auth-int", "OnRequestFinished - Aborted without request. EventSource's State: " + boundary + "earnedMoney");
 		}
 
 		public override void PrepareRequest(HTTPRequest request)
@@ -262,7 +262,7 @@ namespace BestHTTP.Forms
 
 		public override void __BB_OBFUSCATOR_ABBBB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("com.google.android.play.games", ".IsRoomConnected: Returning room not connected." + boundary + "SHA-224withRSAandMGF1");
+			request.SetHeader("com.google.android.play.games", ".IsRoomConnected: Returning room not connected." + boundary + "SHA-224withRSAandMGF1");
 		}
 
 		public override void __BB_OBFUSCATOR_BAABB(HTTPRequest request)
@@ -305,7 +305,7 @@ namespace BestHTTP.Forms
 
 		public void __BB_OBFUSCATOR_BAAAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("Kupno zwiększa bonus o: +5%", "encoding error in GetInstance: " + boundary + "OnMessage(string)");
+			request.SetHeader("Kupno zwiększa bonus o: +5%", "encoding error in GetInstance: " + boundary + "OnMessage(string)");
 		}
 
 		public override byte[] GetData()
@@ -338,22 +338,22 @@ namespace BestHTTP.Forms
 
 		public void __BB_OBFUSCATOR_BAAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("1.3.14.3.2.26", "Przyspiesz czas oceny auta o: /1/" + boundary + "application/octet-stream");
+			request.SetHeader("1.3.14.3.2.26", "Przyspiesz czas oceny auta o: /1/" + boundary + "application/octet-stream");
 		}
 
 		public override void __BB_OBFUSCATOR_AABAAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("RIPEMD256withRSA", "Kupno zwiększa bonus o: +10% szybkości" + boundary + "SnapshotManager#CommitCallback");
+			request.SetHeader("RIPEMD256withRSA", "Kupno zwiększa bonus o: +10% szybkości" + boundary + "SnapshotManager#CommitCallback");
 		}
 
 		public override void __BB_OBFUSCATOR_AAAAAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("bitLength", "HTTP/1.1 200 Ok\r\n" + boundary + "com.company.app.news");
+			request.SetHeader("bitLength", "HTTP/1.1 200 Ok\r\n" + boundary + "com.company.app.news");
 		}
 
 		public override void __BB_OBFUSCATOR_ABABB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("2.5.29.32", "RemoveAds" + boundary + "3d84f26c12238d7b4f3d516613c1759033b1a5800175d0b1");
+			request.SetHeader("2.5.29.32", "RemoveAds" + boundary + "3d84f26c12238d7b4f3d516613c1759033b1a5800175d0b1");
 		}
 
 		public byte[] __BB_OBFUSCATOR_AABB()
@@ -457,7 +457,7 @@ namespace BestHTTP.Forms
 
 		public void __BB_OBFUSCATOR_BB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("1.3.36.3.2.1", "PSSwithRSA" + boundary + " in ");
+			request.SetHeader("1.3.36.3.2.1", "PSSwithRSA" + boundary + " in ");
 		}
 
 		public override byte[] __BB_OBFUSCATOR_BAAAAB()
@@ -551,7 +551,7 @@ namespace BestHTTP.Forms
 
 		public void __BB_OBFUSCATOR_BABB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB(", defaulting to CommonStatusCodes.Error", "SHA-384withRSAandMGF1" + boundary + "NotificationHelper.Scheduled");
+			request.SetHeader(", defaulting to CommonStatusCodes.Error", "SHA-384withRSAandMGF1" + boundary + "NotificationHelper.Scheduled");
 		}
 
 		public override void __BB_OBFUSCATOR_BABAAB(HTTPRequest request)
@@ -561,7 +561,7 @@ namespace BestHTTP.Forms
 
 		public override void __BB_OBFUSCATOR_ABAABB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("Zwiększenie jakości stanowisk", "Szef miesiąca, otrzymujesz: /1/ kryształów" + boundary + "startingIndex");
+			request.SetHeader("Zwiększenie jakości stanowisk", "Szef miesiąca, otrzymujesz: /1/ kryształów" + boundary + "startingIndex");
 		}
 
 		public override byte[] __BB_OBFUSCATOR_BBBAB()
@@ -655,7 +655,7 @@ namespace BestHTTP.Forms
 
 		public override void __BB_OBFUSCATOR_BBAAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("\n", "<b>" + boundary + "ECGOST3410");
+			request.SetHeader("\n", "<b>" + boundary + "ECGOST3410");
 		}
 
 		public byte[] __BB_OBFUSCATOR_ABB()
@@ -749,7 +749,7 @@ namespace BestHTTP.Forms
 
 		public void __BB_OBFUSCATOR_BBBB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("1.2.840.113549.1.9.16.6.6", "resultCallback" + boundary + "SnapshotManager#ReadCallback");
+			request.SetHeader("1.2.840.113549.1.9.16.6.6", "resultCallback" + boundary + "SnapshotManager#ReadCallback");
 		}
 
 		public override byte[] __BB_OBFUSCATOR_AABABB()
@@ -810,7 +810,7 @@ namespace BestHTTP.Forms
 
 		public void __BB_OBFUSCATOR_AAAAB(HTTPRequest request)
 		{
-			request.__BB_OBFUSCATOR_BAABABAB("2.5.4.44", "value invalid for SecT163FieldElement" + boundary + "getPackageName");
+			request.SetHeader("2.5.4.44", "value invalid for SecT163FieldElement" + boundary + "getPackageName");
 		}
 
 		public override byte[] __BB_OBFUSCATOR_BBBBAB()

@@ -278,7 +278,7 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_AABBB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB("ServerSentEventsTransport", "\\\\");
+            A_0.SetHeader("ServerSentEventsTransport", "\\\\");
         }
 
         public byte[] __BB_OBFUSCATOR_ABB()
@@ -315,12 +315,12 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_AABAAB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB("NotificationHelper.Scheduled", "14");
+            A_0.SetHeader("NotificationHelper.Scheduled", "14");
         }
 
         public override void __BB_OBFUSCATOR_BBAAAAB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB(",", "ISO9797Alg3");
+            A_0.SetHeader(",", "ISO9797Alg3");
         }
 
         public static string __BB_OBFUSCATOR_BBABB(string A_0)
@@ -520,7 +520,7 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_AAAAAAB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB("TLS 1.2", "MD4withRSA");
+            A_0.SetHeader("TLS 1.2", "MD4withRSA");
         }
 
         public static string __BB_OBFUSCATOR_BABABB(string A_0)
@@ -665,7 +665,7 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_BAABBB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB("B3312FA7E23EE7E4988E056BE3F82D19181D9C6EFE8141120314088F5013875AC656398D8A2ED19D2A85C8EDD3EC2AEF", "partialBits");
+            A_0.SetHeader("B3312FA7E23EE7E4988E056BE3F82D19181D9C6EFE8141120314088F5013875AC656398D8A2ED19D2A85C8EDD3EC2AEF", "partialBits");
         }
 
         public override void __BB_OBFUSCATOR_BAABAAB(HTTPRequest A_0)
@@ -755,7 +755,7 @@ namespace BestHTTP.Forms
 
         public void __BB_OBFUSCATOR_BBB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB("ar-JO", "<\\n>");
+            A_0.SetHeader("ar-JO", "<\\n>");
         }
 
         public static string __BB_OBFUSCATOR_AAABB(string A_0)
@@ -990,7 +990,7 @@ namespace BestHTTP.Forms
 
         public void __BB_OBFUSCATOR_BAB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB("[ln]", "OnRequestFinished");
+            A_0.SetHeader("[ln]", "OnRequestFinished");
         }
 
         public override void __BB_OBFUSCATOR_ABBBBB(HTTPRequest A_0)
@@ -1016,12 +1016,12 @@ namespace BestHTTP.Forms
 
         public void __BB_OBFUSCATOR_BAAB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB("Key must be specified in initial init", "Moore");
+            A_0.SetHeader("Key must be specified in initial init", "Moore");
         }
 
         public void __BB_OBFUSCATOR_AAAAB(HTTPRequest A_0)
         {
-            A_0.__BB_OBFUSCATOR_BAABABAB("length", "Willie");
+            A_0.SetHeader("length", "Willie");
         }
 
         public void __BB_OBFUSCATOR_AAB(HTTPRequest A_0)

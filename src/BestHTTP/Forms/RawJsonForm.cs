@@ -49,7 +49,7 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_ABBAB(HTTPRequest request)
         {
-            request.__BB_OBFUSCATOR_BAABABAB("Opening", "/2/");
+            request.SetHeader("Opening", "/2/");
         }
 
         public override void PrepareRequest(HTTPRequest request)
@@ -59,7 +59,7 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_BBBAAB(HTTPRequest request)
         {
-            request.__BB_OBFUSCATOR_BAABABAB("Ciężarówka", "errors");
+            request.SetHeader("Ciężarówka", "errors");
         }
 
         public override byte[] __BB_OBFUSCATOR_BBBBAB()
@@ -77,12 +77,12 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_AAABB(HTTPRequest request)
         {
-            request.__BB_OBFUSCATOR_BAABABAB("malformed end-of-contents marker", "qu");
+            request.SetHeader("malformed end-of-contents marker", "qu");
         }
 
         public override void __BB_OBFUSCATOR_ABAAAB(HTTPRequest request)
         {
-            request.__BB_OBFUSCATOR_BAABABAB("(Lcom/google/android/gms/common/api/GoogleApiClient;)Lcom/google/android/gms/common/api/PendingResult;", "HTTPConnection");
+            request.SetHeader("(Lcom/google/android/gms/common/api/GoogleApiClient;)Lcom/google/android/gms/common/api/PendingResult;", "HTTPConnection");
         }
 
         public override void __BB_OBFUSCATOR_AABAAAB(HTTPRequest request)
@@ -135,22 +135,22 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_ABBAAAB(HTTPRequest request)
         {
-			request.__BB_OBFUSCATOR_BAABABAB("Request Finished with Error! : ", "Nagroda:");
+			request.SetHeader("Request Finished with Error! : ", "Nagroda:");
         }
 
         public void __BB_OBFUSCATOR_AAAB(HTTPRequest request)
         {
-			request.__BB_OBFUSCATOR_BAABABAB("On ad was watched in ", "{0} - LoadFromCache for Uri: {1} - Cached entity not found!");
+			request.SetHeader("On ad was watched in ", "{0} - LoadFromCache for Uri: {1} - Cached entity not found!");
         }
 
         public override void __BB_OBFUSCATOR_BBABAB(HTTPRequest request)
         {
-			request.__BB_OBFUSCATOR_BAABABAB("Connected to ", "Exactly one of the field elements is null");
+			request.SetHeader("Connected to ", "Exactly one of the field elements is null");
         }
 
         public override void __BB_OBFUSCATOR_BBAAAB(HTTPRequest request)
         {
-			request.__BB_OBFUSCATOR_BAABABAB("Use makePool() before load()", "ReadRaw - contentLength: {0:N0}");
+			request.SetHeader("Use makePool() before load()", "ReadRaw - contentLength: {0:N0}");
         }
 
         public override byte[] __BB_OBFUSCATOR_BABBAB()
@@ -277,7 +277,7 @@ namespace BestHTTP.Forms
 
         public override void __BB_OBFUSCATOR_ABABB(HTTPRequest request)
         {
-			request.__BB_OBFUSCATOR_BAABABAB("()I", "secondsRemaining cannot be lower than 0, given: ");
+			request.SetHeader("()I", "secondsRemaining cannot be lower than 0, given: ");
         }
 
         public byte[] __BB_OBFUSCATOR_BAB()

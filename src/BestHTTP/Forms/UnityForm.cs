@@ -15,7 +15,7 @@ namespace BestHTTP.Forms
         {
             if (this.__BB_OBFUSCATOR_AAAB().headers.ContainsKey("ar"))
             {
-                A.__BB_OBFUSCATOR_BAABABAB("\n", this.__BB_OBFUSCATOR_AABABB().headers["0"]);
+                A.SetHeader("\n", this.__BB_OBFUSCATOR_AABABB().headers["0"]);
                 return;
             }
             A.SetHeader("savegame", "message");
@@ -54,7 +54,7 @@ namespace BestHTTP.Forms
         {
             if (this.__BB_OBFUSCATOR_AAABB().headers.ContainsKey("01FFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFFF"))
             {
-                A.__BB_OBFUSCATOR_BAABABAB("ElGamalPrivateKeyParameters are required for decryption.", this.__BB_OBFUSCATOR_BBBBAB().headers["Accept-Encoding"]);
+                A.SetHeader("ElGamalPrivateKeyParameters are required for decryption.", this.__BB_OBFUSCATOR_BBBBAB().headers["Accept-Encoding"]);
                 return;
             }
             A.SetHeader(".mp3", "error is not available unless state is Error.");
@@ -69,7 +69,7 @@ namespace BestHTTP.Forms
         {
             if (this.__BB_OBFUSCATOR_BABAB().headers.ContainsKey(" "))
             {
-                A.__BB_OBFUSCATOR_BAABABAB("reconnecting", this.__BB_OBFUSCATOR_AABABB().headers["1"]);
+                A.SetHeader("reconnecting", this.__BB_OBFUSCATOR_AABABB().headers["1"]);
                 return;
             }
             A.SetHeader("Passing converted match to user callback:", "Poly1305 requires a 128 bit IV.");
@@ -192,7 +192,7 @@ namespace BestHTTP.Forms
         {
             if (this.__BB_OBFUSCATOR_BBBBAB().headers.ContainsKey("RIPEMD256"))
             {
-                A.__BB_OBFUSCATOR_BAABABAB("obj", this.__BB_OBFUSCATOR_BBBBAB().headers["Thompson"]);
+                A.SetHeader("obj", this.__BB_OBFUSCATOR_BBBBAB().headers["Thompson"]);
                 return;
             }
             A.SetHeader("prestige", "Corrupted stream - out of bounds length found");
@@ -207,10 +207,10 @@ namespace BestHTTP.Forms
         {
             if (this.__BB_OBFUSCATOR_AAAB().headers.ContainsKey(","))
             {
-                A.__BB_OBFUSCATOR_BAABABAB("0100000000000000000001B8FA16DFAB9ACA16B6B3", this.__BB_OBFUSCATOR_AABABB().headers["NONEwithDSA"]);
+                A.SetHeader("0100000000000000000001B8FA16DFAB9ACA16B6B3", this.__BB_OBFUSCATOR_AABABB().headers["NONEwithDSA"]);
                 return;
             }
-            A.__BB_OBFUSCATOR_BAABABAB("Image/Worker image", "0400C6858E06B70404E9CD9E3ECB662395B4429C648139053FB521F828AF606B4D3DBAA14B5E77EFE75928FE1DC127A2FFA8DE3348B3C1856A429BF97E7E31C2E5BD66011839296A789A3BC0045C8A5FB42C7D1BD998F54449579B446817AFBD17273E662C97EE72995EF42640C550B9013FAD0761353C7086A272C24088BE94769FD16650");
+            A.SetHeader("Image/Worker image", "0400C6858E06B70404E9CD9E3ECB662395B4429C648139053FB521F828AF606B4D3DBAA14B5E77EFE75928FE1DC127A2FFA8DE3348B3C1856A429BF97E7E31C2E5BD66011839296A789A3BC0045C8A5FB42C7D1BD998F54449579B446817AFBD17273E662C97EE72995EF42640C550B9013FAD0761353C7086A272C24088BE94769FD16650");
         }
 
         public override byte[] GetData()
@@ -238,7 +238,7 @@ namespace BestHTTP.Forms
         {
             if (this.__BB_OBFUSCATOR_AABABB().headers.ContainsKey("Error while sending PING message!"))
             {
-                A.__BB_OBFUSCATOR_BAABABAB("1.2.840.113549.2.10", this.__BB_OBFUSCATOR_AAAAAB().headers["data error"]);
+                A.SetHeader("1.2.840.113549.2.10", this.__BB_OBFUSCATOR_AAAAAB().headers["data error"]);
                 return;
             }
             A.SetHeader("\n", "putLevelName");
@@ -332,7 +332,7 @@ namespace BestHTTP.Forms
         {
             if (this.__BB_OBFUSCATOR_ABABAB().headers.ContainsKey("sq"))
             {
-                A.__BB_OBFUSCATOR_BAABABAB("Gibson", this.Form.headers["B-163"]);
+                A.SetHeader("Gibson", this.Form.headers["B-163"]);
                 return;
             }
             A.SetHeader("Upgrade time", "scale may not be negative");
