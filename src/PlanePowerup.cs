@@ -23,8 +23,7 @@ public class PlanePowerup : DefaultPowerup {
 	private const float FAST_SPEED = 10f;
 
 	private void Awake() {
-		powerupName = _isFastPlane ? "Fast plane" : "Plane";
-		SPEED = _isFastPlane ? FAST_SPEED : SLOW_SPEED;
+		SetIsFastPlane(_isFastPlane);
 	}
 	
 	protected override void OnActivateBonus() {
