@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
@@ -137,7 +138,7 @@ public class SaveGame : Singleton<SaveGame>
 
         foreach(var item in saveGameData.dictionary)
         {
-            PlayerPrefs.SetString("savegame " + item.Key, XORCipher.Encrypt(JsonConvert.SerializeObject(item.Value.ToString())));
+            PlayerPrefs.SetString("savegame " + item.Key, XORCipher.Encrypt(JsonConvert.SerializeObject(Convert.ToString(item.Value, CultureInfo.InvariantCulture))));
         }
 
         PlayerPrefs.Save();
@@ -293,7 +294,7 @@ public class SaveGame : Singleton<SaveGame>
     private static void UpdateKey<T>(string key, T value)
     {
         Instance.data.dictionary[key] = value;
-        PlayerPrefs.SetString("savegame " + key, XORCipher.Encrypt(JsonConvert.SerializeObject(value.ToString())));
+        PlayerPrefs.SetString("savegame " + key, XORCipher.Encrypt(JsonConvert.SerializeObject(Convert.ToString(value, CultureInfo.InvariantCulture))));
     }
 
     private void OnPauseOrQuit()

@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 namespace Tests
@@ -5,12 +6,16 @@ namespace Tests
     [Collection("Engine")]
     public class StartTests
     {
-        [Fact]
-        public void NewPlayerRegistersAndComesBackStraightToTheFactory()
+        // Also on a device whose language writes numbers and dates in its own way: the save is read back after the restart.
+        [Theory]
+        [InlineData("", "Starter1")]
+        [InlineData("pl-PL", "Starter2")]
+        public void NewPlayerRegistersAndComesBackStraightToTheFactory(string culture, string nick)
         {
+            CultureInfo.CurrentCulture = new CultureInfo(culture);
             using var device = new Device();
             Assert.Contains("LoginManager/submitButton", device.Run("wait 4", "screen"));
-            device.Run("type nickInputField Starter1", "click submitButton", "wait 3");
+            device.Run("type nickInputField " + nick, "click submitButton", "wait 3");
             var screen = device.Screen();
             Assert.Contains("TopBar/money: <sprite name=\"Money\"> 10K", screen);
             Assert.Contains("TopBar/crystals: <sprite name=\"Currency\"> 25", screen);
