@@ -85,6 +85,19 @@ namespace Tests
             Assert.All(Singleton<Storehouse>.Instance.rawMaterials.Values, m => Assert.True(m.quantity < 2));
         }
 
+        // A stand upgrade that ends while the player is away holds the line only until it ends, then cars are made again.
+        [Fact]
+        public void OfflineProductionGoesOnOnceAStandUpgradeEnds()
+        {
+            using var s = Factory();
+            s.Run("call Testing.UpgradeStands", "call Testing.UpgradeStands", "click Add money 10000");
+            s.Run("click Stand 1/upgradeButton", "click Upgrade button", "wait 1");
+            Assert.Equal(StandState.Upgrading, Singleton<ProductionController>.Instance.stands[0].state);
+            Away(s, 2);
+            s.Run("wait 60");
+            Assert.All(Singleton<Storehouse>.Instance.rawMaterials.Values, m => Assert.True(m.quantity < 2));
+        }
+
         [Theory]
         [InlineData("Take x2", 2)]
         [InlineData("Close", 0)]

@@ -255,7 +255,7 @@ namespace Production_line.OfflineIncome
                 upgradeTimeLeft = upgradeTimeLeft.Subtract(TimeSpan.FromSeconds((double)interval));
             }
             TryToRepairStands();
-            bool hasEnoughCarBoughtForUpgrade = upgradeTimeLeft == TimeSpan.Zero;
+            bool hasEnoughCarBoughtForUpgrade = upgradeTimeLeft <= TimeSpan.Zero;
             bool hasEnoughResourcesForCar = configuration.Storehouse.HasEnoughResourcesForCar(configuration.ProducedCar.Type, false);
             if (hasEnoughCarBoughtForUpgrade && configuration.ShouldProduceCars && hasEnoughResourcesForCar && !configuration.Parking.IsFull() && !IsAnyWorkerInTraining(GetShiftCoveringDateTime(currentDateTime), currentDateTime))
             {
