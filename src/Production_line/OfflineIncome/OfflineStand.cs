@@ -10,7 +10,7 @@ namespace Production_line.OfflineIncome
 
         public bool IsStandBroken()
         {
-            return producedUnits >= breakThreshold;
+            return breakThreshold > 0 && producedUnits >= breakThreshold;
         }
 
         public void RepairStand()
