@@ -289,12 +289,14 @@ public class OfflineIncomeManager : Singleton<OfflineIncomeManager> {
 
         Singleton<PowerupBonuses>.Instance.AddOfflineTime(_secondsOffline);
 
-        Singleton<Parking>.Instance.OnOfflineIncomeWasCalculated(_productionConfiguration.Parking);
+        if (_productionConfiguration != null)
+            Singleton<Parking>.Instance.OnOfflineIncomeWasCalculated(_productionConfiguration.Parking);
         Singleton<Parking>.Instance.appearance.UpdateNumberOfCarsAndParkingCapacity();
         Singleton<Parking>.Instance.appearance.UpdateParkingIsFullLabel();
 
         Singleton<CarSeller>.Instance.OnOfflineIncomeWasCalculated();
-        Singleton<Storehouse>.Instance.OnOfflineIncomeWasCalculated(_productionConfiguration.Storehouse);
+        if (_productionConfiguration != null)
+            Singleton<Storehouse>.Instance.OnOfflineIncomeWasCalculated(_productionConfiguration.Storehouse);
 
         Singleton<Player>.Instance.AddOflineTime(_secondsOffline);
 
