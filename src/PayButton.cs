@@ -25,6 +25,7 @@ public class PayButton : MonoBehaviour
 
     public void SetTypeAndPrice(PayButtonType _type, long _price)
     {
+        OnDestroy();
         type = _type;
         price = System.Convert.ToUInt64(_price);
         button = GetComponent<Button>();
@@ -42,4 +43,8 @@ public class PayButton : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        EventManager.RemoveListener(((int)type == 0) ? "moneyAmountChanged" : "crystalsAmountChanged", SetInteractable);
+    }
 }
