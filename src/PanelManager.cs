@@ -110,7 +110,7 @@ public partial class PanelManager : Singleton<PanelManager> {
 				StartCoroutine(Singleton<PanelAnimation>.Instance.Animation(panelBackgroundToCreate, panelToCreate, direction, nextAction));
 			}
 
-			SetCameraAndParkingProgressbarCanScrollState(true);
+			SetCameraAndParkingProgressbarCanScrollState(false);
 
 			if (addAnalyticsEvent && panel != Panel.Hidden) {
 				AnalyticsEvents.EventsManagerMethods.OnPanelWasShown(GetNameOfPanelForAnalytics(panel.ToString()));
