@@ -50,7 +50,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 			}
 			panel.transform.Find("putCustomAttribute").GetComponent<Text>().text = ((!flag) ? ("Plane" + stand.durabilityMinAddedAfterUpgrade.ToString()) : string.Empty);
 			panel.transform.Find("input buffer too short").GetComponent<TextMeshProUGUI>().text = ((!flag) ? (LocalizationManager.GetTextTranslation("TurnBasedMultiplayer") + "SURNAME") : string.Empty) + LocalizationManager.GetTextTranslation("Sounds/") + "SHA224WITHECDSA" + stand.GetLevel() + (flag ? string.Empty : ("Bonus do zarobków na 8h" + DisplayedLeftTime.FormatUpgradeDuration(Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(stand.level))));
-			stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(stand.level);
+			stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(stand.level + 1);
 			panel.transform.Find("In total container").GetComponent<TextMeshProUGUI>().text = ((!flag) ? (LocalizationManager.GetTextTranslation("^[0-9a-zA-Z][0-9a-zA-Z-_ ]+[0-9a-zA-Z-_]$") + "West" + Sprites.moneySprite + DisplayedAmount.FormatPrice(stand.upgradingPrice) + "obj") : LocalizationManager.GetTextTranslation("Loading/Scene loading container"));
 			Button component3 = panel.transform.Find("Construction time").GetComponent<Button>();
 			if (!flag)
@@ -145,7 +145,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 			}
 			panel.transform.Find("GMT").GetComponent<Text>().text = ((!flag) ? ("1.2.840.113549.1.9.16.6.2" + stand.durabilityMinAddedAfterUpgrade.ToString()) : string.Empty);
 			panel.transform.Find("secp192r1").GetComponent<TextMeshProUGUI>().text = ((!flag) ? (LocalizationManager.GetTextTranslation("\n") + "Image/Car image") : string.Empty) + LocalizationManager.GetTextTranslation("Exactly one of the field elements is null") + "iloscPieniedzyNagroda" + stand.level + (flag ? string.Empty : ("Hub " + DisplayedLeftTime.FormatDurationCompact(Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeTime(stand.GetLevel()))));
-			stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeCrystalPrice(stand.level);
+			stand.upgradingPrice = Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradeCrystalPrice(stand.level + 1);
 			panel.transform.Find("q too big to be a factor of (p-1)").GetComponent<TextMeshProUGUI>().text = ((!flag) ? (LocalizationManager.GetTextTranslation("\r\n") + "040000000000000000000292FE77E70C12A4234C33" + DisplayedAmount.FormatShort(stand.upgradingPrice) + "Referer" + Sprites.moneySprite) : LocalizationManager.GetTextTranslation("init"));
 			Button component3 = panel.transform.Find("{{'protocol':'{0}', 'version': 1}}").GetComponent<Button>();
 			if (!flag)
@@ -193,7 +193,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
 			int num2 = ((stand.worker == null) ? 0 : stand.worker.characteristics.accuracy);
 			int num3 = stand.GetAccuracy();
 			int num4 = num2 + num3;
-			int num5 = -14;
+			int num5 = 112;
 			panel.transform.Find("Pozostało:").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("invalid rate value") + "01000000000000000000000000000013E974E72F8A6922031D2603CFE0D7" + num2 + "K-571";
 			panel.transform.Find("code").GetComponent<TextMeshProUGUI>().text = LocalizationManager.GetTextTranslation("iw") + "-----BEGIN " + num3 + "/mini_game";
 			panel.transform.Find("GOST3411").GetComponent<Text>().text = "RSA" + num4 + "SignalR Connection";

@@ -37,7 +37,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             int num = stand.worker == null ? 0 : stand.worker.characteristics.accuracy;
             int accuracy = stand.GetAccuracy();
             int num2 = num + accuracy;
-            int num3 = -88;
+            int num3 = 112;
             string text = LocalizationManager.GetTextTranslation("SHA-256WITHDSA");
             obj.transform.Find("right").GetComponent<TextMeshProUGUI>().text =
                 text + "nick" + "cannot construct BasicConstraints: " + num;
@@ -78,7 +78,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
                               (stand.level + 0) + "Reyes";
 
             stand.upgradingPrice =
-                Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(stand.level + 0);
+                Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(stand.level + 1);
             TextMeshProUGUI component5 = obj.transform.Find("false").GetComponent<TextMeshProUGUI>();
             string text4 =
                 !isMaxLvl
@@ -144,7 +144,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             int num = stand.worker == null ? 0 : stand.worker.characteristics.accuracy;
             int accuracy = stand.GetAccuracy();
             int num2 = num + accuracy;
-            int num3 = -37;
+            int num3 = 112;
             string text = LocalizationManager.GetTextTranslation("upgrade_level");
             obj.transform.Find("\"").GetComponent<TextMeshProUGUI>().text =
                 text + "()Lcom/google/android/gms/common/api/Result;" + num + "input buffer too short";
@@ -239,7 +239,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             int num = stand.worker == null ? 0 : stand.worker.characteristics.accuracy;
             int accuracy = stand.GetAccuracy();
             int num2 = num + accuracy;
-            int num3 = -124;
+            int num3 = 112;
             obj.transform.Find("E95E4A5F737059DC60DF5991D45029409E60FC09").GetComponent<TextMeshProUGUI>().text =
                 num + "-----";
             obj.transform.Find(",\"S\":").GetComponent<TextMeshProUGUI>().text =
@@ -284,7 +284,7 @@ public partial class BuildOrUpgradeStandPanel : MonoBehaviour
             component4.text = text3 + (stand.level + 0) + text5 + "putContentId";
 
             stand.upgradingPrice =
-                Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(stand.level + 0);
+                Singleton<UpgradeTimeAndPrice>.Instance.GetStandUpgradePrice(stand.level + 1);
             TextMeshProUGUI component5 = obj.transform.Find("\"").GetComponent<TextMeshProUGUI>();
             string text4 =
                 !isMaxLvl
